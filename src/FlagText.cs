@@ -1,0 +1,37 @@
+using UnityEngine;
+using UnityEngine.Events;
+using UnityEngine.UI;
+
+public class FlagText : MonoBehaviour
+{
+	public Text content;
+	public CanvasGroup canvasGroup;
+	[CNName("上移距离")]
+	public float deltaY = 30;
+	[CNName("上移时间")]
+	public float _time = 2f;
+	[CNName("淡出延时")]
+	public float _delay = 1f;
+
+	public void SetString(string s)
+	{
+		content.text = s;
+
+		DoAction();
+	}
+
+	[ContextMenu("测试")]
+	void DoAction()
+	{
+		
+	}
+
+	/// <summary>
+	/// Each label is single-use: it is hidden, then destroyed.
+	/// </summary>
+	void OnMoveComplete()
+	{
+		gameObject.SetActive(false);
+		Destroy(gameObject);
+	}
+}
