@@ -156,7 +156,7 @@ public class DailyItemInfo : MonoBehaviour
 				{
 					// Progress, 5 diamonds, the save and the share-day record all happen inside
 					// the share callback.
-					GMGSDK.ShareFacebook(delegate (bool result)
+					GMGSDK.GMGSDK.ShareFacebook(delegate (bool result)
 					{
 						DailyTaskMgr.Instance.AddDailyTaskNum(DailyTask.SHARE_GAME, 1, true);
 						GameApp.GetInstance().GetGameState().Alert_diamond(5);

@@ -2,13 +2,12 @@ using UnityEngine;
 using UnityEngine.UI;
 using DG.Tweening;
 
-public enum GameMode//0经典模式 1限时模式 2无尽模式 3涨薪模式
+public enum GameMode//0普通模式 1奖励模式 2防守模式 3无尽模式
 {
-    Classic,      //经典
-    TimeLimit,    //限时模式
-    Endless,      //无尽模式
-    Rise,         //涨薪模式
-    Boss,         //boss模式
+    NORMAL,       //普通
+    REWARD,       //奖励模式
+    DEFEND,       //防守模式
+    ENDLESS,      //无尽模式
 }
 
 /// <summary>

@@ -21,7 +21,7 @@ public class SceneControl : MonoBehaviour
         {
             Singleton<TimeMgr>.Instance.Init();
             Singleton<DailyTaskMgr>.Instance.LoadDailyTaskRecorder();
-            GMGSDK.Init(new SDKCallbackImpl());
+            GMGSDK.GMGSDK.Init(new SDKCallbackImpl());
             Singleton<AchievementInfoManager>.Instance.Init();
             GameApp.GetInstance().InitConfigDataAndGameRecorder();
             // Saves right after config load so a recorder exists on disk.

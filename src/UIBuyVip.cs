@@ -21,6 +21,6 @@ public class UIBuyVip : BaseUI {
 		Zombie3D.GameApp.GetInstance().Save();
 		Singleton<UIMgr>.Instance.ShowUI(UIPage.UIShowTip, 40, (int)TipType.DIAMOND);
 		Singleton<UIMgr>.Instance.ShowUI(UIPage.UIShowTip, 20000, (int)TipType.CASH);
-		GMGSDK.SetIsVIP(true);
+		GMGSDK.GMGSDK.SetIsVIP(true);
 	}
 }

@@ -120,7 +120,7 @@ public class UISelectGun : BaseUI, IPointerDownHandler, IDragHandler, IPointerUp
     #region 原生推广位
     private void DoGMGAD()
     {
-        GMGSDK.GetGamePromotionData(false, (int)page,delegate (List<GameShowData> datas)
+        GMGSDK.GMGSDK.GetGamePromotionData(false, (int)page,delegate (List<GameShowData> datas)
         {
             if (datas == null || datas.Count == 0)
             {
@@ -257,12 +257,12 @@ public class UISelectGun : BaseUI, IPointerDownHandler, IDragHandler, IPointerUp
 
 		int needDollar = curWp.WConf.price;
 
-		TipType tip = curWp.WConf.price > 0 ? TipType.Cash : TipType.Diamond;
+		TipType tip = curWp.WConf.price > 0 ? TipType.CASH : TipType.DIAMOND;
 		bool isHaveEnoughDollar = needDollar <= 0 ? GameApp.GetInstance().GetGameState().Alert_diamond(needDollar) : GameApp.GetInstance().GetGameState().Alert_cash(-needDollar);
 
 		if(!isHaveEnoughDollar)
 		{
-			if(tip == TipType.Cash)
+			if(tip == TipType.CASH)
 			{
 				if(needDollar > 0)
 					gameState.needGot = needDollar - GameApp.GetInstance().GetGameState().Cash;

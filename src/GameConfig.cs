@@ -1,0 +1,10 @@
+using System.Collections.Generic;
+using UnityEngine;
+
+namespace Zombie3D
+{
+    public class GameConfig
+    {
+        public LevelCfg GetLevelCfg(int levelId) { return default; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace ZombieMath
+{
+    public static class Math
+    {
+        public static bool RandomRate(float percent) { return default; }
+    }
+}

@@ -1,0 +1,5 @@
+using System.Collections.Generic;
+using UnityEngine;
+using Zombie3D;
+
+public delegate void SetLevelType(LevelTarget target);

@@ -1,0 +1,7 @@
+using System.Collections.Generic;
+using UnityEngine;
+
+namespace Zombie3D
+{
+    public enum WeaponExistState { Owned }
+}

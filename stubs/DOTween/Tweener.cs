@@ -1,0 +1,7 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+namespace DG.Tweening
+{
+    public abstract class Tweener : Tween { }
+}

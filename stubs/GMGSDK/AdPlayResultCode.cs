@@ -1,0 +1,3 @@
+using System.Collections.Generic;
+
+public enum AdPlayResultCode { }

@@ -1,0 +1,10 @@
+using System.Collections;
+using System.Collections.Generic;
+
+namespace UnityEngine
+{
+    public class Behaviour : Component
+    {
+        public bool enabled { get; set; }
+    }
+}

@@ -1,0 +1,7 @@
+using System.Collections;
+using System.Collections.Generic;
+
+namespace UnityEngine
+{
+    public sealed class Coroutine : YieldInstruction { }
+}

@@ -1,0 +1,7 @@
+using UnityEngine.EventSystems;
+using UnityEngine.Events;
+
+namespace UnityEngine.EventSystems
+{
+    public class EventSystem : UIBehaviour { }
+}

@@ -1,0 +1,8 @@
+using System.Collections;
+using System.Collections.Generic;
+
+namespace UnityEngine
+{
+    [System.AttributeUsage(System.AttributeTargets.Field)]
+    public sealed class HideInInspector : System.Attribute { }
+}

@@ -1,0 +1,10 @@
+using System.Collections;
+using System.Collections.Generic;
+
+namespace UnityEngine
+{
+    public static class Input
+    {
+        public static bool GetKeyDown(KeyCode key) { return default; }
+    }
+}

@@ -1,0 +1,7 @@
+using UnityEngine.EventSystems;
+using UnityEngine.Events;
+
+namespace UnityEngine.UI
+{
+    public abstract class MaskableGraphic : Graphic { }
+}

@@ -1,0 +1,10 @@
+using System.Collections;
+using System.Collections.Generic;
+
+namespace UnityEngine
+{
+    public sealed class MeshFilter : Component
+    {
+        public Mesh mesh { get; set; }
+    }
+}

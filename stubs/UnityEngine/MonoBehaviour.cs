@@ -1,0 +1,11 @@
+using System.Collections;
+using System.Collections.Generic;
+
+namespace UnityEngine
+{
+    public class MonoBehaviour : Behaviour
+    {
+        public Coroutine StartCoroutine(IEnumerator routine) { return default; }
+        public void Invoke(string methodName, float time) { }
+    }
+}

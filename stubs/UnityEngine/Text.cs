@@ -1,0 +1,10 @@
+using UnityEngine.EventSystems;
+using UnityEngine.Events;
+
+namespace UnityEngine.UI
+{
+    public class Text : MaskableGraphic
+    {
+        public virtual string text { get; set; }
+    }
+}

@@ -1,0 +1,10 @@
+using UnityEngine.EventSystems;
+using UnityEngine.Events;
+
+namespace UnityEngine.UI
+{
+    public class Toggle : Selectable
+    {
+        public bool isOn { get; set; }
+    }
+}

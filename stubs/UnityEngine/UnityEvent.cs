@@ -1,0 +1,10 @@
+using UnityEngine.EventSystems;
+using UnityEngine.Events;
+
+namespace UnityEngine.Events
+{
+    public class UnityEvent : UnityEventBase
+    {
+        public void AddListener(UnityAction call) { }
+    }
+}
