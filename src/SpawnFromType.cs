@@ -1,7 +1,11 @@
-using System.Collections.Generic;
-using UnityEngine;
-
 namespace Zombie3D
 {
-    public enum SpawnFromType { }
+    /// <summary>
+    /// Where an EnemySpawnTrigger places an enemy: its relatedGrave, or its relatedDoors in turn.
+    /// </summary>
+    public enum SpawnFromType
+    {
+        GRAVE,
+        DOOR,
+    }
 }
