@@ -1,10 +1,16 @@
-using System.Collections;
-using System.Collections.Generic;
-
+// Stand-in for Unity's Animation: there are no clips, so Play keeps the name asked for and nothing plays.
 namespace UnityEngine
 {
     public sealed class Animation : Behaviour
     {
-        public bool Play(string animation) { return default; }
+        string last;
+
+        public bool isPlaying { get { return false; } }
+
+        public bool Play(string animation)
+        {
+            last = animation;
+            return false;
+        }
     }
 }

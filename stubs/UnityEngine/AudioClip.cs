@@ -1,6 +1,4 @@
-using System.Collections;
-using System.Collections.Generic;
-
+// Stand-in for Unity's AudioClip: a blank sound asset.
 namespace UnityEngine
 {
     public sealed class AudioClip : Object { }

@@ -1,6 +1,4 @@
-using UnityEngine.EventSystems;
-using UnityEngine.Events;
-
+// Stand-in for Unity's BaseEventData.
 namespace UnityEngine.EventSystems
 {
     public class BaseEventData { }

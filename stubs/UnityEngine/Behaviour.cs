@@ -1,10 +1,21 @@
-using System.Collections;
-using System.Collections.Generic;
-
+// Stand-in for Unity's Behaviour: a component that can be enabled and disabled.
 namespace UnityEngine
 {
     public class Behaviour : Component
     {
-        public bool enabled { get; set; }
+        [SerializeField] bool m_Enabled = true;
+
+        public bool enabled
+        {
+            get { return m_Enabled; }
+            set
+            {
+                if (m_Enabled == value) return;
+                m_Enabled = value;
+                if (this is MonoBehaviour mb && (object)gameObject != null) Engine.Refresh(mb);
+            }
+        }
+
+        public bool isActiveAndEnabled { get { return m_Enabled && gameObject.activeInHierarchy; } }
     }
 }

@@ -1,11 +1,16 @@
-using UnityEngine.EventSystems;
+// Stand-in for Unity UI's Button: its onClick event (a view's persistent calls and the code's listeners).
+using System;
 using UnityEngine.Events;
 
 namespace UnityEngine.UI
 {
     public class Button : Selectable
     {
+        [Serializable]
         public class ButtonClickedEvent : UnityEvent { }
-        public ButtonClickedEvent onClick { get; set; }
+
+        [SerializeField] ButtonClickedEvent m_OnClick = new ButtonClickedEvent();
+
+        public ButtonClickedEvent onClick { get { return m_OnClick; } set { m_OnClick = value; } }
     }
 }

@@ -1,7 +1,10 @@
-using System.Collections;
-using System.Collections.Generic;
-
+// Stand-in for Unity's CanvasGroup: keeps its alpha.
 namespace UnityEngine
 {
-    public sealed class CanvasGroup : Behaviour { }
+    public sealed class CanvasGroup : Behaviour
+    {
+        [SerializeField] float m_Alpha = 1f;
+
+        public float alpha { get { return m_Alpha; } set { m_Alpha = value; } }
+    }
 }

@@ -1,10 +1,10 @@
-using System.Collections;
-using System.Collections.Generic;
-
+// Stand-in for Unity's Collider: keeps whether it is enabled; there is no physics.
 namespace UnityEngine
 {
     public class Collider : Component
     {
-        public bool enabled { get; set; }
+        [SerializeField] bool m_Enabled = true;
+
+        public bool enabled { get { return m_Enabled; } set { m_Enabled = value; } }
     }
 }

@@ -1,6 +1,4 @@
-using System.Collections;
-using System.Collections.Generic;
-
+// Stand-in for Unity's ContextMenu attribute (an editor menu item; nothing at run time).
 namespace UnityEngine
 {
     [System.AttributeUsage(System.AttributeTargets.Method, AllowMultiple = true)]

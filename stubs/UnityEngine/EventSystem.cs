@@ -1,6 +1,4 @@
-using UnityEngine.EventSystems;
-using UnityEngine.Events;
-
+// Stand-in for Unity's EventSystem: a component that can be enabled and disabled.
 namespace UnityEngine.EventSystems
 {
     public class EventSystem : UIBehaviour { }

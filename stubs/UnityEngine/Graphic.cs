@@ -1,11 +1,11 @@
-using UnityEngine.EventSystems;
-using UnityEngine.Events;
-
+// Stand-in for Unity UI's Graphic: keeps its colour; nothing is drawn.
 namespace UnityEngine.UI
 {
-    public abstract class Graphic : UIBehaviour
+    public abstract class Graphic : EventSystems.UIBehaviour
     {
-        public virtual Color color { get; set; }
+        [SerializeField] Color m_Color = Color.white;
+
+        public virtual Color color { get { return m_Color; } set { m_Color = value; } }
         public virtual void SetNativeSize() { }
     }
 }

@@ -1,6 +1,4 @@
-using System.Collections;
-using System.Collections.Generic;
-
+// Stand-in for Unity's Header attribute (an inspector label).
 namespace UnityEngine
 {
     public class HeaderAttribute : PropertyAttribute

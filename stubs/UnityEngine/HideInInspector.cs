@@ -1,6 +1,4 @@
-using System.Collections;
-using System.Collections.Generic;
-
+// Stand-in for Unity's HideInInspector attribute.
 namespace UnityEngine
 {
     [System.AttributeUsage(System.AttributeTargets.Field)]

@@ -1,6 +1,4 @@
-using UnityEngine.EventSystems;
-using UnityEngine.Events;
-
+// Stand-in for Unity's IBeginDragHandler.
 namespace UnityEngine.EventSystems
 {
     public interface IBeginDragHandler : IEventSystemHandler { void OnBeginDrag(PointerEventData eventData); }

@@ -1,6 +1,4 @@
-using UnityEngine.EventSystems;
-using UnityEngine.Events;
-
+// Stand-in for Unity's IDragHandler.
 namespace UnityEngine.EventSystems
 {
     public interface IDragHandler : IEventSystemHandler { void OnDrag(PointerEventData eventData); }

@@ -1,6 +1,4 @@
-using UnityEngine.EventSystems;
-using UnityEngine.Events;
-
+// Stand-in for Unity's IEndDragHandler.
 namespace UnityEngine.EventSystems
 {
     public interface IEndDragHandler : IEventSystemHandler { void OnEndDrag(PointerEventData eventData); }

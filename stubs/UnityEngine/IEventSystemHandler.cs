@@ -1,6 +1,4 @@
-using UnityEngine.EventSystems;
-using UnityEngine.Events;
-
+// Stand-in for Unity's IEventSystemHandler.
 namespace UnityEngine.EventSystems
 {
     public interface IEventSystemHandler { }

@@ -1,6 +1,4 @@
-using UnityEngine.EventSystems;
-using UnityEngine.Events;
-
+// Stand-in for Unity's ILeaderboard (only its namespace is used).
 namespace UnityEngine.SocialPlatforms
 {
     public interface ILeaderboard { }

@@ -1,11 +1,12 @@
-using UnityEngine.EventSystems;
-using UnityEngine.Events;
-
+// Stand-in for Unity UI's Image: keeps its sprite and fill amount.
 namespace UnityEngine.UI
 {
     public class Image : MaskableGraphic
     {
-        public Sprite sprite { get; set; }
-        public float fillAmount { get; set; }
+        [SerializeField] Sprite m_Sprite;
+        [SerializeField] float m_FillAmount = 1f;
+
+        public Sprite sprite { get { return m_Sprite; } set { m_Sprite = value; } }
+        public float fillAmount { get { return m_FillAmount; } set { m_FillAmount = Mathf.Clamp01(value); } }
     }
 }

@@ -1,6 +1,4 @@
-using System.Collections;
-using System.Collections.Generic;
-
+// Stand-in for Unity's KeyCode (the keys the game reads).
 namespace UnityEngine
 {
     public enum KeyCode { Escape = 27 }

@@ -1,6 +1,4 @@
-using UnityEngine.EventSystems;
-using UnityEngine.Events;
-
+// Stand-in for Unity UI's MaskableGraphic.
 namespace UnityEngine.UI
 {
     public abstract class MaskableGraphic : Graphic { }

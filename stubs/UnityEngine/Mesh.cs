@@ -1,10 +1,8 @@
-using System.Collections;
-using System.Collections.Generic;
-
+// Stand-in for Unity's Mesh: keeps its vertices.
 namespace UnityEngine
 {
     public sealed class Mesh : Object
     {
-        public Vector3[] vertices { get; set; }
+        public Vector3[] vertices { get; set; } = new Vector3[0];
     }
 }

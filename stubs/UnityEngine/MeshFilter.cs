@@ -1,10 +1,10 @@
-using System.Collections;
-using System.Collections.Generic;
-
+// Stand-in for Unity's MeshFilter: keeps its mesh.
 namespace UnityEngine
 {
     public sealed class MeshFilter : Component
     {
-        public Mesh mesh { get; set; }
+        [SerializeField] Mesh m_Mesh;
+
+        public Mesh mesh { get { return m_Mesh; } set { m_Mesh = value; } }
     }
 }

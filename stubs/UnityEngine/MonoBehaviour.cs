@@ -1,10 +1,12 @@
+// Stand-in for Unity's MonoBehaviour: scripts; lifecycle methods by name, coroutines and Invoke.
 using System.Collections;
-using System.Collections.Generic;
 
 namespace UnityEngine
 {
     public class MonoBehaviour : Behaviour
     {
+        internal bool awoken, live, started;
+
         public Coroutine StartCoroutine(IEnumerator routine) { return default; }
         public void Invoke(string methodName, float time) { }
     }

@@ -1,6 +1,4 @@
-using UnityEngine.EventSystems;
-using UnityEngine.Events;
-
+// Stand-in for Unity's PointerEventData: where a pointer is and how far it moved.
 namespace UnityEngine.EventSystems
 {
     public class PointerEventData : BaseEventData

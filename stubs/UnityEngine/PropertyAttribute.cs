@@ -1,6 +1,4 @@
-using System.Collections;
-using System.Collections.Generic;
-
+// Stand-in for Unity's PropertyAttribute.
 namespace UnityEngine
 {
     public class PropertyAttribute : System.Attribute { }

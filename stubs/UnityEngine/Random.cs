@@ -1,10 +1,12 @@
-using System.Collections;
-using System.Collections.Generic;
-
+// Stand-in for Unity's Random, on System.Random.
 namespace UnityEngine
 {
     public static class Random
     {
-        public static int Range(int minInclusive, int maxExclusive) { return default; }
+        static readonly System.Random random = new System.Random();
+
+        public static float value { get { return (float)random.NextDouble(); } }
+        public static int Range(int minInclusive, int maxExclusive) { return maxExclusive <= minInclusive ? minInclusive : random.Next(minInclusive, maxExclusive); }
+        public static float Range(float minInclusive, float maxInclusive) { return minInclusive + value * (maxInclusive - minInclusive); }
     }
 }

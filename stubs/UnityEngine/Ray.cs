@@ -1,7 +1,15 @@
-using System.Collections;
-using System.Collections.Generic;
-
+// Stand-in for Unity's Ray: an origin and a normalized direction.
 namespace UnityEngine
 {
-    public struct Ray { }
+    public struct Ray
+    {
+        public Ray(Vector3 origin, Vector3 direction)
+        {
+            this.origin = origin;
+            this.direction = direction.normalized;
+        }
+
+        public Vector3 origin { get; set; }
+        public Vector3 direction { get; set; }
+    }
 }

@@ -1,6 +1,4 @@
-using System.Collections;
-using System.Collections.Generic;
-
+// Stand-in for Unity's RaycastHit (a ray never hits here).
 namespace UnityEngine
 {
     public struct RaycastHit { }

@@ -1,11 +1,16 @@
-using System.Collections;
-using System.Collections.Generic;
-
+// Stand-in for Unity's RectTransform: anchoredPosition is the local x/y (centred anchors and pivot), sizeDelta is kept.
 namespace UnityEngine
 {
     public sealed class RectTransform : Transform
     {
-        public Vector2 anchoredPosition { get; set; }
-        public Vector2 sizeDelta { get; set; }
+        [SerializeField] Vector2 m_SizeDelta;
+
+        public Vector2 anchoredPosition
+        {
+            get { return new Vector2(localPosition.x, localPosition.y); }
+            set { localPosition = new Vector3(value.x, value.y, localPosition.z); }
+        }
+
+        public Vector2 sizeDelta { get { return m_SizeDelta; } set { m_SizeDelta = value; } }
     }
 }

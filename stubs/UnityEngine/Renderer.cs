@@ -1,10 +1,10 @@
-using System.Collections;
-using System.Collections.Generic;
-
+// Stand-in for Unity's Renderer: keeps its sorting order; nothing is drawn.
 namespace UnityEngine
 {
     public class Renderer : Component
     {
-        public int sortingOrder { get; set; }
+        [SerializeField] int m_SortingOrder;
+
+        public int sortingOrder { get { return m_SortingOrder; } set { m_SortingOrder = value; } }
     }
 }

@@ -1,11 +1,9 @@
-using System.Collections;
-using System.Collections.Generic;
-
+// Stand-in for Unity's Screen: a fixed 1280 x 720 screen.
 namespace UnityEngine
 {
     public static class Screen
     {
-        public static int width { get { return default; } }
-        public static int height { get { return default; } }
+        public static int width { get { return 1280; } }
+        public static int height { get { return 720; } }
     }
 }

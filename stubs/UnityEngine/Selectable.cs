@@ -1,10 +1,10 @@
-using UnityEngine.EventSystems;
-using UnityEngine.Events;
-
+// Stand-in for Unity UI's Selectable: keeps whether it is interactable.
 namespace UnityEngine.UI
 {
-    public class Selectable : UIBehaviour
+    public class Selectable : EventSystems.UIBehaviour
     {
-        public bool interactable { get; set; }
+        [SerializeField] bool m_Interactable = true;
+
+        public bool interactable { get { return m_Interactable; } set { m_Interactable = value; } }
     }
 }

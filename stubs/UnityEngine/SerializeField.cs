@@ -1,6 +1,4 @@
-using System.Collections;
-using System.Collections.Generic;
-
+// Stand-in for Unity's SerializeField attribute: a non-public field that Instantiate and views copy and set.
 namespace UnityEngine
 {
     [System.AttributeUsage(System.AttributeTargets.Field)]

@@ -1,6 +1,4 @@
-using System.Collections;
-using System.Collections.Generic;
-
+// Stand-in for Unity's Space attribute (inspector spacing).
 namespace UnityEngine
 {
     public class SpaceAttribute : PropertyAttribute

@@ -1,10 +1,8 @@
-using System.Collections;
-using System.Collections.Generic;
-
+// Stand-in for Unity's Sprite: a blank image asset.
 namespace UnityEngine
 {
     public sealed class Sprite : Object
     {
-        public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot) { return default; }
+        public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot) { return new Sprite { name = texture ? texture.name : "" }; }
     }
 }

@@ -1,10 +1,10 @@
-using UnityEngine.EventSystems;
-using UnityEngine.Events;
-
+// Stand-in for Unity UI's Text: keeps its text.
 namespace UnityEngine.UI
 {
     public class Text : MaskableGraphic
     {
-        public virtual string text { get; set; }
+        [SerializeField] string m_Text = "";
+
+        public virtual string text { get { return m_Text; } set { m_Text = value; } }
     }
 }

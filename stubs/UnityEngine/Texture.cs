@@ -1,6 +1,4 @@
-using System.Collections;
-using System.Collections.Generic;
-
+// Stand-in for Unity's Texture: keeps its size.
 namespace UnityEngine
 {
     public class Texture : Object

@@ -1,6 +1,4 @@
-using System.Collections;
-using System.Collections.Generic;
-
+// Stand-in for Unity's Texture2D.
 namespace UnityEngine
 {
     public sealed class Texture2D : Texture { }

@@ -1,10 +1,10 @@
-using UnityEngine.EventSystems;
-using UnityEngine.Events;
-
+// Stand-in for Unity UI's Toggle: keeps whether it is on.
 namespace UnityEngine.UI
 {
     public class Toggle : Selectable
     {
-        public bool isOn { get; set; }
+        [SerializeField] bool m_IsOn;
+
+        public bool isOn { get { return m_IsOn; } set { m_IsOn = value; } }
     }
 }

@@ -1,6 +1,4 @@
-using UnityEngine.EventSystems;
-using UnityEngine.Events;
-
+// Stand-in for Unity's UnityAction: a listener of a UnityEvent.
 namespace UnityEngine.Events
 {
     public delegate void UnityAction();

@@ -1,7 +1,28 @@
-using UnityEngine.EventSystems;
-using UnityEngine.Events;
+// Stand-in for Unity's UnityEventBase: persistent calls (target and method name, set in a view) and runtime listeners.
+using System;
+using System.Collections.Generic;
+using System.Reflection;
 
 namespace UnityEngine.Events
 {
-    public abstract class UnityEventBase { }
+    public abstract class UnityEventBase
+    {
+        internal readonly List<(Object target, string method)> calls = new List<(Object, string)>();
+        internal readonly List<Delegate> listeners = new List<Delegate>();
+
+        public void RemoveAllListeners() { listeners.Clear(); }
+
+        internal void InvokeCalls()
+        {
+            foreach (var (target, method) in calls.ToArray())
+                if (target) Engine.Method(target.GetType(), method).Invoke(target, BindingFlags.DoNotWrapExceptions, null, null, null);
+        }
+
+        internal UnityEventBase Clone(Func<Object, Object> map)
+        {
+            var e = (UnityEventBase)Activator.CreateInstance(GetType(), true);
+            foreach (var (target, method) in calls) e.calls.Add((map(target), method));
+            return e;
+        }
+    }
 }

@@ -1,13 +1,13 @@
-using System.Collections;
-using System.Collections.Generic;
-
+// Stand-in for Unity's WWW: there is no network, so a download is done at once with an error and no data.
 namespace UnityEngine
 {
     public class WWW
     {
-        public WWW(string url) { }
-        public bool isDone { get { return default; } }
-        public string error { get { return default; } }
-        public Texture2D texture { get { return default; } }
+        public WWW(string url) { this.url = url; }
+
+        public string url { get; private set; }
+        public bool isDone { get { return true; } }
+        public string error { get { return "no network in the stand-in"; } }
+        public Texture2D texture { get { return null; } }
     }
 }

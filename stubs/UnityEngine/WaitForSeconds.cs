@@ -1,10 +1,10 @@
-using System.Collections;
-using System.Collections.Generic;
-
+// Stand-in for Unity's WaitForSeconds: a coroutine waits this long in scaled time.
 namespace UnityEngine
 {
     public sealed class WaitForSeconds : YieldInstruction
     {
-        public WaitForSeconds(float seconds) { }
+        internal readonly float seconds;
+
+        public WaitForSeconds(float seconds) { this.seconds = seconds; }
     }
 }

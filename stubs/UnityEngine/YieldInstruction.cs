@@ -1,6 +1,4 @@
-using System.Collections;
-using System.Collections.Generic;
-
+// Stand-in for Unity's YieldInstruction: base of what a coroutine can wait for.
 namespace UnityEngine
 {
     public class YieldInstruction { }
