@@ -22,7 +22,7 @@ namespace UnityEngine
             {
                 var own = new List<FieldInfo>();
                 foreach (var f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-                    if ((f.IsPublic || f.IsDefined(typeof(SerializeField))) && !f.IsInitOnly && !f.IsNotSerialized && Storable(f.FieldType)) own.Add(f);
+                    if ((f.IsPublic || f.IsDefined(typeof(SerializeField))) && !f.IsInitOnly && !f.IsDefined(typeof(NonSerializedAttribute)) && Storable(f.FieldType)) own.Add(f);
                 list.InsertRange(0, own);
             }
             return cache[type] = list.ToArray();
