@@ -1,11 +1,26 @@
-using System.Collections.Generic;
 using UnityEngine;
 
 namespace Zombie3D
 {
+    /// <summary>
+    /// The level's camera. It takes the swing speed the player set and plays the level music on
+    /// its AudioSource.
+    /// </summary>
     public class BaseCameraScript : MonoBehaviour
     {
         public float cameraSwingSpeed;
-        public void SetMusic(bool on) { }
+        protected AudioSource audioSource;
+
+        public void Awake()
+        {
+            cameraSwingSpeed = GameApp.GetInstance().GetGameState().cameraSwingSpeed;
+            audioSource = GetComponent<AudioSource>();
+            SetMusic(Singleton<SoundManager>.Instance.MusicOn);
+        }
+
+        public void SetMusic(bool on)
+        {
+            audioSource.mute = !on;
+        }
     }
 }

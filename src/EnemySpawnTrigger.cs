@@ -76,6 +76,11 @@ public class EnemySpawnTrigger : MonoBehaviour
 
     private void CreateEnemyPrefab(EnemyType type, SpawnFromType from, int spawnNum,int index)
     {
+        Transform point = from == SpawnFromType.GRAVE ? relatedGrave : relatedDoors[curDoorIndex++ % relatedDoors.Count];
+        Enemy enemy = Instantiate(Resources.Load<GameObject>("Enemies/" + type), point.position, point.rotation, transform).GetComponent<Enemy>();
+        enemy.name = type + "_" + enemy.gameObject.GetInstanceID();
+        enemy.Init(type, EliteSpawn(type, spawnNum, index), OnEnemyDieCallBack);
+        enemys.Add(enemy.name, enemy);
     }
 
     private void OnEnemyDieCallBack(string name)

@@ -1,7 +1,13 @@
-using System.Collections.Generic;
-using UnityEngine;
-
 namespace Zombie3D
 {
-    public enum PlayingState { GamePlaying, GamePause, GameWin }
+    /// <summary>
+    /// GameLose: the player is dead and UIRevive is open; enemies wait until a revive.
+    /// </summary>
+    public enum PlayingState
+    {
+        GamePlaying,
+        GamePause,
+        GameWin,
+        GameLose,
+    }
 }
