@@ -3,5 +3,8 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-    public sealed class CanvasGroup : Behaviour { }
+    public sealed class CanvasGroup : Behaviour
+    {
+        public float alpha { get; set; }
+    }
 }

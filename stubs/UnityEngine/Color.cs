@@ -5,6 +5,7 @@ namespace UnityEngine
 {
     public struct Color
     {
+        public float r, g, b, a;
         public Color(float r, float g, float b, float a) { }
         public static Color white { get { return default; } }
         public static Color red { get { return default; } }

@@ -5,6 +5,8 @@ namespace UnityEngine
 {
     public sealed class GameObject : Object
     {
+        public GameObject(string name) { }
+        public T AddComponent<T>() where T : Component { return default; }
         public Transform transform { get { return default; } }
         public GameObject gameObject { get { return default; } }
         public void SetActive(bool value) { }

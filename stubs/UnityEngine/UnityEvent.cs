@@ -6,5 +6,6 @@ namespace UnityEngine.Events
     public class UnityEvent : UnityEventBase
     {
         public void AddListener(UnityAction call) { }
+        public void Invoke() { }
     }
 }
