@@ -1,6 +1,4 @@
-using UnityEngine;
-using UnityEngine.UI;
-
+// Stand-in for DOTween's TweenCallback.
 namespace DG.Tweening
 {
     public delegate void TweenCallback();

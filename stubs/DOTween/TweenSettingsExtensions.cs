@@ -1,12 +1,25 @@
-using UnityEngine;
-using UnityEngine.UI;
-
+// Stand-in for DOTween's TweenSettingsExtensions (tween settings).
 namespace DG.Tweening
 {
     public static class TweenSettingsExtensions
     {
-        public static T SetEase<T>(this T t, Ease ease) where T : Tween { return t; }
-        public static T SetDelay<T>(this T t, float delay) where T : Tween { return t; }
-        public static T OnComplete<T>(this T t, TweenCallback action) where T : Tween { return t; }
+        public static T SetEase<T>(this T t, Ease ease) where T : Tween
+        {
+            t.ease = ease;
+            return t;
+        }
+
+        public static T SetDelay<T>(this T t, float delay) where T : Tween
+        {
+            t.delay = delay;
+            t.delayLeft = delay;
+            return t;
+        }
+
+        public static T OnComplete<T>(this T t, TweenCallback action) where T : Tween
+        {
+            t.onComplete = action;
+            return t;
+        }
     }
 }

@@ -1,3 +1,2 @@
-using System.Collections.Generic;
-
-public enum AdPlayResultCode { }
+// Stand-in for the publisher SDK's AdPlayResultCode.
+public enum AdPlayResultCode { Success, Failed, NotReady }

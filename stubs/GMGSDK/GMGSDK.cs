@@ -1,13 +1,66 @@
+// Stand-in for the publisher SDK's GMGSDK: ads and videos play at once, charges answer unpaid, logs go to Debug.Log.
 using System.Collections.Generic;
+using UnityEngine;
 
 namespace GMGSDK
 {
     public static class GMGSDK
     {
-        public static void Init(SDKCallback callback) { }
-        public static void ExitGame() { }
-        public static void ShareFacebook(System.Action<bool> callback, string data = "") { }
-        public static void SetIsVIP(bool isVip) { }
-        public static void GetGamePromotionData(bool flag, int pageId, System.Action<List<GameShowData>> callback) { }
+        private static bool chargeResult;
+
+        public static SDKCallback Callback { get; private set; }
+        public static bool IsVIP { get; private set; }
+        public static bool HasExited { get; private set; }
+
+        public static void Init(SDKCallback callback)
+        {
+            Callback = callback;
+        }
+
+        public static void ExitGame()
+        {
+            HasExited = true;
+        }
+
+        public static void ShareFacebook(System.Action<bool> callback, string data = "")
+        {
+            callback(true);
+        }
+
+        public static void SetIsVIP(bool isVip)
+        {
+            IsVIP = isVip;
+        }
+
+        public static void GetGamePromotionData(bool flag, int pageId, System.Action<List<GameShowData>> callback)
+        {
+            callback(new List<GameShowData>());
+        }
+
+        public static void ShowAd(int pageId, System.Action<bool, PushType, AdPlayResultCode, int> callback)
+        {
+            callback(true, PushType.Interstitial, AdPlayResultCode.Success, 0);
+        }
+
+        public static void ShowVideo(int id, System.Action<bool> callback)
+        {
+            callback(true);
+        }
+
+        public static void Charge(int iapPoint, bool flag, int pointId, int count, System.Action<bool> callback)
+        {
+            callback(chargeResult);
+        }
+
+        public static void SendLog(string message)
+        {
+            Debug.Log("SDK log: " + message);
+        }
+
+        /// <summary>Stand-in only, for tests: makes later charges answer paid (true) or unpaid (false).</summary>
+        public static void SetChargeResultForTest(bool paid)
+        {
+            chargeResult = paid;
+        }
     }
 }

@@ -1,3 +1,4 @@
+// Stand-in for the publisher SDK's SDKCallback: what the game answers to the SDK.
 using System.Collections.Generic;
 
 public interface SDKCallback
