@@ -1,0 +1,61 @@
+using System;
+using System.IO;
+using UnityEngine;
+
+[assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>
+/// Runs the game as the example does: a fresh PlayerPrefs folder, the example's scene builder, frames of 1/60 s.
+/// </summary>
+public static class GameHost
+{
+    public static string PrefsDir { get; private set; }
+
+    /// <summary>
+    /// A first start: every object of the last test is gone, the save is empty, "Main" is loaded.
+    /// </summary>
+    public static void Boot()
+    {
+        foreach (GameObject g in UnityEngine.Object.FindObjectsOfType<GameObject>())
+        {
+            UnityEngine.Object.DestroyImmediate(g);
+        }
+        PrefsDir = Path.Combine(Path.GetTempPath(), "zombie3d-tests", Guid.NewGuid().ToString("N"));
+        Environment.SetEnvironmentVariable("GAME_PREFS_DIR", PrefsDir);
+        PlayerPrefs.DeleteAll();
+        Time.timeScale = 1f;
+        Restart();
+    }
+
+    /// <summary>
+    /// A second start over the same save: every object is gone and "Main" is loaded again.
+    /// </summary>
+    public static void Restart()
+    {
+        foreach (GameObject g in UnityEngine.Object.FindObjectsOfType<GameObject>())
+        {
+            UnityEngine.Object.DestroyImmediate(g);
+        }
+        FrameDriver.SceneBuilder = Scenes.Build;
+        Application.LoadLevel("Main");
+        Frames(2);
+    }
+
+    public static void Frames(int count)
+    {
+        for (int i = 0; i < count; i++)
+        {
+            FrameDriver.Step(1f / 60f);
+        }
+    }
+
+    public static void Seconds(float seconds)
+    {
+        Frames(Mathf.CeilToInt(seconds * 60f));
+    }
+
+    public static T Page<T>(UIPage page) where T : BaseUI
+    {
+        return Singleton<UIMgr>.Instance.GetUI(page) as T;
+    }
+}
