@@ -1,9 +1,7 @@
 // Stand-in for Unity's AsyncOperation: done when the engine has loaded the scene at the end of the frame.
-namespace UnityEngine
+namespace UnityEngine;
+
+public class AsyncOperation : YieldInstruction
 {
-    public class AsyncOperation : YieldInstruction
-    {
-        public bool isDone { get; internal set; }
-        public float progress { get { return isDone ? 1f : 0f; } }
-    }
+    public bool isDone { get; internal set; }
 }

@@ -1,5 +1,4 @@
 // Stand-in for Unity's AudioClip: a blank sound asset.
-namespace UnityEngine
-{
-    public sealed class AudioClip : Object { }
-}
+namespace UnityEngine;
+
+public sealed class AudioClip : Object { }

@@ -1,5 +1,4 @@
 // Stand-in for Unity's BaseEventData.
-namespace UnityEngine.EventSystems
-{
-    public class BaseEventData { }
-}
+namespace UnityEngine.EventSystems;
+
+public class BaseEventData { }

@@ -1,5 +1,4 @@
 // Stand-in for Unity's BoxCollider.
-namespace UnityEngine
-{
-    public class BoxCollider : Collider { }
-}
+namespace UnityEngine;
+
+public class BoxCollider : Collider { }

@@ -2,15 +2,14 @@
 using System;
 using UnityEngine.Events;
 
-namespace UnityEngine.UI
+namespace UnityEngine.UI;
+
+public class Button : Selectable
 {
-    public class Button : Selectable
-    {
-        [Serializable]
-        public class ButtonClickedEvent : UnityEvent { }
+    [Serializable]
+    public class ButtonClickedEvent : UnityEvent { }
 
-        [SerializeField] ButtonClickedEvent m_OnClick = new ButtonClickedEvent();
+    [SerializeField] ButtonClickedEvent m_OnClick = new ButtonClickedEvent();
 
-        public ButtonClickedEvent onClick { get { return m_OnClick; } set { m_OnClick = value; } }
-    }
+    public ButtonClickedEvent onClick { get => m_OnClick; set => m_OnClick = value; }
 }

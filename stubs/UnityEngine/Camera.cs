@@ -1,29 +1,28 @@
 // Stand-in for Unity's Camera: main is the camera on "Main Camera"; rays follow its transform, field of view and aspect.
-namespace UnityEngine
+namespace UnityEngine;
+
+public sealed class Camera : Behaviour
 {
-    public sealed class Camera : Behaviour
+    [SerializeField] float m_FieldOfView = 60f;
+    [SerializeField] float m_Aspect;
+
+    public static Camera main
     {
-        [SerializeField] float m_FieldOfView = 60f;
-        [SerializeField] float m_Aspect;
-
-        public static Camera main
+        get
         {
-            get
-            {
-                var go = GameObject.Find("Main Camera");
-                var camera = go ? go.GetComponent<Camera>() : null;
-                return camera ? camera : FindObjectOfType<Camera>();
-            }
+            var go = GameObject.Find("Main Camera");
+            var camera = go ? go.GetComponent<Camera>() : null;
+            return camera ? camera : FindObjectOfType<Camera>();
         }
+    }
 
-        public float fieldOfView { get { return m_FieldOfView; } set { m_FieldOfView = value; } }
-        public float aspect { get { return m_Aspect > 0f ? m_Aspect : (float)Screen.width / Screen.height; } set { m_Aspect = value; } }
+    public float fieldOfView { get => m_FieldOfView; set => m_FieldOfView = value; }
+    public float aspect { get => m_Aspect > 0f ? m_Aspect : (float)Screen.width / Screen.height; set => m_Aspect = value; }
 
-        public Ray ViewportPointToRay(Vector3 pos)
-        {
-            float h = Mathf.Tan(m_FieldOfView * 0.5f * Mathf.Deg2Rad);
-            var direction = new Vector3((pos.x * 2f - 1f) * h * aspect, (pos.y * 2f - 1f) * h, 1f);
-            return new Ray(transform.position, transform.rotation * direction);
-        }
+    public Ray ViewportPointToRay(Vector3 pos)
+    {
+        float h = Mathf.Tan(m_FieldOfView * 0.5f * Mathf.Deg2Rad);
+        var direction = new Vector3((pos.x * 2f - 1f) * h * aspect, (pos.y * 2f - 1f) * h, 1f);
+        return new Ray(transform.position, transform.rotation * direction);
     }
 }

@@ -1,16 +1,15 @@
 // Stand-in for Unity's Component: something attached to a GameObject.
 using System;
 
-namespace UnityEngine
+namespace UnityEngine;
+
+public class Component : Object
 {
-    public class Component : Object
-    {
-        public GameObject gameObject { get; internal set; }
-        public Transform transform { get { return gameObject.transform; } }
-        public T GetComponent<T>() { return gameObject.GetComponent<T>(); }
-        public Component GetComponent(Type type) { return gameObject.GetComponent(type); }
-        public T[] GetComponents<T>() { return gameObject.GetComponents<T>(); }
-        public T GetComponentInChildren<T>(bool includeInactive = false) { return gameObject.GetComponentInChildren<T>(includeInactive); }
-        public T[] GetComponentsInChildren<T>(bool includeInactive = false) { return gameObject.GetComponentsInChildren<T>(includeInactive); }
-    }
+    public GameObject gameObject { get; internal set; }
+    public Transform transform => gameObject.transform;
+    public T GetComponent<T>() => gameObject.GetComponent<T>();
+    public Component GetComponent(Type type) => gameObject.GetComponent(type);
+    public T[] GetComponents<T>() => gameObject.GetComponents<T>();
+    public T GetComponentInChildren<T>(bool includeInactive = false) => gameObject.GetComponentInChildren<T>(includeInactive);
+    public T[] GetComponentsInChildren<T>(bool includeInactive = false) => gameObject.GetComponentsInChildren<T>(includeInactive);
 }

@@ -1,13 +1,12 @@
 // Stand-in for Unity's Debug: the engine's log is one line on standard output per message.
 using System;
 
-namespace UnityEngine
+namespace UnityEngine;
+
+public static class Debug
 {
-    public static class Debug
-    {
-        public static void Log(object message) { Console.Out.WriteLine(message ?? "Null"); }
-        public static void LogWarning(object message) { Console.Out.WriteLine("Warning: " + (message ?? "Null")); }
-        public static void LogError(object message) { Console.Out.WriteLine("Error: " + (message ?? "Null")); }
-        public static void LogException(Exception exception) { Console.Out.WriteLine("Exception: " + exception); }
-    }
+    public static void Log(object message) => Console.Out.WriteLine(message ?? "Null");
+    public static void LogWarning(object message) => Console.Out.WriteLine("Warning: " + (message ?? "Null"));
+    public static void LogError(object message) => Console.Out.WriteLine("Error: " + (message ?? "Null"));
+    public static void LogException(Exception exception) => Console.Out.WriteLine("Exception: " + exception);
 }

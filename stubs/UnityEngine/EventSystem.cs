@@ -1,5 +1,4 @@
 // Stand-in for Unity's EventSystem: a component that can be enabled and disabled.
-namespace UnityEngine.EventSystems
-{
-    public class EventSystem : UIBehaviour { }
-}
+namespace UnityEngine.EventSystems;
+
+public class EventSystem : UIBehaviour { }

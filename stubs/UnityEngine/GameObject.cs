@@ -2,96 +2,95 @@
 using System;
 using System.Collections.Generic;
 
-namespace UnityEngine
+namespace UnityEngine;
+
+public sealed class GameObject : Object
 {
-    public sealed class GameObject : Object
+    internal readonly List<Component> components = new();
+    internal bool m_Active = true, asset, keep, dying;
+
+    public GameObject() : this("New Game Object") { }
+
+    public GameObject(string name)
     {
-        internal readonly List<Component> components = new List<Component>();
-        internal bool m_Active = true, asset, keep, dying;
+        this.name = name;
+        asset = Engine.buildingAsset;
+        transform = new RectTransform();
+        Attach(transform);
+        if (!asset) Engine.objects.Add(this);
+    }
 
-        public GameObject() : this("New Game Object") { }
+    public Transform transform { get; private set; }
+    public GameObject gameObject => this;
+    public bool activeSelf => m_Active;
+    public bool activeInHierarchy => m_Active && (transform.parent == null || transform.parent.gameObject.activeInHierarchy);
 
-        public GameObject(string name)
-        {
-            this.name = name;
-            asset = Engine.buildingAsset;
-            transform = new RectTransform();
-            Attach(transform);
-            if (!asset) Engine.objects.Add(this);
-        }
+    public void SetActive(bool value)
+    {
+        if (m_Active == value) return;
+        m_Active = value;
+        Engine.Refresh(this);
+    }
 
-        public Transform transform { get; private set; }
-        public GameObject gameObject { get { return this; } }
-        public bool activeSelf { get { return m_Active; } }
-        public bool activeInHierarchy { get { return m_Active && (transform.parent == null || transform.parent.gameObject.activeInHierarchy); } }
+    public T AddComponent<T>() where T : Component => (T)AddComponent(typeof(T));
 
-        public void SetActive(bool value)
-        {
-            if (m_Active == value) return;
-            m_Active = value;
-            Engine.Refresh(this);
-        }
+    public Component AddComponent(Type componentType)
+    {
+        if (typeof(Transform).IsAssignableFrom(componentType)) return transform;
+        var c = (Component)Activator.CreateInstance(componentType, true);
+        Attach(c);
+        if (c is MonoBehaviour mb) Engine.Refresh(mb);
+        return c;
+    }
 
-        public T AddComponent<T>() where T : Component { return (T)AddComponent(typeof(T)); }
+    void Attach(Component c)
+    {
+        c.gameObject = this;
+        components.Add(c);
+    }
 
-        public Component AddComponent(Type componentType)
-        {
-            if (typeof(Transform).IsAssignableFrom(componentType)) return transform;
-            var c = (Component)Activator.CreateInstance(componentType, true);
-            Attach(c);
-            if (c is MonoBehaviour mb) Engine.Refresh(mb);
-            return c;
-        }
+    public T GetComponent<T>()
+    {
+        foreach (var c in components) if (c is T t) return t;
+        return default(T);
+    }
 
-        void Attach(Component c)
-        {
-            c.gameObject = this;
-            components.Add(c);
-        }
+    public Component GetComponent(Type type)
+    {
+        foreach (var c in components) if (type.IsInstanceOfType(c)) return c;
+        return null;
+    }
 
-        public T GetComponent<T>()
-        {
-            foreach (var c in components) if (c is T t) return t;
-            return default(T);
-        }
+    public T[] GetComponents<T>()
+    {
+        var list = new List<T>();
+        foreach (var c in components) if (c is T t) list.Add(t);
+        return list.ToArray();
+    }
 
-        public Component GetComponent(Type type)
-        {
-            foreach (var c in components) if (type.IsInstanceOfType(c)) return c;
-            return null;
-        }
+    public T GetComponentInChildren<T>(bool includeInactive = false)
+    {
+        var all = GetComponentsInChildren<T>(includeInactive);
+        return all.Length > 0 ? all[0] : default(T);
+    }
 
-        public T[] GetComponents<T>()
-        {
-            var list = new List<T>();
-            foreach (var c in components) if (c is T t) list.Add(t);
-            return list.ToArray();
-        }
+    public T[] GetComponentsInChildren<T>(bool includeInactive = false)
+    {
+        var list = new List<T>();
+        Collect(list, includeInactive);
+        return list.ToArray();
+    }
 
-        public T GetComponentInChildren<T>(bool includeInactive = false)
-        {
-            var all = GetComponentsInChildren<T>(includeInactive);
-            return all.Length > 0 ? all[0] : default(T);
-        }
+    void Collect<T>(List<T> list, bool includeInactive)
+    {
+        if (!includeInactive && !activeInHierarchy) return;
+        foreach (var c in components) if (c is T t) list.Add(t);
+        foreach (var child in transform.children) child.gameObject.Collect(list, includeInactive);
+    }
 
-        public T[] GetComponentsInChildren<T>(bool includeInactive = false)
-        {
-            var list = new List<T>();
-            Collect(list, includeInactive);
-            return list.ToArray();
-        }
-
-        void Collect<T>(List<T> list, bool includeInactive)
-        {
-            if (!includeInactive && !activeInHierarchy) return;
-            foreach (var c in components) if (c is T t) list.Add(t);
-            foreach (var child in transform.children) child.gameObject.Collect(list, includeInactive);
-        }
-
-        public static GameObject Find(string name)
-        {
-            foreach (var go in Engine.objects) if (go.name == name && go.activeInHierarchy) return go;
-            return null;
-        }
+    public static GameObject Find(string name)
+    {
+        foreach (var go in Engine.objects) if (go.name == name && go.activeInHierarchy) return go;
+        return null;
     }
 }

@@ -1,8 +1,7 @@
 // Stand-in for Unity's Header attribute (an inspector label).
-namespace UnityEngine
+namespace UnityEngine;
+
+public class HeaderAttribute : PropertyAttribute
 {
-    public class HeaderAttribute : PropertyAttribute
-    {
-        public HeaderAttribute(string header) { }
-    }
+    public HeaderAttribute(string header) { }
 }

@@ -1,6 +1,5 @@
 // Stand-in for Unity's HideInInspector attribute.
-namespace UnityEngine
-{
-    [System.AttributeUsage(System.AttributeTargets.Field)]
-    public sealed class HideInInspector : System.Attribute { }
-}
+namespace UnityEngine;
+
+[System.AttributeUsage(System.AttributeTargets.Field)]
+public sealed class HideInInspector : System.Attribute { }

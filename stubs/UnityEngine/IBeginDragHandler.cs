@@ -1,5 +1,4 @@
 // Stand-in for Unity's IBeginDragHandler.
-namespace UnityEngine.EventSystems
-{
-    public interface IBeginDragHandler : IEventSystemHandler { void OnBeginDrag(PointerEventData eventData); }
-}
+namespace UnityEngine.EventSystems;
+
+public interface IBeginDragHandler : IEventSystemHandler { void OnBeginDrag(PointerEventData eventData); }

@@ -1,5 +1,4 @@
 // Stand-in for Unity's IDragHandler.
-namespace UnityEngine.EventSystems
-{
-    public interface IDragHandler : IEventSystemHandler { void OnDrag(PointerEventData eventData); }
-}
+namespace UnityEngine.EventSystems;
+
+public interface IDragHandler : IEventSystemHandler { void OnDrag(PointerEventData eventData); }

@@ -1,5 +1,4 @@
 // Stand-in for Unity's IEndDragHandler.
-namespace UnityEngine.EventSystems
-{
-    public interface IEndDragHandler : IEventSystemHandler { void OnEndDrag(PointerEventData eventData); }
-}
+namespace UnityEngine.EventSystems;
+
+public interface IEndDragHandler : IEventSystemHandler { void OnEndDrag(PointerEventData eventData); }

@@ -1,5 +1,4 @@
 // Stand-in for Unity's IEventSystemHandler.
-namespace UnityEngine.EventSystems
-{
-    public interface IEventSystemHandler { }
-}
+namespace UnityEngine.EventSystems;
+
+public interface IEventSystemHandler { }

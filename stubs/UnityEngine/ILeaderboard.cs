@@ -1,5 +1,4 @@
 // Stand-in for Unity's ILeaderboard (only its namespace is used).
-namespace UnityEngine.SocialPlatforms
-{
-    public interface ILeaderboard { }
-}
+namespace UnityEngine.SocialPlatforms;
+
+public interface ILeaderboard { }

@@ -1,5 +1,4 @@
 // Stand-in for Unity's IPointerExitHandler.
-namespace UnityEngine.EventSystems
-{
-    public interface IPointerExitHandler : IEventSystemHandler { void OnPointerExit(PointerEventData eventData); }
-}
+namespace UnityEngine.EventSystems;
+
+public interface IPointerExitHandler : IEventSystemHandler { void OnPointerExit(PointerEventData eventData); }

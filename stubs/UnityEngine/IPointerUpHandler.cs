@@ -1,5 +1,4 @@
 // Stand-in for Unity's IPointerUpHandler.
-namespace UnityEngine.EventSystems
-{
-    public interface IPointerUpHandler : IEventSystemHandler { void OnPointerUp(PointerEventData eventData); }
-}
+namespace UnityEngine.EventSystems;
+
+public interface IPointerUpHandler : IEventSystemHandler { void OnPointerUp(PointerEventData eventData); }

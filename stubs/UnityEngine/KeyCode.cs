@@ -1,5 +1,4 @@
 // Stand-in for Unity's KeyCode (the keys the game reads).
-namespace UnityEngine
-{
-    public enum KeyCode { Escape = 27 }
-}
+namespace UnityEngine;
+
+public enum KeyCode { Escape = 27 }

@@ -1,5 +1,4 @@
 // Stand-in for Unity UI's MaskableGraphic.
-namespace UnityEngine.UI
-{
-    public abstract class MaskableGraphic : Graphic { }
-}
+namespace UnityEngine.UI;
+
+public abstract class MaskableGraphic : Graphic { }

@@ -1,8 +1,7 @@
 // Stand-in for Unity's Mesh: keeps its vertices.
-namespace UnityEngine
+namespace UnityEngine;
+
+public sealed class Mesh : Object
 {
-    public sealed class Mesh : Object
-    {
-        public Vector3[] vertices { get; set; } = new Vector3[0];
-    }
+    public Vector3[] vertices { get; set; } = new Vector3[0];
 }

@@ -1,10 +1,9 @@
 // Stand-in for Unity's MeshFilter: keeps its mesh.
-namespace UnityEngine
-{
-    public sealed class MeshFilter : Component
-    {
-        [SerializeField] Mesh m_Mesh;
+namespace UnityEngine;
 
-        public Mesh mesh { get { return m_Mesh; } set { m_Mesh = value; } }
-    }
+public sealed class MeshFilter : Component
+{
+    [SerializeField] Mesh m_Mesh;
+
+    public Mesh mesh { get => m_Mesh; set => m_Mesh = value; }
 }

@@ -1,32 +1,31 @@
 // Stand-in for Unity's MonoBehaviour: scripts; lifecycle methods by name, coroutines and Invoke.
 using System.Collections;
 
-namespace UnityEngine
+namespace UnityEngine;
+
+public class MonoBehaviour : Behaviour
 {
-    public class MonoBehaviour : Behaviour
+    internal bool awoken, live, started;
+
+    public Coroutine StartCoroutine(IEnumerator routine)
     {
-        internal bool awoken, live, started;
-
-        public Coroutine StartCoroutine(IEnumerator routine)
+        if (gameObject.asset || !gameObject.activeInHierarchy)
         {
-            if (gameObject.asset || !gameObject.activeInHierarchy)
-            {
-                Debug.LogError("Coroutine couldn't be started because the game object '" + name + "' is inactive!");
-                return null;
-            }
-            var co = new Coroutine(this, routine);
-            Engine.coroutines.Add(co);
-            co.Step();
-            return co;
+            Debug.LogError("Coroutine couldn't be started because the game object '" + name + "' is inactive!");
+            return null;
         }
-
-        public void StopCoroutine(Coroutine routine) { if (routine != null) routine.done = true; }
-        public void StopAllCoroutines() { foreach (var co in Engine.coroutines) if (co.owner == this) co.done = true; }
-
-        public void Invoke(string methodName, float time) { Engine.invokes.Add((this, methodName, Time.time + time, 0f)); }
-        public void InvokeRepeating(string methodName, float time, float repeatRate) { Engine.invokes.Add((this, methodName, Time.time + time, repeatRate)); }
-        public void CancelInvoke() { Engine.invokes.RemoveAll(i => i.mb == this); }
-        public void CancelInvoke(string methodName) { Engine.invokes.RemoveAll(i => i.mb == this && i.name == methodName); }
-        public bool IsInvoking(string methodName) { return Engine.invokes.Exists(i => i.mb == this && i.name == methodName); }
+        var co = new Coroutine(this, routine);
+        Engine.coroutines.Add(co);
+        co.Step();
+        return co;
     }
+
+    public void StopCoroutine(Coroutine routine) { if (routine != null) routine.done = true; }
+    public void StopAllCoroutines() { foreach (var co in Engine.coroutines) if (co.owner == this) co.done = true; }
+
+    public void Invoke(string methodName, float time) => Engine.invokes.Add((this, methodName, Time.time + time, 0f));
+    public void InvokeRepeating(string methodName, float time, float repeatRate) => Engine.invokes.Add((this, methodName, Time.time + time, repeatRate));
+    public void CancelInvoke() => Engine.invokes.RemoveAll(i => i.mb == this);
+    public void CancelInvoke(string methodName) => Engine.invokes.RemoveAll(i => i.mb == this && i.name == methodName);
+    public bool IsInvoking(string methodName) => Engine.invokes.Exists(i => i.mb == this && i.name == methodName);
 }

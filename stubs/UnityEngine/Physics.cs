@@ -1,12 +1,11 @@
 // Stand-in for Unity's Physics: there is no physics, so a ray hits nothing.
-namespace UnityEngine
+namespace UnityEngine;
+
+public static class Physics
 {
-    public static class Physics
+    public static bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance)
     {
-        public static bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance)
-        {
-            hitInfo = default(RaycastHit);
-            return false;
-        }
+        hitInfo = default(RaycastHit);
+        return false;
     }
 }

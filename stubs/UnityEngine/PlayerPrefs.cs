@@ -5,53 +5,52 @@ using System.Globalization;
 using System.IO;
 using System.Text.Json;
 
-namespace UnityEngine
+namespace UnityEngine;
+
+public static class PlayerPrefs
 {
-    public static class PlayerPrefs
+    static Dictionary<string, string> prefs;
+    static string folder;
+
+    static string Folder
     {
-        static Dictionary<string, string> prefs;
-        static string folder;
-
-        static string Folder
+        get
         {
-            get
-            {
-                var dir = Environment.GetEnvironmentVariable("GAME_PREFS_DIR");
-                return string.IsNullOrEmpty(dir) ? Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "zombie3d") : dir;
-            }
+            var dir = Environment.GetEnvironmentVariable("GAME_PREFS_DIR");
+            return string.IsNullOrEmpty(dir) ? Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "zombie3d") : dir;
         }
+    }
 
-        static Dictionary<string, string> Prefs
+    static Dictionary<string, string> Prefs
+    {
+        get
         {
-            get
-            {
-                var dir = Folder;
-                if (prefs != null && dir == folder) return prefs;
-                folder = dir;
-                var file = Path.Combine(dir, "playerprefs.json");
-                prefs = File.Exists(file) ? JsonSerializer.Deserialize<Dictionary<string, string>>(File.ReadAllText(file)) : new Dictionary<string, string>();
-                return prefs;
-            }
+            var dir = Folder;
+            if (prefs != null && dir == folder) return prefs;
+            folder = dir;
+            var file = Path.Combine(dir, "playerprefs.json");
+            prefs = File.Exists(file) ? JsonSerializer.Deserialize<Dictionary<string, string>>(File.ReadAllText(file)) : new Dictionary<string, string>();
+            return prefs;
         }
+    }
 
-        static string Get(string key, char kind) { return Prefs.TryGetValue(key, out var v) && v[0] == kind ? v.Substring(2) : null; }
-        static void Set(string key, char kind, string value) { Prefs[key] = kind + ":" + value; }
+    static string Get(string key, char kind) => Prefs.TryGetValue(key, out var v) && v[0] == kind ? v.Substring(2) : null;
+    static void Set(string key, char kind, string value) => Prefs[key] = kind + ":" + value;
 
-        public static int GetInt(string key, int defaultValue = 0) { var v = Get(key, 'i'); return v == null ? defaultValue : int.Parse(v, CultureInfo.InvariantCulture); }
-        public static float GetFloat(string key, float defaultValue = 0f) { var v = Get(key, 'f'); return v == null ? defaultValue : float.Parse(v, CultureInfo.InvariantCulture); }
-        public static string GetString(string key, string defaultValue = "") { return Get(key, 's') ?? defaultValue; }
-        public static void SetInt(string key, int value) { Set(key, 'i', value.ToString(CultureInfo.InvariantCulture)); }
-        public static void SetFloat(string key, float value) { Set(key, 'f', value.ToString("R", CultureInfo.InvariantCulture)); }
-        public static void SetString(string key, string value) { Set(key, 's', value); }
-        public static bool HasKey(string key) { return Prefs.ContainsKey(key); }
-        public static void DeleteKey(string key) { Prefs.Remove(key); }
-        public static void DeleteAll() { Prefs.Clear(); }
+    public static int GetInt(string key, int defaultValue = 0) { var v = Get(key, 'i'); return v == null ? defaultValue : int.Parse(v, CultureInfo.InvariantCulture); }
+    public static float GetFloat(string key, float defaultValue = 0f) { var v = Get(key, 'f'); return v == null ? defaultValue : float.Parse(v, CultureInfo.InvariantCulture); }
+    public static string GetString(string key, string defaultValue = "") => Get(key, 's') ?? defaultValue;
+    public static void SetInt(string key, int value) => Set(key, 'i', value.ToString(CultureInfo.InvariantCulture));
+    public static void SetFloat(string key, float value) => Set(key, 'f', value.ToString("R", CultureInfo.InvariantCulture));
+    public static void SetString(string key, string value) => Set(key, 's', value);
+    public static bool HasKey(string key) => Prefs.ContainsKey(key);
+    public static void DeleteKey(string key) => Prefs.Remove(key);
+    public static void DeleteAll() => Prefs.Clear();
 
-        public static void Save()
-        {
-            var p = Prefs;
-            Directory.CreateDirectory(folder);
-            File.WriteAllText(Path.Combine(folder, "playerprefs.json"), JsonSerializer.Serialize(p));
-        }
+    public static void Save()
+    {
+        var p = Prefs;
+        Directory.CreateDirectory(folder);
+        File.WriteAllText(Path.Combine(folder, "playerprefs.json"), JsonSerializer.Serialize(p));
     }
 }

@@ -1,5 +1,4 @@
 // Stand-in for Unity's PropertyAttribute.
-namespace UnityEngine
-{
-    public class PropertyAttribute : System.Attribute { }
-}
+namespace UnityEngine;
+
+public class PropertyAttribute : System.Attribute { }

@@ -1,15 +1,14 @@
 // Stand-in for Unity's Ray: an origin and a normalized direction.
-namespace UnityEngine
-{
-    public struct Ray
-    {
-        public Ray(Vector3 origin, Vector3 direction)
-        {
-            this.origin = origin;
-            this.direction = direction.normalized;
-        }
+namespace UnityEngine;
 
-        public Vector3 origin { get; set; }
-        public Vector3 direction { get; set; }
+public struct Ray
+{
+    public Ray(Vector3 origin, Vector3 direction)
+    {
+        this.origin = origin;
+        this.direction = direction.normalized;
     }
+
+    public Vector3 origin { get; set; }
+    public Vector3 direction { get; set; }
 }

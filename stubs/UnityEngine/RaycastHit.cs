@@ -1,5 +1,4 @@
 // Stand-in for Unity's RaycastHit (a ray never hits here).
-namespace UnityEngine
-{
-    public struct RaycastHit { }
-}
+namespace UnityEngine;
+
+public struct RaycastHit { }

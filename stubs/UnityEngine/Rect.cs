@@ -1,20 +1,19 @@
 // Stand-in for Unity's Rect: position and size.
-namespace UnityEngine
-{
-    [System.Serializable]
-    public struct Rect
-    {
-        public Rect(float x, float y, float width, float height)
-        {
-            this.x = x;
-            this.y = y;
-            this.width = width;
-            this.height = height;
-        }
+namespace UnityEngine;
 
-        public float x { get; set; }
-        public float y { get; set; }
-        public float width { get; set; }
-        public float height { get; set; }
+[System.Serializable]
+public struct Rect
+{
+    public Rect(float x, float y, float width, float height)
+    {
+        this.x = x;
+        this.y = y;
+        this.width = width;
+        this.height = height;
     }
+
+    public float x { get; set; }
+    public float y { get; set; }
+    public float width { get; set; }
+    public float height { get; set; }
 }

@@ -1,10 +1,9 @@
 // Stand-in for Unity UI's Selectable: keeps whether it is interactable.
-namespace UnityEngine.UI
-{
-    public class Selectable : EventSystems.UIBehaviour
-    {
-        [SerializeField] bool m_Interactable = true;
+namespace UnityEngine.UI;
 
-        public bool interactable { get { return m_Interactable; } set { m_Interactable = value; } }
-    }
+public class Selectable : EventSystems.UIBehaviour
+{
+    [SerializeField] bool m_Interactable = true;
+
+    public bool interactable { get => m_Interactable; set => m_Interactable = value; }
 }

@@ -1,14 +1,13 @@
 // Stand-in for Unity UI's Slider: a value kept between minValue and maxValue.
-namespace UnityEngine.UI
-{
-    public class Slider : Selectable
-    {
-        [SerializeField] float m_MinValue;
-        [SerializeField] float m_MaxValue = 1f;
-        [SerializeField] float m_Value;
+namespace UnityEngine.UI;
 
-        public float minValue { get { return m_MinValue; } set { m_MinValue = value; this.value = m_Value; } }
-        public float maxValue { get { return m_MaxValue; } set { m_MaxValue = value; this.value = m_Value; } }
-        public virtual float value { get { return m_Value; } set { m_Value = Mathf.Clamp(value, m_MinValue, m_MaxValue); } }
-    }
+public class Slider : Selectable
+{
+    [SerializeField] float m_MinValue;
+    [SerializeField] float m_MaxValue = 1f;
+    [SerializeField] float m_Value;
+
+    public float minValue { get => m_MinValue; set { m_MinValue = value; this.value = m_Value; } }
+    public float maxValue { get => m_MaxValue; set { m_MaxValue = value; this.value = m_Value; } }
+    public virtual float value { get => m_Value; set => m_Value = Mathf.Clamp(value, m_MinValue, m_MaxValue); }
 }

@@ -1,8 +1,7 @@
 // Stand-in for Unity's Space attribute (inspector spacing).
-namespace UnityEngine
+namespace UnityEngine;
+
+public class SpaceAttribute : PropertyAttribute
 {
-    public class SpaceAttribute : PropertyAttribute
-    {
-        public SpaceAttribute(float height) { }
-    }
+    public SpaceAttribute(float height) { }
 }

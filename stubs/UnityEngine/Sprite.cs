@@ -1,8 +1,7 @@
 // Stand-in for Unity's Sprite: a blank image asset.
-namespace UnityEngine
+namespace UnityEngine;
+
+public sealed class Sprite : Object
 {
-    public sealed class Sprite : Object
-    {
-        public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot) { return new Sprite { name = texture ? texture.name : "" }; }
-    }
+    public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot) => new Sprite { name = texture ? texture.name : "" };
 }

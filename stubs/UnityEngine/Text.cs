@@ -1,10 +1,9 @@
 // Stand-in for Unity UI's Text: keeps its text.
-namespace UnityEngine.UI
-{
-    public class Text : MaskableGraphic
-    {
-        [SerializeField] string m_Text = "";
+namespace UnityEngine.UI;
 
-        public virtual string text { get { return m_Text; } set { m_Text = value; } }
-    }
+public class Text : MaskableGraphic
+{
+    [SerializeField] string m_Text = "";
+
+    public virtual string text { get => m_Text; set => m_Text = value; }
 }

@@ -1,11 +1,10 @@
 // Stand-in for Unity's TextAsset: the text of a file under Resources.
-namespace UnityEngine
-{
-    public class TextAsset : Object
-    {
-        public TextAsset() : this("") { }
-        public TextAsset(string text) { this.text = text; }
+namespace UnityEngine;
 
-        public string text { get; private set; }
-    }
+public class TextAsset : Object
+{
+    public TextAsset() : this("") { }
+    public TextAsset(string text) => this.text = text;
+
+    public string text { get; private set; }
 }

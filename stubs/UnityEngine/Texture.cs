@@ -1,9 +1,8 @@
 // Stand-in for Unity's Texture: keeps its size.
-namespace UnityEngine
+namespace UnityEngine;
+
+public class Texture : Object
 {
-    public class Texture : Object
-    {
-        public virtual int width { get; set; }
-        public virtual int height { get; set; }
-    }
+    public virtual int width { get; set; }
+    public virtual int height { get; set; }
 }

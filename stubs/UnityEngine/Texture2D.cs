@@ -1,5 +1,4 @@
 // Stand-in for Unity's Texture2D.
-namespace UnityEngine
-{
-    public sealed class Texture2D : Texture { }
-}
+namespace UnityEngine;
+
+public sealed class Texture2D : Texture { }

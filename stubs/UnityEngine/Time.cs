@@ -1,23 +1,22 @@
 // Stand-in for Unity's Time: the clock the host's frames advance.
-namespace UnityEngine
-{
-    public static class Time
-    {
-        public static float time { get; private set; }
-        public static float deltaTime { get; private set; }
-        public static float timeScale { get; set; } = 1f;
-        public static float unscaledTime { get; private set; }
-        public static float unscaledDeltaTime { get; private set; }
-        public static float realtimeSinceStartup { get { return unscaledTime; } }
-        public static int frameCount { get; private set; }
+namespace UnityEngine;
 
-        internal static void Advance(float delta)
-        {
-            unscaledDeltaTime = delta;
-            unscaledTime += delta;
-            deltaTime = delta * timeScale;
-            time += deltaTime;
-            frameCount++;
-        }
+public static class Time
+{
+    public static float time { get; private set; }
+    public static float deltaTime { get; private set; }
+    public static float timeScale { get; set; } = 1f;
+    public static float unscaledTime { get; private set; }
+    public static float unscaledDeltaTime { get; private set; }
+    public static float realtimeSinceStartup => unscaledTime;
+    public static int frameCount { get; private set; }
+
+    internal static void Advance(float delta)
+    {
+        unscaledDeltaTime = delta;
+        unscaledTime += delta;
+        deltaTime = delta * timeScale;
+        time += deltaTime;
+        frameCount++;
     }
 }

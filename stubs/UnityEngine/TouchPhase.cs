@@ -1,5 +1,4 @@
 // Stand-in for Unity's TouchPhase.
-namespace UnityEngine
-{
-    public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
-}
+namespace UnityEngine;
+
+public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }

@@ -3,26 +3,25 @@ using System;
 using System.Collections.Generic;
 using System.Reflection;
 
-namespace UnityEngine.Events
+namespace UnityEngine.Events;
+
+public abstract class UnityEventBase
 {
-    public abstract class UnityEventBase
+    internal readonly List<(Object target, string method)> calls = new();
+    internal readonly List<Delegate> listeners = new();
+
+    public void RemoveAllListeners() => listeners.Clear();
+
+    internal void InvokeCalls()
     {
-        internal readonly List<(Object target, string method)> calls = new List<(Object, string)>();
-        internal readonly List<Delegate> listeners = new List<Delegate>();
+        foreach (var (target, method) in calls.ToArray())
+            if (target) Engine.Method(target.GetType(), method).Invoke(target, BindingFlags.DoNotWrapExceptions, null, null, null);
+    }
 
-        public void RemoveAllListeners() { listeners.Clear(); }
-
-        internal void InvokeCalls()
-        {
-            foreach (var (target, method) in calls.ToArray())
-                if (target) Engine.Method(target.GetType(), method).Invoke(target, BindingFlags.DoNotWrapExceptions, null, null, null);
-        }
-
-        internal UnityEventBase Clone(Func<Object, Object> map)
-        {
-            var e = (UnityEventBase)Activator.CreateInstance(GetType(), true);
-            foreach (var (target, method) in calls) e.calls.Add((map(target), method));
-            return e;
-        }
+    internal UnityEventBase Clone(Func<Object, Object> map)
+    {
+        var e = (UnityEventBase)Activator.CreateInstance(GetType(), true);
+        foreach (var (target, method) in calls) e.calls.Add((map(target), method));
+        return e;
     }
 }

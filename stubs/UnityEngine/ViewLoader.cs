@@ -6,146 +6,145 @@ using System.Reflection;
 using System.Text.Json;
 using UnityEngine.Events;
 
-namespace UnityEngine
+namespace UnityEngine;
+
+internal sealed class ViewLoader
 {
-    internal sealed class ViewLoader
+    static readonly string[] keys = { "name", "active", "components", "children" };
+    static Dictionary<string, Type> types;
+    GameObject root;
+    Transform here;
+    string where = "";
+
+    internal static GameObject Build(string file, string path)
     {
-        static readonly string[] keys = { "name", "active", "components", "children" };
-        static Dictionary<string, Type> types;
-        GameObject root;
-        Transform here;
-        string where = "";
-
-        internal static GameObject Build(string file, string path)
+        var view = new ViewLoader();
+        bool was = Engine.buildingAsset;
+        Engine.buildingAsset = true;
+        try
         {
-            var view = new ViewLoader();
-            bool was = Engine.buildingAsset;
-            Engine.buildingAsset = true;
-            try
+            var nodes = new List<(GameObject, JsonElement)>();
+            using (var doc = JsonDocument.Parse(File.ReadAllText(file)))
             {
-                var nodes = new List<(GameObject, JsonElement)>();
-                using (var doc = JsonDocument.Parse(File.ReadAllText(file)))
-                {
-                    view.root = view.Create(doc.RootElement, null, Path.GetFileName(path), nodes);
-                    foreach (var (go, node) in nodes) view.Apply(go, node);
-                }
-                foreach (var mb in view.root.GetComponentsInChildren<MonoBehaviour>(true)) view.Complete(mb);
-                return view.root;
+                view.root = view.Create(doc.RootElement, null, Path.GetFileName(path), nodes);
+                foreach (var (go, node) in nodes) view.Apply(go, node);
             }
-            catch (Exception e) { throw new InvalidOperationException("Resources/" + path + ".json at " + view.where + ": " + e.Message, e); }
-            finally { Engine.buildingAsset = was; }
+            foreach (var mb in view.root.GetComponentsInChildren<MonoBehaviour>(true)) view.Complete(mb);
+            return view.root;
         }
+        catch (Exception e) { throw new InvalidOperationException("Resources/" + path + ".json at " + view.where + ": " + e.Message, e); }
+        finally { Engine.buildingAsset = was; }
+    }
 
-        GameObject Create(JsonElement node, Transform parent, string name, List<(GameObject, JsonElement)> nodes)
+    GameObject Create(JsonElement node, Transform parent, string name, List<(GameObject, JsonElement)> nodes)
+    {
+        foreach (var p in node.EnumerateObject()) if (Array.IndexOf(keys, p.Name) < 0) throw new InvalidOperationException("unknown key " + p.Name);
+        var go = new GameObject(node.TryGetProperty("name", out var n) ? n.GetString() : name);
+        if ((object)parent != null) go.transform.SetParent(parent, false);
+        where = PathOf(go.transform);
+        if (node.TryGetProperty("active", out var a)) go.m_Active = a.GetBoolean();
+        if (node.TryGetProperty("components", out var cs))
+            foreach (var c in cs.EnumerateObject()) go.AddComponent(Find(c.Name) ?? throw new InvalidOperationException("unknown component " + c.Name));
+        nodes.Add((go, node));
+        if (node.TryGetProperty("children", out var children))
+            foreach (var child in children.EnumerateArray()) Create(child, go.transform, "GameObject", nodes);
+        return go;
+    }
+
+    void Apply(GameObject go, JsonElement node)
+    {
+        if (!node.TryGetProperty("components", out var cs)) return;
+        foreach (var c in cs.EnumerateObject())
         {
-            foreach (var p in node.EnumerateObject()) if (Array.IndexOf(keys, p.Name) < 0) throw new InvalidOperationException("unknown key " + p.Name);
-            var go = new GameObject(node.TryGetProperty("name", out var n) ? n.GetString() : name);
-            if ((object)parent != null) go.transform.SetParent(parent, false);
-            where = PathOf(go.transform);
-            if (node.TryGetProperty("active", out var a)) go.m_Active = a.GetBoolean();
-            if (node.TryGetProperty("components", out var cs))
-                foreach (var c in cs.EnumerateObject()) go.AddComponent(Find(c.Name) ?? throw new InvalidOperationException("unknown component " + c.Name));
-            nodes.Add((go, node));
-            if (node.TryGetProperty("children", out var children))
-                foreach (var child in children.EnumerateArray()) Create(child, go.transform, "GameObject", nodes);
-            return go;
+            here = go.transform;
+            where = PathOf(here) + " " + c.Name;
+            Serial.Fill(go.GetComponent(Find(c.Name)), c.Value, this);
         }
+    }
 
-        void Apply(GameObject go, JsonElement node)
+    /// <summary>A game script's empty engine references get blank placeholders named after the field.</summary>
+    void Complete(MonoBehaviour mb)
+    {
+        if (Serial.IsEngine(mb.GetType())) return;
+        here = mb.transform;
+        where = PathOf(here) + " " + mb.GetType().Name;
+        foreach (var f in Serial.Fields(mb.GetType()))
         {
-            if (!node.TryGetProperty("components", out var cs)) return;
-            foreach (var c in cs.EnumerateObject())
+            if (f.GetValue(mb) != null) continue;
+            var t = f.FieldType;
+            bool blank = Serial.IsEngine(t) && typeof(Object).IsAssignableFrom(t) && !t.IsAbstract && t != typeof(Object) && t != typeof(Component) && t != typeof(Behaviour) && t != typeof(MonoBehaviour);
+            f.SetValue(mb, blank ? Ref(f.Name, t, here) : Serial.Default(t));
+        }
+    }
+
+    internal bool Handles(JsonElement e, Type t)
+    {
+        return typeof(Object).IsAssignableFrom(t) || typeof(UnityEventBase).IsAssignableFrom(t) || e.ValueKind == JsonValueKind.Number && (t.IsArray || Serial.IsList(t));
+    }
+
+    internal object Special(JsonElement e, Type t, string name)
+    {
+        if (e.ValueKind == JsonValueKind.Null) return null;
+        if (typeof(UnityEventBase).IsAssignableFrom(t))
+        {
+            var ev = (UnityEventBase)Serial.New(t);
+            if (e.ValueKind == JsonValueKind.Array) foreach (var s in e.EnumerateArray()) Persistent(ev, s.GetString());
+            else Persistent(ev, e.GetString());
+            return ev;
+        }
+        if (e.ValueKind != JsonValueKind.Number) return Ref(e.GetString(), t, root.transform);
+        var list = Serial.NewList(t);
+        for (int i = 0; i < e.GetInt32(); i++) list.Add(Ref(name + i, Serial.Element(t), here));
+        return Serial.Collection(t, list);
+    }
+
+    void Persistent(UnityEventBase ev, string call)
+    {
+        int k = call.IndexOf('#');
+        if (k < 0) throw new InvalidOperationException("event call without #Method: " + call);
+        string method = call.Substring(k + 1);
+        var target = Array.Find(Node(call.Substring(0, k), root.transform).GetComponents<Component>(), c => Engine.Method(c.GetType(), method) != null);
+        ev.calls.Add((target ?? throw new InvalidOperationException("no component with " + method + "() at " + call), method));
+    }
+
+    /// <summary>The object at path from a node (made blank if missing), its component of type t (added if missing), or a blank asset named path.</summary>
+    object Ref(string path, Type t, Transform from)
+    {
+        if (t != typeof(GameObject) && !typeof(Component).IsAssignableFrom(t))
+        {
+            var asset = (Object)Serial.New(t);
+            asset.name = path;
+            return asset;
+        }
+        var go = Node(path, from);
+        if (t == typeof(GameObject)) return go;
+        return go.GetComponent(t) ?? go.AddComponent(t);
+    }
+
+    static GameObject Node(string path, Transform t)
+    {
+        if (path != "")
+            foreach (var part in path.Split('/'))
             {
-                here = go.transform;
-                where = PathOf(here) + " " + c.Name;
-                Serial.Fill(go.GetComponent(Find(c.Name)), c.Value, this);
+                var child = t.Find(part);
+                if ((object)child == null) (child = new GameObject(part).transform).SetParent(t, false);
+                t = child;
             }
-        }
+        return t.gameObject;
+    }
 
-        /// <summary>A game script's empty engine references get blank placeholders named after the field.</summary>
-        void Complete(MonoBehaviour mb)
-        {
-            if (Serial.IsEngine(mb.GetType())) return;
-            here = mb.transform;
-            where = PathOf(here) + " " + mb.GetType().Name;
-            foreach (var f in Serial.Fields(mb.GetType()))
-            {
-                if (f.GetValue(mb) != null) continue;
-                var t = f.FieldType;
-                bool blank = Serial.IsEngine(t) && typeof(Object).IsAssignableFrom(t) && !t.IsAbstract && t != typeof(Object) && t != typeof(Component) && t != typeof(Behaviour) && t != typeof(MonoBehaviour);
-                f.SetValue(mb, blank ? Ref(f.Name, t, here) : Serial.Default(t));
-            }
-        }
+    static string PathOf(Transform t) => t.parent == null ? t.name : PathOf(t.parent) + "/" + t.name;
 
-        internal bool Handles(JsonElement e, Type t)
-        {
-            return typeof(Object).IsAssignableFrom(t) || typeof(UnityEventBase).IsAssignableFrom(t) || e.ValueKind == JsonValueKind.Number && (t.IsArray || Serial.IsList(t));
-        }
-
-        internal object Special(JsonElement e, Type t, string name)
-        {
-            if (e.ValueKind == JsonValueKind.Null) return null;
-            if (typeof(UnityEventBase).IsAssignableFrom(t))
-            {
-                var ev = (UnityEventBase)Serial.New(t);
-                if (e.ValueKind == JsonValueKind.Array) foreach (var s in e.EnumerateArray()) Persistent(ev, s.GetString());
-                else Persistent(ev, e.GetString());
-                return ev;
-            }
-            if (e.ValueKind != JsonValueKind.Number) return Ref(e.GetString(), t, root.transform);
-            var list = Serial.NewList(t);
-            for (int i = 0; i < e.GetInt32(); i++) list.Add(Ref(name + i, Serial.Element(t), here));
-            return Serial.Collection(t, list);
-        }
-
-        void Persistent(UnityEventBase ev, string call)
-        {
-            int k = call.IndexOf('#');
-            if (k < 0) throw new InvalidOperationException("event call without #Method: " + call);
-            string method = call.Substring(k + 1);
-            var target = Array.Find(Node(call.Substring(0, k), root.transform).GetComponents<Component>(), c => Engine.Method(c.GetType(), method) != null);
-            ev.calls.Add((target ?? throw new InvalidOperationException("no component with " + method + "() at " + call), method));
-        }
-
-        /// <summary>The object at path from a node (made blank if missing), its component of type t (added if missing), or a blank asset named path.</summary>
-        object Ref(string path, Type t, Transform from)
-        {
-            if (t != typeof(GameObject) && !typeof(Component).IsAssignableFrom(t))
-            {
-                var asset = (Object)Serial.New(t);
-                asset.name = path;
-                return asset;
-            }
-            var go = Node(path, from);
-            if (t == typeof(GameObject)) return go;
-            return go.GetComponent(t) ?? go.AddComponent(t);
-        }
-
-        static GameObject Node(string path, Transform t)
-        {
-            if (path != "")
-                foreach (var part in path.Split('/'))
-                {
-                    var child = t.Find(part);
-                    if ((object)child == null) (child = new GameObject(part).transform).SetParent(t, false);
-                    t = child;
-                }
-            return t.gameObject;
-        }
-
-        static string PathOf(Transform t) { return t.parent == null ? t.name : PathOf(t.parent) + "/" + t.name; }
-
-        static Type Find(string name)
-        {
-            if (types != null && types.TryGetValue(name, out var found)) return found;
-            foreach (var a in AppDomain.CurrentDomain.GetAssemblies())
-                foreach (var r in a.GetReferencedAssemblies()) if (r.Name == "Game" || r.Name == "DOTween") Assembly.Load(r);
-            types = new Dictionary<string, Type>();
-            foreach (var a in AppDomain.CurrentDomain.GetAssemblies())
-                if (a == typeof(Object).Assembly || Array.Exists(a.GetReferencedAssemblies(), r => r.Name == "UnityEngine"))
-                    foreach (var t in a.GetTypes()) if (typeof(Component).IsAssignableFrom(t) && !types.ContainsKey(t.Name)) types[t.Name] = t;
-            types.TryGetValue(name, out found);
-            return found;
-        }
+    static Type Find(string name)
+    {
+        if (types != null && types.TryGetValue(name, out var found)) return found;
+        foreach (var a in AppDomain.CurrentDomain.GetAssemblies())
+            foreach (var r in a.GetReferencedAssemblies()) if (r.Name == "Game" || r.Name == "DOTween") Assembly.Load(r);
+        types = new Dictionary<string, Type>();
+        foreach (var a in AppDomain.CurrentDomain.GetAssemblies())
+            if (a == typeof(Object).Assembly || Array.Exists(a.GetReferencedAssemblies(), r => r.Name == "UnityEngine"))
+                foreach (var t in a.GetTypes()) if (typeof(Component).IsAssignableFrom(t) && !types.ContainsKey(t.Name)) types[t.Name] = t;
+        types.TryGetValue(name, out found);
+        return found;
     }
 }

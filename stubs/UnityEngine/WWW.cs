@@ -1,13 +1,12 @@
 // Stand-in for Unity's WWW: there is no network, so a download is done at once with an error and no data.
-namespace UnityEngine
-{
-    public class WWW
-    {
-        public WWW(string url) { this.url = url; }
+namespace UnityEngine;
 
-        public string url { get; private set; }
-        public bool isDone { get { return true; } }
-        public string error { get { return "no network in the stand-in"; } }
-        public Texture2D texture { get { return null; } }
-    }
+public class WWW
+{
+    public WWW(string url) => this.url = url;
+
+    public string url { get; private set; }
+    public bool isDone => true;
+    public string error => "no network in the stand-in";
+    public Texture2D texture => null;
 }

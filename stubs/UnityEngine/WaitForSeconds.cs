@@ -1,10 +1,9 @@
 // Stand-in for Unity's WaitForSeconds: a coroutine waits this long in scaled time.
-namespace UnityEngine
-{
-    public sealed class WaitForSeconds : YieldInstruction
-    {
-        internal readonly float seconds;
+namespace UnityEngine;
 
-        public WaitForSeconds(float seconds) { this.seconds = seconds; }
-    }
+public sealed class WaitForSeconds : YieldInstruction
+{
+    internal readonly float seconds;
+
+    public WaitForSeconds(float seconds) => this.seconds = seconds;
 }

@@ -1,5 +1,4 @@
 // Stand-in for Unity's YieldInstruction: base of what a coroutine can wait for.
-namespace UnityEngine
-{
-    public class YieldInstruction { }
-}
+namespace UnityEngine;
+
+public class YieldInstruction { }
