@@ -9,7 +9,14 @@ using UnityEngine;
 /// </summary>
 public static class GameHost
 {
+    private static readonly StringWriter log = new StringWriter();
+
     public static string PrefsDir { get; private set; }
+
+    static GameHost()
+    {
+        Console.SetOut(log);
+    }
 
     /// <summary>
     /// A first start: every object of the last test is gone, the save is empty, "Main" is loaded.
@@ -46,6 +53,13 @@ public static class GameHost
         for (int i = 0; i < count; i++)
         {
             FrameDriver.Step(1f / 60f);
+        }
+        // The engine logs an exception in a frame and goes on, as Unity does; a test fails on it.
+        string text = log.ToString();
+        log.GetStringBuilder().Clear();
+        if (text.Contains("Exception: "))
+        {
+            throw new Xunit.Sdk.XunitException(text);
         }
     }
 
