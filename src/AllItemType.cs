@@ -1,5 +1,6 @@
-using System.Collections.Generic;
-using UnityEngine;
-using Zombie3D;
-
-public enum AllItemType { }
+public enum AllItemType
+{
+    FOOD,
+    WATER,
+    PARTS,
+}

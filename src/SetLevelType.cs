@@ -1,5 +1,3 @@
-using System.Collections.Generic;
-using UnityEngine;
 using Zombie3D;
 
 public delegate void SetLevelType(LevelTarget target);

@@ -1,5 +1,1 @@
-using System.Collections.Generic;
-using UnityEngine;
-using Zombie3D;
-
 public delegate void StringParamDelegate(string value);

@@ -1,10 +1,35 @@
-using System.Collections.Generic;
-using UnityEngine;
-using Zombie3D;
-
+/// <summary>
+/// One member per page; UIMgr.uiPrefab holds the page views in this order.
+/// </summary>
 public enum UIPage
 {
-    UICover, UISelectGun, UILevel, UIInGame, UIPause, UISetting, UIComplete, UIFail, UIRevive,
-    UIShop, UIShowTip, UINeedBuy, UIGetReward, UIForceTip, UIBuyVip, UISign, UIDaily, UILottery,
-    UIArena, UIRank, UIEndlessAccount, UIAchievementPanel, UIUnlockModel, UITryGun,
+    UICover,
+    UISelectGun,
+    UILevel,
+    UIInGame,
+    UIPause,
+    UISetting,
+    UIComplete,
+    UIFail,
+    UIRevive,
+    UIShop,
+    UIShowTip,
+    UINeedBuy,
+    UINotEnough,
+    UIGetReward,
+    UIForceTip,
+    UIBuyVip,
+    UIGift,
+    UISign,
+    UIDaily,
+    UILottery,
+    UIArena,
+    UIRank,
+    UIRankConfirm,
+    UIEndlessMode,
+    UIEndlessAccount,
+    UIExit,
+    UIAchievementPanel,
+    UIUnlockModel,
+    UITryGun,
 }
