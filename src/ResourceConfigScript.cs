@@ -1,7 +1,8 @@
-using System.Collections.Generic;
 using UnityEngine;
-using Zombie3D;
 
+/// <summary>
+/// Shared art and sounds, set in its view Singletons/ResourceConfigScript.
+/// </summary>
 public class ResourceConfigScript : Singleton<ResourceConfigScript>
 {
     public AudioClip btnAudio;

@@ -20,6 +20,7 @@ public class SceneControl : MonoBehaviour
         else
         {
             Singleton<TimeMgr>.Instance.Init();
+            SignManager.Instance.ResetData();
             Singleton<DailyTaskMgr>.Instance.LoadDailyTaskRecorder();
             GMGSDK.GMGSDK.Init(new SDKCallbackImpl());
             Singleton<AchievementInfoManager>.Instance.Init();

@@ -1,12 +1,41 @@
-using System.Collections.Generic;
 using UnityEngine;
-using Zombie3D;
+using UnityEngine.EventSystems;
 
+/// <summary>
+/// Scrolls its content sideways while the player drags one of its ScrollBtns.
+/// </summary>
 public class ScrollLogic : MonoBehaviour
 {
-    public void OnPointerDown(UnityEngine.EventSystems.PointerEventData eventData) { }
-    public void OnPointerUp(UnityEngine.EventSystems.PointerEventData eventData) { }
-    public void BeginDrag(UnityEngine.EventSystems.PointerEventData eventData) { }
-    public void DoDrag(UnityEngine.EventSystems.PointerEventData eventData) { }
-    public void EndDrag(UnityEngine.EventSystems.PointerEventData eventData) { }
+    public RectTransform content;
+
+    protected bool isDragging;
+
+    public void OnPointerDown(PointerEventData eventData)
+    {
+        isDragging = false;
+    }
+
+    public void OnPointerUp(PointerEventData eventData)
+    {
+        isDragging = false;
+    }
+
+    public void BeginDrag(PointerEventData eventData)
+    {
+        isDragging = true;
+    }
+
+    public void DoDrag(PointerEventData eventData)
+    {
+        if (!isDragging)
+        {
+            return;
+        }
+        content.anchoredPosition = content.anchoredPosition + new Vector2(eventData.delta.x, 0);
+    }
+
+    public void EndDrag(PointerEventData eventData)
+    {
+        isDragging = false;
+    }
 }

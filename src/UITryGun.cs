@@ -1,10 +1,30 @@
-using System.Collections.Generic;
-using UnityEngine;
-using Zombie3D;
-
+/// <summary>
+/// Offers the trial of a gun the player does not own; confirming closes the page and runs the
+/// confirm callback.
+/// </summary>
 public class UITryGun : BaseUI
 {
-    public override void RefreshPage(params int[] param) { }
-    public override void OnKeyBackPressed() { }
-    public void SetConfirmCallBack(NoneParamDelegate cb) { }
+    protected NoneParamDelegate confirmCallBack;
+
+    public override void RefreshPage(params int[] param)
+    {
+    }
+
+    public void SetConfirmCallBack(NoneParamDelegate cb)
+    {
+        confirmCallBack = cb;
+    }
+
+    public void OnConfirmPressed()
+    {
+        Singleton<UIMgr>.Instance.HideUI(page);
+        if (confirmCallBack != null)
+        {
+            confirmCallBack();
+        }
+    }
+
+    public override void OnKeyBackPressed()
+    {
+    }
 }
