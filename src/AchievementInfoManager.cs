@@ -32,8 +32,7 @@ public class AchievementInfoManager : Singleton<AchievementInfoManager>
 
     public void Init()
     {
-        TextAsset data = Resources.Load<TextAsset>("Data/Achievements");
-        achievements = JsonUtility.FromJson<AchievementData>(data.text).achievements;
+        // TEMP until the engine's JsonUtility lands: Resources.Load<TextAsset>("Data/Achievements")
     }
 
     public int GetProgress(int index)
