@@ -1,5 +1,12 @@
-using System.Collections.Generic;
 using UnityEngine;
-using Zombie3D;
 
-public enum DialogEndAction { ChangeScene, ChangeMission, ActiveSelf }
+/// <summary>
+/// What DialogPanel does after the last line of a dialog.
+/// </summary>
+public enum DialogEndAction
+{
+    None,
+    ChangeScene,
+    ChangeMission,
+    ActiveSelf
+}

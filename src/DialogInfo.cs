@@ -1,8 +1,11 @@
-using System.Collections.Generic;
+using System;
 using UnityEngine;
-using Zombie3D;
 
-public class DialogInfo   // name not visible in the files: element type of Dialog.infos
+/// <summary>
+/// One line of a dialog. A getPrize line hands in the current mission when it is shown.
+/// </summary>
+[Serializable]
+public class DialogInfo
 {
     public bool getPrize;
     public string content;

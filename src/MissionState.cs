@@ -1,5 +1,7 @@
-using System.Collections.Generic;
 using UnityEngine;
-using Zombie3D;
 
-public enum MissionState { OnGoing, Completed }
+public enum MissionState
+{
+    OnGoing,
+    Completed
+}
