@@ -1,0 +1,313 @@
+using System.Collections.Generic;
+using UnityEngine;
+using UnityEngine.EventSystems;
+using Xunit;
+using Zombie3D;
+
+/// <summary>
+/// Levels: the start, the HUD, enemies, the goals, pause, revive, fail and complete.
+/// </summary>
+public class LevelTests
+{
+    /// <summary>
+    /// Boots and loads level n, its scene holding a LevelCtrl with the goal and one spawner per
+    /// entry (count enemies of a type from a grave at z), as a Unity level scene would.
+    /// </summary>
+    static LevelCtrl StartLevel(int level, LevelTarget target, int targetNum, params (EnemyType type, int count, float z)[] spawns)
+    {
+        GameHost.Boot();
+        DynamicData.Instance.teachFinished = level != 1;
+        DynamicData.Instance.SelectLevel = level;
+        DynamicData.Instance.gameMode = GameMode.NORMAL;
+        FrameDriver.SceneBuilder = scene =>
+        {
+            Scenes.Build(scene);
+            if (!scene.StartsWith("Zombie3D_"))
+                return;
+            Object.DestroyImmediate(GameObject.Find("LevelCtrl"));
+            GameObject go = new GameObject("LevelCtrl");
+            go.SetActive(false);
+            LevelCtrl ctrl = go.AddComponent<LevelCtrl>();
+            ctrl.teachObject = GameObject.Find("Canvas");
+            ctrl.teachObject.AddComponent<Animation>();
+            ctrl.target = target;
+            ctrl.targetNum = targetNum;
+            ctrl.enemySpawn = new List<BaseEnemySpawn>();
+            for (int i = 0; i < spawns.Length; i++)
+            {
+                GameObject s = new GameObject("Spawn" + i);
+                s.SetActive(false);
+                EnemySpawnTrigger trigger = s.AddComponent<EnemySpawnTrigger>();
+                trigger.id = i;
+                trigger.relatedGrave = new GameObject("Grave").transform;
+                trigger.relatedGrave.position = new Vector3(0, 0, spawns[i].z);
+                trigger.relatedDoors = new List<Transform>();
+                trigger.waveStartTrigger = new List<GameObject>();
+                trigger.waveEndTrigger = new List<GameObject>();
+                trigger.enemySpawns = new List<EnemySpawn> { new EnemySpawn { type = spawns[i].type, count = spawns[i].count } };
+                ctrl.enemySpawn.Add(s.AddComponent<BaseEnemySpawn>());
+                s.SetActive(true);
+            }
+            go.SetActive(true);
+        };
+        Application.LoadLevel("Zombie3D_1_" + level);
+        GameHost.Frames(4);
+        return GameObject.Find("LevelCtrl").GetComponent<LevelCtrl>();
+    }
+
+    static GameScene Scene { get { return GameApp.GetInstance().GetGameScene(); } }
+    static GameState State { get { return GameApp.GetInstance().GetGameState(); } }
+    static UIInGame Hud { get { return GameHost.Page<UIInGame>(UIPage.UIInGame); } }
+    static Enemy[] Enemies { get { return Object.FindObjectsOfType<Enemy>(); } }
+
+    static Weapon Gun(int slot)
+    {
+        return State.GetWeapons()[State.GetRectToWeaponMap()[slot]];
+    }
+
+    [Fact]
+    public void LevelStartCreatesPlayerCameraMissionsAndHud()
+    {
+        StartLevel(3, LevelTarget.KILL_ENEMY, 5);
+        Player player = GameObject.Find("Player").GetComponent<Player>();
+        Assert.Same(player, Scene.GetPlayer());
+        Assert.Equal(State.GetRectToWeaponMap(), player.GetEquipWeaponsID());
+        Assert.Same(Camera.main.GetComponent<BaseCameraScript>(), Scene.GetCamera());
+        Assert.Equal(State.cameraSwingSpeed, Scene.GetCamera().cameraSwingSpeed);
+        Assert.NotNull(Singleton<MissionMgr>.Instance.curMission);
+        Assert.Equal(Gun(0).Charger.ToString(), Hud.curBullet.text);
+        Assert.Equal(Gun(0).Charger.ToString(), Hud.maxBullet.text);
+        Assert.Equal(GameApp.GetInstance().GetGameConfig().GetLevelCfg(3).mission, Hud.missionDesc.text);
+        GameHost.Seconds(3);
+        Assert.Equal("Kill 5 zombies.", Hud.rewardMissionDesc.text);
+        Assert.Equal("0/5", Hud.rewardMissionNum.text);
+
+        Application.LoadLevel("Main");
+        GameHost.Frames(2);
+        Assert.True(Scene == null);
+    }
+
+    [Fact]
+    public void HudShootsTheNearestEnemyReloadsSwitchesGunsAndShowsRadar()
+    {
+        StartLevel(3, LevelTarget.KILL_ENEMY, 50, (EnemyType.E_ZOMBIE, 1, 4f), (EnemyType.E_TANK, 1, 9f));
+        Player player = Scene.GetPlayer();
+        GameHost.Frames(1);
+        Assert.Equal(new Vector2(0, Hud.radarRadius), Hud.enemyRadarTemplete.transform.parent.Find("Enemy(Clone)").GetComponent<RectTransform>().anchoredPosition);
+
+        FrameDriver.Touch(1, new Vector2(300, 200), TouchPhase.Began);
+        FrameDriver.Touch(0, new Vector2(1000, 300), TouchPhase.Began);
+        GameHost.Frames(1);
+        FrameDriver.Touch(1, new Vector2(350, 260), TouchPhase.Moved);
+        GameHost.Seconds(1);
+        FrameDriver.Touch(0, new Vector2(1000, 300), TouchPhase.Ended);
+        GameHost.Frames(1);
+        Assert.Equal(new Vector2(50, 60), player.InputController.moveThumbPos);
+        Assert.Equal(1, DynamicData.Instance.KillNum);
+        Assert.Equal(EnemyType.E_TANK, Assert.Single(Enemies).enemyType);
+        int left = Gun(0).BulletCount;
+        Assert.InRange(left, 1, Gun(0).Charger - 5);
+        Assert.Equal(left.ToString(), Hud.curBullet.text);
+
+        Hud.OnReloadPressed();
+        GameHost.Seconds(Gun(0).Reload / 2);
+        Assert.True(Hud.reloadSlider.gameObject.activeSelf);
+        Assert.InRange(Hud.reloadSlider.value, 0.45f, 0.55f);
+        Assert.Equal(left, Gun(0).BulletCount);
+        GameHost.Seconds(Gun(0).Reload / 2 + 0.05f);
+        Assert.False(Hud.reloadSlider.gameObject.activeSelf);
+        Assert.False(Gun(0).IsReload);
+        Assert.Equal(Gun(0).Charger.ToString(), Hud.curBullet.text);
+
+        Hud.OnChangeGunPressed();
+        Assert.Equal(1, DynamicData.Instance.playerEquiGunIndex);
+        Assert.Equal(Gun(1).Charger.ToString(), Hud.maxBullet.text);
+        FrameDriver.Touch(0, new Vector2(700, 300), TouchPhase.Began);
+        GameHost.Frames(1);
+        Assert.Equal(Gun(1).Charger - 1, Gun(1).BulletCount);
+        Assert.Equal(Gun(0).Charger, Gun(0).BulletCount);
+    }
+
+    [Fact]
+    public void TutorialOnTheFirstLevelAndTrialGunOnTryGunLevel()
+    {
+        StartLevel(1, LevelTarget.KILL_ENEMY, 5);
+        Assert.True(Hud.teachShoot.activeSelf);
+        Assert.False(Scene.GetPlayer().InputController.EnableMoveInput);
+        Hud.OnPointerDown(new PointerEventData { position = new Vector2(639, 300) });
+        Hud.OnPointerDown(new PointerEventData { position = new Vector2(640, 300) });
+        GameHost.Seconds(3.1f);
+        Assert.True(Hud.teachMove.activeSelf);
+        Assert.True(Scene.GetPlayer().InputController.EnableMoveInput);
+        GameHost.Restart();
+        Assert.True(DynamicData.Instance.teachFinished);
+
+        StartLevel(2, LevelTarget.KILL_ENEMY, 5);
+        Assert.Equal(2, Hud.tryGunLevelID);
+        GameHost.Seconds(1.1f);
+        Assert.Equal(0f, Time.timeScale);
+        GameHost.Page<UITryGun>(UIPage.UITryGun).OnConfirmPressed();
+        Assert.Equal(1f, Time.timeScale);
+        int slot = DynamicData.Instance.playerEquiGunIndex;
+        Assert.Equal("UMP45", Gun(slot).Name);
+        Assert.Equal(WeaponExistState.Owned, Gun(slot).Exist);
+    }
+
+    [Theory]
+    [InlineData(LevelTarget.KILL_ENEMY, 2)]
+    [InlineData(LevelTarget.HEADSHOT, 2)]
+    [InlineData(LevelTarget.KILL_BOSS, 1)]
+    [InlineData(LevelTarget.SURVIVOR, 2)]
+    [InlineData(LevelTarget.DEFEND, 2)]
+    [InlineData(LevelTarget.CLEAR_LEVEL, 0)]
+    public void EachGoalWinsTheLevel(LevelTarget target, int num)
+    {
+        EnemyType last = target == LevelTarget.KILL_BOSS ? EnemyType.E_TANK : EnemyType.E_ZOMBIE;
+        StartLevel(3, target, num, (EnemyType.E_ZOMBIE, 2, 30f), (last, 1, 30f));
+        GameHost.Seconds(1);
+        if (target == LevelTarget.SURVIVOR || target == LevelTarget.DEFEND)
+        {
+            GameHost.Seconds(2.5f + num - 1.2f);
+            Assert.Null(GameHost.Page<UIComplete>(UIPage.UIComplete));
+            GameHost.Seconds(0.3f);
+        }
+        else
+        {
+            // Kill goals leave one enemy alive, so only the goal can win.
+            foreach (Enemy enemy in Enemies)
+            {
+                if (target == LevelTarget.CLEAR_LEVEL || enemy.enemyType == last && target == LevelTarget.KILL_BOSS || DynamicData.Instance.KillNum < num)
+                    enemy.OnHit(5000, target == LevelTarget.HEADSHOT);
+            }
+            GameHost.Frames(1);
+        }
+        Assert.NotNull(GameHost.Page<UIComplete>(UIPage.UIComplete));
+        Assert.Equal(PlayingState.GameWin, Scene.PlayingState);
+        Assert.False(Scene.GetPlayer().enabled);
+        Assert.All(Enemies, e => Assert.False(e.enabled));
+    }
+
+    [Fact]
+    public void CompletePaysUnlocksCountsDoublesByVideoAndContinuesToMain()
+    {
+        StartLevel(3, LevelTarget.KILL_ENEMY, 1, (EnemyType.E_ZOMBIE, 2, 30f));
+        int cash = State.Cash;
+        GameHost.Seconds(1);
+        Enemies[0].OnHit(5000, false);
+        UIComplete complete = GameHost.Page<UIComplete>(UIPage.UIComplete);
+        int total = State.GetLevelData(3).reward + 1;
+        Assert.Equal(total.ToString(), complete.levelTotal.text);
+        Assert.Equal(cash + total, State.Cash);
+        Assert.NotEqual(0, State.GetLevelData(4).state);
+        Assert.Equal(1, Singleton<DailyTaskMgr>.Instance.GetDailyTaskNum(DailyTask.NORMAL_LEVEL));
+        Assert.Equal(1, Singleton<DailyTaskMgr>.Instance.GetDailyTaskNum(DailyTask.KILL_ZOMBIE));
+
+        complete.OnDoublePressed();
+        Assert.Equal(cash + 2 * total, State.Cash);
+        GameHost.Seconds(3);
+        Assert.NotNull(GameHost.Page<UILevel>(UIPage.UILevel));
+        Assert.Equal(0, DynamicData.Instance.KillNum);
+    }
+
+    [Fact]
+    public void EnemyDeathReportsCountsTasksHudSceneAndSpawner()
+    {
+        LevelCtrl ctrl = StartLevel(3, LevelTarget.KILL_ENEMY, 10, (EnemyType.E_ZOMBIE, 2, 30f));
+        GameHost.Seconds(1);
+        List<Enemy> killed = new List<Enemy>();
+        Scene.OnEnemyKilled = killed.Add;
+        Enemy first = Enemies[0];
+        first.OnHit(first.attr._hp - 1, false);
+        Assert.Equal(0, DynamicData.Instance.KillNum);
+        first.OnHit(1, true);
+        GameHost.Frames(1);
+        Assert.True(first == null);
+        Assert.Equal(new[] { first }, killed);
+        Assert.Equal(1, DynamicData.Instance.KillNum);
+        Assert.Equal(1, DynamicData.Instance.HeadShotNum);
+        Assert.Equal("1", Hud.headShotNum.text);
+        Assert.Equal("1/10", Hud.rewardMissionNum.text);
+        Assert.Equal(1, Singleton<DailyTaskMgr>.Instance.GetDailyTaskNum(DailyTask.HEADSHOT));
+        Assert.Single(ctrl.enemySpawn);
+
+        Enemies[0].OnHit(5000, false);
+        Assert.Empty(ctrl.enemySpawn);
+        Assert.Equal(2, Singleton<DailyTaskMgr>.Instance.GetDailyTaskNum(DailyTask.KILL_ZOMBIE));
+        Assert.Equal(1, DynamicData.Instance.HeadShotNum);
+        Assert.NotNull(GameHost.Page<UIComplete>(UIPage.UIComplete));
+    }
+
+    [Fact]
+    public void EnemyWalksAndAttacksDeathRevivesThenFailsToMain()
+    {
+        StartLevel(3, LevelTarget.KILL_ENEMY, 10, (EnemyType.E_TANK, 1, 3f));
+        Player player = Scene.GetPlayer();
+        EnemyAttr tank = Enemies[0].attr;
+        GameHost.Seconds(1);
+        Assert.InRange(Enemies[0].transform.position.z, 3 - tank._walkSpeed * 1.1f, 3 - tank._walkSpeed * 0.9f);
+        GameHost.Seconds(tank._attackRate * 1.5f - 1);
+        Assert.Equal(player.maxHp - tank._damage, player.GetHp());
+        Assert.False(Hud.bloodImage.activeSelf);
+        GameHost.Seconds(tank._attackRate * 3);
+        Assert.Equal(player.maxHp - 4 * tank._damage, player.GetHp());
+        Assert.True(Hud.bloodImage.activeSelf);
+        GameHost.Seconds(tank._attackRate);
+        Assert.Equal(0f, player.GetHp());
+        Assert.Equal(PlayingState.GameLose, Scene.PlayingState);
+        Assert.False(player.enabled);
+
+        GameHost.Page<UIRevive>(UIPage.UIRevive).OnDiamondRevivePressed();
+        Assert.Equal(47, State.Diamond);
+        Assert.Equal(player.maxHp, player.GetHp());
+        Assert.True(player.enabled);
+        Assert.False(Hud.bloodImage.activeSelf);
+        Assert.Equal(1, DynamicData.Instance.reviveNum);
+
+        player.OnHit(player.maxHp);
+        GameHost.Page<UIRevive>(UIPage.UIRevive).OnADRevivePressed();
+        Assert.Equal(player.maxHp, player.GetHp());
+        Assert.Equal(PlayingState.GamePlaying, Scene.PlayingState);
+        Assert.Equal(2, DynamicData.Instance.reviveNum);
+
+        player.OnHit(player.maxHp);
+        GameHost.Seconds(GameHost.Page<UIRevive>(UIPage.UIRevive).delay + 0.1f);
+        Assert.Null(GameHost.Page<UIRevive>(UIPage.UIRevive));
+        GameHost.Page<UIFail>(UIPage.UIFail).OnPointerDown(new PointerEventData());
+        Assert.False(Enemies[0].enabled);
+        GameHost.Seconds(3);
+        Assert.NotNull(GameHost.Page<UILevel>(UIPage.UILevel));
+    }
+
+    [Fact]
+    public void PauseSetsSensitivityMusicEffectsResumesAndQuitsToMain()
+    {
+        StartLevel(3, LevelTarget.KILL_ENEMY, 10);
+        GameHost.Seconds(1.5f);
+        Hud.OnPausePressed();
+        UIPause pause = GameHost.Page<UIPause>(UIPage.UIPause);
+        Assert.Equal(0f, Time.timeScale);
+        Assert.Equal(PlayingState.GamePause, Scene.PlayingState);
+        Assert.False(Scene.GetPlayer().InputController.EnableShootingInput);
+        pause.slider1.value = 1;
+        pause.OnSlider1Changed();
+        Assert.Equal(pause.maxCtrlValue, Scene.GetCamera().cameraSwingSpeed);
+        Assert.Equal(pause.maxCtrlValue, State.cameraSwingSpeed);
+        pause.music.isOn = false;
+        pause.OnMusicChanged();
+        Assert.True(Camera.main.GetComponent<AudioSource>().mute);
+        pause.effect.isOn = false;
+        pause.OnEffectChanged();
+        Assert.False(Singleton<SoundManager>.Instance.EffectOn);
+
+        pause.OnResumePressed();
+        Assert.Equal(1f, Time.timeScale);
+        Assert.Equal(PlayingState.GamePlaying, Scene.PlayingState);
+        Assert.True(Scene.GetPlayer().InputController.EnableShootingInput);
+        Assert.Null(GameHost.Page<UIPause>(UIPage.UIPause));
+
+        Hud.OnPausePressed();
+        GameHost.Page<UIPause>(UIPage.UIPause).OnQuitChanged();
+        GameHost.Seconds(3);
+        Assert.NotNull(GameHost.Page<UILevel>(UIPage.UILevel));
+    }
+}
