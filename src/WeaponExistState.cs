@@ -3,5 +3,5 @@ using UnityEngine;
 
 namespace Zombie3D
 {
-    public enum WeaponExistState { Owned }
+    public enum WeaponExistState { NotOwned, Owned }
 }
