@@ -32,7 +32,8 @@ public class AchievementInfoManager : Singleton<AchievementInfoManager>
 
     public void Init()
     {
-        // TEMP until the engine's JsonUtility lands: Resources.Load<TextAsset>("Data/Achievements")
+        TextAsset data = Resources.Load<TextAsset>("Data/Achievements");
+        achievements = JsonUtility.FromJson<AchievementData>(data.text).achievements;
     }
 
     public int GetProgress(int index)
