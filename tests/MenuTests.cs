@@ -1,0 +1,355 @@
+using System;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+using Zombie3D;
+
+/// <summary>
+/// The menu framework (UIMgr with BaseUI, the fader, sounds) and the menu pages, run from the start.
+/// </summary>
+public class MenuTests
+{
+    static UIMgr Mgr { get { return Singleton<UIMgr>.Instance; } }
+
+    static GameState State { get { return GameApp.GetInstance().GetGameState(); } }
+
+    static void Back()
+    {
+        GameHost.Seconds(0.6f);
+        FrameDriver.PressKey(KeyCode.Escape);
+        GameHost.Frames(1);
+    }
+
+    static T Show<T>(UIPage page, params int[] param) where T : BaseUI
+    {
+        return (T)Mgr.ShowUI(page, param);
+    }
+
+    [Fact]
+    public void BackKeyGoesToTheNewestPageThatAcceptsIt()
+    {
+        GameHost.Boot();
+        Mgr.ShowUI(UIPage.UIExit);
+        Mgr.ShowUI(UIPage.UIUnlockModel, 1).acceptBackKey = false;
+        Back();
+        Assert.Null(Mgr.GetUI(UIPage.UIExit));
+        Assert.NotNull(Mgr.GetUI(UIPage.UIUnlockModel));
+
+        // Ignored within 0.5 s of the last press and while a fade plays.
+        Mgr.ShowUI(UIPage.UISetting);
+        FrameDriver.PressKey(KeyCode.Escape);
+        GameHost.Frames(1);
+        Assert.NotNull(Mgr.GetUI(UIPage.UISetting));
+        FadeAnimationScript.GetInstance().FadeInBlack(2f, null);
+        Back();
+        Assert.NotNull(Mgr.GetUI(UIPage.UISetting));
+        GameHost.Seconds(2);
+        Back();
+        Assert.Null(Mgr.GetUI(UIPage.UISetting));
+
+        Mgr.HideUI(UIPage.UIUnlockModel);
+        Back();
+        Assert.True(GMGSDK.GMGSDK.HasExited);
+    }
+
+    [Fact]
+    public void ShowAndHideKeepTheBookkeeping()
+    {
+        GameHost.Boot();
+        BaseUI first = Mgr.ShowUI(UIPage.UIExit);
+        BaseUI second = Mgr.ShowUI(UIPage.UIExit);
+        Assert.Same(first, Mgr.GetUI(UIPage.UIExit));
+        int closed = 0;
+        first.SetOnCloseCallBack(() => closed++);
+        ((UIExit)first).OnNoPressed();
+        Assert.Equal(1, closed);
+        Assert.False(first);
+        Assert.Null(Mgr.GetUI(UIPage.UIExit));
+
+        // A page destroyed by other means leaves the registry too, and the untracked copy
+        // leaves nothing behind.
+        UnityEngine.Object.Destroy(second.gameObject);
+        BaseUI panel = Mgr.ShowUI(UIPage.UIAchievementPanel);
+        UnityEngine.Object.Destroy(panel.gameObject);
+        GameHost.Frames(1);
+        Assert.Null(Mgr.GetUI(UIPage.UIAchievementPanel));
+        Assert.NotNull(Mgr.GetUI(UIPage.UICover));
+
+        Mgr.ShowUI(UIPage.UIGift, 1);
+        Application.LoadLevel("Blank");
+        GameHost.Frames(1);
+        Assert.Null(Mgr.GetUI(UIPage.UIGift));
+        Assert.Null(Mgr.GetUI(UIPage.UICover));
+        Assert.Same(Mgr, UnityEngine.Object.FindObjectOfType<UIMgr>());
+    }
+
+    [Fact]
+    public void FadeCallsBackAtTheEndAndClearsAfterASceneLoad()
+    {
+        GameHost.Boot();
+        FadeAnimationScript fade = FadeAnimationScript.GetInstance();
+        int done = 0;
+        fade.FadeInBlack(0.3f, () =>
+        {
+            done++;
+            fade.FadeOutBlack(0.3f, () => done++);
+        });
+        GameHost.Seconds(0.2f);
+        Assert.Equal(0, done);
+        Assert.True(fade.enableAlphaAnimation);
+        GameHost.Seconds(0.2f);
+        Assert.Equal(1, done);
+        Assert.True(fade.enableAlphaAnimation);
+        GameHost.Seconds(0.4f);
+        Assert.Equal(2, done);
+        Assert.False(fade.enableAlphaAnimation);
+
+        fade.FadeInBlack(() => done++);
+        GameHost.Seconds(FadeAnimationScript.DefaultFadeTime - 0.1f);
+        Assert.Equal(2, done);
+        GameHost.Seconds(0.2f);
+        Assert.Equal(3, done);
+        Assert.Equal(1f, fade.GetComponent<Image>().color.a);
+
+        Application.LoadLevel("Blank");
+        GameHost.Seconds(FadeAnimationScript.DefaultFadeTime + 0.1f);
+        Assert.Same(fade, FadeAnimationScript.GetInstance());
+        Assert.Equal(0f, fade.GetComponent<Image>().color.a);
+    }
+
+    [Fact]
+    public void SignInGivesTodaysRewardOnceAndMovesOnWithTheDays()
+    {
+        GameHost.Boot();
+        UISign sign = Show<UISign>(UIPage.UISign);
+        Func<int, Button> day = i => sign.days[i].transform.Find("Button").GetComponent<Button>();
+        Assert.True(day(0).interactable);
+        Assert.False(day(1).interactable);
+        Assert.False(sign.btnclose.activeSelf);
+        int cash = State.Cash;
+        day(0).onClick.Invoke();
+        Assert.Equal(cash + 500, State.Cash);
+        Assert.NotNull(Mgr.GetUI(UIPage.UIGetReward));
+        Assert.True(sign.btnclose.activeSelf);
+        sign.OnBackPressed();
+
+        sign = Show<UISign>(UIPage.UISign);
+        Assert.Equal("RECEIVED", sign.days[0].DayNum.text);
+        for (int i = 0; i < 7; i++)
+        {
+            Assert.False(day(i).interactable);
+        }
+
+        // The next day the second reward, a gun, is today's.
+        PlayerPrefs.SetString("seven_day_login_record_date", DateTime.Now.AddDays(-1).ToString());
+        PlayerPrefs.Save();
+        GameHost.Restart();
+        sign = Show<UISign>(UIPage.UISign);
+        Assert.True(day(1).interactable);
+        Assert.Equal(WeaponExistState.NotOwned, State.GetWeaponByName("AK47").Exist);
+        day(1).onClick.Invoke();
+        Assert.Equal(WeaponExistState.Owned, State.GetWeaponByName("AK47").Exist);
+    }
+
+    [Fact]
+    public void AchievementRewardIsClaimedOnce()
+    {
+        GameHost.Boot();
+        Mgr.HideUI(UIPage.UICover);
+        State.lotteryTimes = 10;
+        UILevel level = Show<UILevel>(UIPage.UILevel);
+        Assert.True(level.achievementRedPoint.activeSelf);
+
+        level.OnAchivementPressed();
+        UIAchievementPanel panel = GameHost.Page<UIAchievementPanel>(UIPage.UIAchievementPanel);
+        Assert.Equal("10/10", panel.achieveProgress[4].text);
+        Assert.True(panel.btnGet[4].interactable);
+        Assert.False(panel.btnGet[0].interactable);
+        int dia = State.Diamond;
+        panel.OnGetPressed(4);
+        panel.OnGetPressed(4);
+        Assert.Equal(dia + 10, State.Diamond);
+        Assert.False(panel.btnGet[4].interactable);
+        Assert.True(panel.gotMark[4].activeSelf);
+        panel.OnClosePressed();
+        Assert.False(level.achievementRedPoint.activeSelf);
+
+        GameHost.Restart();
+        Assert.True(AchievementInfoManager.Instance.IsClaimed(4));
+    }
+
+    [Fact]
+    public void CoverSharesOncePerDayAndStartsToTheGunScreen()
+    {
+        GameHost.Boot();
+        UICover cover = GameHost.Page<UICover>(UIPage.UICover);
+        int dia = State.Diamond;
+        cover.OnSharePressed();
+        Assert.Equal(dia + 5, State.Diamond);
+        Assert.False(cover.btnShare.activeSelf);
+        cover.RefreshPage();
+        Assert.False(cover.btnShare.activeSelf);
+
+        cover.OnclickSetting();
+        cover.OnAchieveClick();
+        Assert.NotNull(Mgr.GetUI(UIPage.UISetting));
+        Assert.NotNull(Mgr.GetUI(UIPage.UIAchievementPanel));
+
+        cover.OnStartPressed();
+        GameHost.Seconds(1.5f);
+        Assert.NotNull(Mgr.GetUI(UIPage.UICover));
+        GameHost.Seconds(1.5f);
+        Assert.Null(Mgr.GetUI(UIPage.UICover));
+        Assert.NotNull(Mgr.GetUI(UIPage.UISelectGun));
+        Assert.NotNull(Mgr.GetUI(UIPage.UISign));
+    }
+
+    [Fact]
+    public void LevelPageUnlocksModesAndStartsLevels()
+    {
+        GameHost.Boot();
+        for (int i = 1; i <= 6; i++)
+        {
+            State.CompleteLevel(i);
+            State.UnlockLevel(i + 1);
+        }
+        Mgr.HideUI(UIPage.UICover);
+        UILevel level = Show<UILevel>(UIPage.UILevel);
+        Assert.Equal("REWARD", GameHost.Page<UIUnlockModel>(UIPage.UIUnlockModel).modeName.text);
+        Assert.True(level.modeSelect[1].imageNew.activeSelf);
+        Assert.False(level.modeSelect[3].imageNew.activeSelf);
+        Assert.Equal("7/30", level.levelNum.text);
+
+        level.OnLevelSelected(-1);
+        Assert.Equal(6, DynamicData.Instance.SelectLevel);
+        level.OnLevelSelected(1);
+        level.OnLevelSelected(1);
+        Assert.Equal(7, DynamicData.Instance.SelectLevel);
+
+        // Level 7 needs more fire power than the starting guns have.
+        level.OnStartPressed();
+        UIForceTip forceTip = GameHost.Page<UIForceTip>(UIPage.UIForceTip);
+        forceTip.OnNo();
+        GameHost.Seconds(FadeAnimationScript.DefaultFadeTime + 0.1f);
+        Assert.Equal("loading", Application.loadedLevelName);
+        GameHost.Seconds(1.1f);
+        Assert.StartsWith("Zombie3D_1_7", Application.loadedLevelName);
+    }
+
+    [Fact]
+    public void LevelPageModesAndShortcuts()
+    {
+        GameHost.Boot();
+        Mgr.HideUI(UIPage.UICover);
+        UILevel level = Show<UILevel>(UIPage.UILevel);
+        GameHost.Seconds(1.1f);
+        Assert.True(level.GetIsRewardModeReady());
+        level.OnModeSelect(2);
+        level.OnStartPressed();
+        GameHost.Seconds(FadeAnimationScript.DefaultFadeTime + 0.1f);
+        Assert.StartsWith("Zombie3D_1_300", DynamicData.Instance.targetScene);
+
+        GameHost.Restart();
+        Mgr.HideUI(UIPage.UICover);
+        level = Show<UILevel>(UIPage.UILevel);
+        level.OnModeSelect(1);
+        level.OnStartPressed();
+        GameHost.Seconds(FadeAnimationScript.DefaultFadeTime + 0.1f);
+        Assert.StartsWith("Zombie3D_1_100", DynamicData.Instance.targetScene);
+
+        // The reward mode then cools down.
+        GameHost.Restart();
+        Mgr.HideUI(UIPage.UICover);
+        level = Show<UILevel>(UIPage.UILevel);
+        GameHost.Seconds(1.1f);
+        Assert.False(level.GetIsRewardModeReady());
+        Assert.True(level.rewardTime.gameObject.activeSelf);
+        level.OnRewardModePressed();
+        Assert.True(level.tip.activeSelf);
+
+        level.ShowUIArena();
+        level.OnDailyTaskPressed();
+        level.OnBtnLotteryPressed();
+        level.OnBtnBuyVipPressed();
+        foreach (UIPage page in new[] { UIPage.UIArena, UIPage.UIDaily, UIPage.UILottery, UIPage.UIBuyVip })
+        {
+            Assert.NotNull(Mgr.GetUI(page));
+            Mgr.HideUI(page);
+        }
+        level.OnRecommendPressed();
+        GameHost.Seconds(0.4f);
+        Assert.Null(Mgr.GetUI(UIPage.UILevel));
+        Assert.NotNull(Mgr.GetUI(UIPage.UISelectGun));
+    }
+
+    [Fact]
+    public void ShopAndTipPagesGrantAndClose()
+    {
+        GameHost.Boot();
+        Mgr.HideUI(UIPage.UICover);
+        UIShangCheng shop = Show<UIShangCheng>(UIPage.UIShop);
+        Assert.Equal("$6", shop.priceLabel[0].text);
+        int dia = State.Diamond;
+        shop.OnBuyPressed(0);
+        shop.OnBuyPressed(1);
+        Assert.Equal(dia + 122, State.Diamond);
+        Assert.Equal(State.Diamond.ToString(), shop.GetComponentInChildren<UIMoneyPanel>().DiaNum.text);
+        GameHost.Page<UIGetReward>(UIPage.UIGetReward).OnGetBtnPressed();
+        shop.OnBackPressed();
+
+        State.needGot = 100000;
+        UINeedBuy needBuy = Show<UINeedBuy>(UIPage.UINeedBuy, (int)TipType.CASH);
+        Assert.Equal("120000", needBuy.btnText2.text);
+        int cash = State.Cash;
+        needBuy.OnShopPressed();
+        Assert.Equal(cash + 120000, State.Cash);
+        Mgr.HideUI(UIPage.UIGetReward);
+
+        dia = State.Diamond;
+        Show<UINotEnough>(UIPage.UINotEnough, (int)TipType.DIAMOND).OnAdPressed();
+        Assert.Equal(dia + 3, State.Diamond);
+        Assert.NotNull(UnityEngine.Object.FindObjectOfType<UIShowTip>());
+        GameHost.Seconds(2.5f);
+        Assert.Null(UnityEngine.Object.FindObjectOfType<UIShowTip>());
+        Show<UINotEnough>(UIPage.UINotEnough, (int)TipType.CASH).OnShopPressed();
+        Assert.Null(Mgr.GetUI(UIPage.UINotEnough));
+        Assert.NotNull(Mgr.GetUI(UIPage.UIShop));
+
+        dia = State.Diamond;
+        Show<UIBuyVip>(UIPage.UIBuyVip).OnBuyPressed();
+        Assert.Equal(dia + 40, State.Diamond);
+        Assert.True(GMGSDK.GMGSDK.IsVIP);
+
+        UIGift gift = Show<UIGift>(UIPage.UIGift, 1);
+        Assert.True(gift.panelAD.activeSelf);
+        Assert.False(gift.panelGun.activeSelf);
+        gift.OnClosePressed();
+        Assert.Null(Mgr.GetUI(UIPage.UIGift));
+    }
+
+    [Fact]
+    public void SettingsAreSaved()
+    {
+        GameHost.Boot();
+        UISetting setting = Show<UISetting>(UIPage.UISetting);
+        setting.slider1.value = 1f;
+        setting.music.isOn = false;
+        setting.OnMusicChanged();
+        setting.effect.isOn = false;
+        setting.OnEffectChanged();
+        setting.OnResumePressed();
+        Assert.Equal(10f, State.cameraSwingSpeed);
+        Assert.True(Camera.main.GetComponent<AudioSource>().mute);
+        Assert.Null(SoundManager.Instance.PlayEffect(ResourceConfigScript.Instance.btnAudio));
+
+        GameHost.Restart();
+        setting = Show<UISetting>(UIPage.UISetting);
+        Assert.Equal(1f, setting.slider1.value);
+        Assert.False(setting.music.isOn);
+        Assert.False(setting.effect.isOn);
+        setting.music.isOn = true;
+        setting.OnMusicChanged();
+        setting.OnQuitChanged();
+        Assert.False(SoundManager.Instance.MusicOn);
+    }
+}
