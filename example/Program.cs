@@ -4,7 +4,8 @@ using UnityEngine;
 
 /// <summary>
 /// The start: does the host's part of the engine. Sets the scene builder and the PlayerPrefs folder,
-/// loads "Main" and runs the given number of 1/60 s frames (600 by default).
+/// loads "Main" and runs the given number of 1/60 s frames (600 by default), or until the game quits;
+/// then names the pages open on the Canvas.
 /// </summary>
 public static class Program
 {
@@ -18,9 +19,12 @@ public static class Program
 
         FrameDriver.SceneBuilder = Scenes.Build;
         Application.LoadLevel("Main");
-        for (int i = 0; i < frames; i++)
+        for (int i = 0; i < frames && FrameDriver.Step(1f / 60f); i++)
         {
-            FrameDriver.Step(1f / 60f);
+        }
+        foreach (Transform page in GameObject.Find("Canvas").transform)
+        {
+            Debug.Log("Open page: " + page.name);
         }
         return 0;
     }

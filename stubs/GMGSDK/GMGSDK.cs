@@ -15,6 +15,7 @@ namespace GMGSDK
         public static void Init(SDKCallback callback)
         {
             Callback = callback;
+            Debug.Log("SDK: init");
         }
 
         public static void ExitGame()
@@ -39,16 +40,19 @@ namespace GMGSDK
 
         public static void ShowAd(int pageId, System.Action<bool, PushType, AdPlayResultCode, int> callback)
         {
+            Debug.Log("SDK: ad shown on page " + pageId);
             callback(true, PushType.Interstitial, AdPlayResultCode.Success, 0);
         }
 
         public static void ShowVideo(int id, System.Action<bool> callback)
         {
+            Debug.Log("SDK: video " + id + " watched");
             callback(true);
         }
 
         public static void Charge(int iapPoint, bool flag, int pointId, int count, System.Action<bool> callback)
         {
+            Debug.Log("SDK: charge " + iapPoint + (chargeResult ? " paid" : " unpaid"));
             callback(chargeResult);
         }
 

@@ -12,7 +12,9 @@ public static class Application
     public static int loadedLevel { get; private set; } = -1;
     public static string loadedLevelName { get; private set; } = "";
 
-    public static void Quit() { }
+    internal static bool quitting;
+
+    public static void Quit() => quitting = true;
 
     public static void LoadLevel(string name)
     {
@@ -37,6 +39,7 @@ public static class Application
         if (!scenes.Contains(name)) scenes.Add(name);
         loadedLevel = scenes.IndexOf(name);
         loadedLevelName = name;
+        Debug.Log("Scene loaded: " + name);
         FrameDriver.SceneBuilder?.Invoke(name);
         foreach (var mb in Engine.Behaviours()) if (mb.gameObject.activeInHierarchy) Engine.Call(mb, "OnLevelWasLoaded", loadedLevel);
         if (operation != null) operation.isDone = true;

@@ -29,7 +29,12 @@ public static class PlayerPrefs
             if (prefs != null && dir == folder) return prefs;
             folder = dir;
             var file = Path.Combine(dir, "playerprefs.json");
-            prefs = File.Exists(file) ? JsonSerializer.Deserialize<Dictionary<string, string>>(File.ReadAllText(file)) : new Dictionary<string, string>();
+            prefs = new Dictionary<string, string>();
+            if (File.Exists(file))
+            {
+                prefs = JsonSerializer.Deserialize<Dictionary<string, string>>(File.ReadAllText(file));
+                Debug.Log("PlayerPrefs: " + prefs.Count + " keys read from " + file);
+            }
             return prefs;
         }
     }
