@@ -3,7 +3,8 @@ using UnityEngine.UI;
 
 /// <summary>
 /// Full-screen black fader, kept across scenes. FadeInBlack darkens the screen, FadeOutBlack clears
-/// it; each calls back when done. After a scene load the screen comes back from black.
+/// it; each calls back when done. After a scene load the screen comes back from black and the UI
+/// takes input again.
 /// </summary>
 public class FadeAnimationScript : MonoBehaviour
 {
@@ -92,7 +93,12 @@ public class FadeAnimationScript : MonoBehaviour
     {
         if (black.color.a > 0 && !enableAlphaAnimation)
         {
-            FadeOutBlack(DefaultFadeTime, null);
+            // UIMgr lives on across scenes, so the input switched off before the change comes
+            // back once the new scene shows.
+            FadeOutBlack(DefaultFadeTime, delegate
+            {
+                Singleton<UIMgr>.Instance.SetUIEnable(true);
+            });
         }
     }
 }

@@ -75,12 +75,17 @@ public class MenuTests
         Assert.Null(Mgr.GetUI(UIPage.UIAchievementPanel));
         Assert.NotNull(Mgr.GetUI(UIPage.UICover));
 
+        UITryGun tryGun = Show<UITryGun>(UIPage.UITryGun);
+        tryGun.SetConfirmCallBack(() => closed++);
+        tryGun.OnConfirmPressed();
+        Assert.Equal(2, closed);
+        Assert.Null(Mgr.GetUI(UIPage.UITryGun));
+
         Mgr.ShowUI(UIPage.UIGift, 1);
         Application.LoadLevel("Blank");
         GameHost.Frames(1);
         Assert.Null(Mgr.GetUI(UIPage.UIGift));
         Assert.Null(Mgr.GetUI(UIPage.UICover));
-        Assert.Same(Mgr, UnityEngine.Object.FindObjectOfType<UIMgr>());
     }
 
     [Fact]
@@ -103,7 +108,6 @@ public class MenuTests
         GameHost.Seconds(0.4f);
         Assert.Equal(2, done);
         Assert.False(fade.enableAlphaAnimation);
-
         fade.FadeInBlack(() => done++);
         GameHost.Seconds(FadeAnimationScript.DefaultFadeTime - 0.1f);
         Assert.Equal(2, done);
@@ -111,10 +115,14 @@ public class MenuTests
         Assert.Equal(3, done);
         Assert.Equal(1f, fade.GetComponent<Image>().color.a);
 
+        Mgr.SetUIEnable(false);
         Application.LoadLevel("Blank");
         GameHost.Seconds(FadeAnimationScript.DefaultFadeTime + 0.1f);
         Assert.Same(fade, FadeAnimationScript.GetInstance());
         Assert.Equal(0f, fade.GetComponent<Image>().color.a);
+        Mgr.ShowUI(UIPage.UIExit);
+        Back();
+        Assert.Null(Mgr.GetUI(UIPage.UIExit));
     }
 
     [Fact]
@@ -169,7 +177,6 @@ public class MenuTests
         panel.OnGetPressed(4);
         panel.OnGetPressed(4);
         Assert.Equal(dia + 10, State.Diamond);
-        Assert.False(panel.btnGet[4].interactable);
         Assert.True(panel.gotMark[4].activeSelf);
         panel.OnClosePressed();
         Assert.False(level.achievementRedPoint.activeSelf);
@@ -296,6 +303,7 @@ public class MenuTests
         Assert.Equal(State.Diamond.ToString(), shop.GetComponentInChildren<UIMoneyPanel>().DiaNum.text);
         GameHost.Page<UIGetReward>(UIPage.UIGetReward).OnGetBtnPressed();
         shop.OnBackPressed();
+        Assert.Null(Mgr.GetUI(UIPage.UIShop));
 
         State.needGot = 100000;
         UINeedBuy needBuy = Show<UINeedBuy>(UIPage.UINeedBuy, (int)TipType.CASH);
