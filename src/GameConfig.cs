@@ -53,10 +53,5 @@ namespace Zombie3D
         {
             return levels.Find(l => l.id == levelId);
         }
-
-        public WeaponConfig GetWeaponConfig(string name)
-        {
-            return weapons.Find(w => w.name == name);
-        }
     }
 }
