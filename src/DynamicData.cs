@@ -66,4 +66,15 @@ public class DynamicData : Singleton<DynamicData>
         if (!isKeepWeapon)
             playerEquiGunIndex = 0;
     }
+
+    /// <summary>
+    /// A level scene ("Zombie3D_1_<n>") starts its level once loaded.
+    /// </summary>
+    private void OnLevelWasLoaded(int level)
+    {
+        if (Application.loadedLevelName.StartsWith("Zombie3D_"))
+        {
+            GameApp.GetInstance().CreateScene();
+        }
+    }
 }

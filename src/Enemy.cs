@@ -71,10 +71,10 @@ namespace Zombie3D
         private void OnDie(bool isHeadShot)
         {
             Singleton<DynamicData>.Instance.AddKillNum(isHeadShot, enemyType == EnemyType.E_TANK);
-            Singleton<DailyTaskMgr>.Instance.AddDailyTaskNum(DailyTask.KILL_ZOMBIE, addNum: 1);
+            Singleton<DailyTaskMgr>.Instance.AddDailyTaskNum(DailyTask.KILL_ZOMBIE, addNum: 1, isSave: true);
             if (isHeadShot)
             {
-                Singleton<DailyTaskMgr>.Instance.AddDailyTaskNum(DailyTask.HEADSHOT, addNum: 1);
+                Singleton<DailyTaskMgr>.Instance.AddDailyTaskNum(DailyTask.HEADSHOT, addNum: 1, isSave: true);
             }
             Singleton<MissionMgr>.Instance.SetEnemyDie(enemyType);
             gameScene.RemoveEnemy(this);

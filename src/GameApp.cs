@@ -37,6 +37,12 @@ namespace Zombie3D
             return gameScene;
         }
 
+        public void CreateScene()
+        {
+            gameScene = new GameObject("GameScene").AddComponent<GameScene>();
+            gameScene.Init();
+        }
+
         public GameConfig GetGameConfig()
         {
             return gameConfig;
