@@ -128,6 +128,7 @@ public class MissionTests
     [Fact]
     public void Dialog_ShowsLineByLine_ThenChangesMissionWithTheNextDialog_ThenChangesScene()
     {
+        DynamicData.Instance.SelectLevel = 1;
         NPCBase npc = Npc(1, Vector3.zero,
             Say(1, DialogEndAction.ChangeMission, "Hello.", "Clear the street for me."),
             Say(2, DialogEndAction.ChangeScene, "Three zombies, go."));
