@@ -66,9 +66,14 @@ public class LevelTests
     }
 
     [Fact]
-    public void LevelStartCreatesPlayerCameraMissionsAndHud()
+    public void LoadingALevelSceneStartsPlayerCameraMissionsAndHud()
     {
-        StartLevel(3, LevelTarget.KILL_ENEMY, 5);
+        GameHost.Boot();
+        DynamicData.Instance.SelectLevel = 3;
+        DynamicData.Instance.targetScene = "Zombie3D_1_3";
+        Application.LoadLevel("loading");
+        GameHost.Seconds(2);
+        Assert.Equal("Zombie3D_1_3", Application.loadedLevelName);
         Player player = GameObject.Find("Player").GetComponent<Player>();
         Assert.Same(player, Scene.GetPlayer());
         Assert.Equal(State.GetRectToWeaponMap(), player.GetEquipWeaponsID());
@@ -78,9 +83,7 @@ public class LevelTests
         Assert.Equal(Gun(0).Charger.ToString(), Hud.curBullet.text);
         Assert.Equal(Gun(0).Charger.ToString(), Hud.maxBullet.text);
         Assert.Equal(GameApp.GetInstance().GetGameConfig().GetLevelCfg(3).mission, Hud.missionDesc.text);
-        GameHost.Seconds(3);
-        Assert.Equal("Kill 5 zombies.", Hud.rewardMissionDesc.text);
-        Assert.Equal("0/5", Hud.rewardMissionNum.text);
+        Assert.True(Hud.teachShoot.activeSelf);
 
         Application.LoadLevel("Main");
         GameHost.Frames(2);
@@ -216,6 +219,7 @@ public class LevelTests
         GameHost.Seconds(1);
         List<Enemy> killed = new List<Enemy>();
         Scene.OnEnemyKilled = killed.Add;
+        Assert.Equal("Kill 10 zombies.", Hud.rewardMissionDesc.text);
         Enemy first = Enemies[0];
         first.OnHit(first.attr._hp - 1, false);
         Assert.Equal(0, DynamicData.Instance.KillNum);
