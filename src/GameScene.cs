@@ -39,6 +39,7 @@ namespace Zombie3D
             if (Singleton<DynamicData>.Instance.gameMode == GameMode.ENDLESS)
             {
                 endlessCtrl = new GameObject("EndlessModeCtrl").AddComponent<EndlessModeCtrl>();
+                endlessCtrl.Init(this);
             }
             else
             {
@@ -138,6 +139,7 @@ namespace Zombie3D
 
         public void ResetWaveScore()
         {
+            endlessCtrl.ResetWaveScore();
         }
     }
 }

@@ -77,7 +77,7 @@ namespace Zombie3D
             if (target != null)
             {
                 bool isHeadShot = Random.Range(0f, 100f) < curWeapon.Accuracy;
-                target.OnHit(isHeadShot ? curWeapon.Damage * 2 : curWeapon.Damage, isHeadShot);
+                target.OnHit((isHeadShot ? curWeapon.Damage * 2 : curWeapon.Damage) * BuffRate(BuffType.POWER), isHeadShot);
             }
             if (OnShootCallBack != null)
                 OnShootCallBack();
@@ -118,7 +118,7 @@ namespace Zombie3D
             {
                 return;
             }
-            hp = Mathf.Max(hp - damage, 0f);
+            hp = Mathf.Max(hp - damage / BuffRate(BuffType.ARMOR), 0f);
             if (OnHitCallBack != null)
                 OnHitCallBack();
             SetScreenBlood(hp < maxHp * 0.3f);
@@ -147,6 +147,14 @@ namespace Zombie3D
         public float GetHp()
         {
             return hp;
+        }
+
+        /// <summary>
+        /// 2 while the endless buff is the given one: POWER doubles the damage dealt, ARMOR halves the damage taken.
+        /// </summary>
+        public float BuffRate(BuffType buff)
+        {
+            return Buff == buff ? 2f : 1f;
         }
 
         public void SetBuff(BuffType buff)
