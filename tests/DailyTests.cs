@@ -112,6 +112,9 @@ public class DailyTests
         time.DoLottery(2);
         time.DoLottery(2);
         Assert.Equal(0, time.LotteryTimes);
+        LotteryBtn btn = ShowLevel().GetComponentInChildren<LotteryBtn>();
+        Assert.False(btn.redPoint.activeSelf);
+        Assert.True(btn.time.gameObject.activeSelf);
         Assert.InRange(time.LotteryColdDown, TimeMgr.LotterySpan - 63, TimeMgr.LotterySpan - 59);
 
         refreshed = 0;
@@ -121,6 +124,8 @@ public class DailyTests
         Assert.Equal(1, time.LotteryTimes);
         Assert.Equal(0, time.GetLotteryState(1));
         Assert.Equal(1, refreshed);
+        Assert.True(btn.redPoint.activeSelf);
+        Assert.False(btn.time.gameObject.activeSelf);
     }
 
     [Fact]
@@ -164,9 +169,12 @@ public class DailyTests
         Assert.True(lottery.btnGo.gameObject.activeSelf);
         Assert.Equal(DailyTaskMgr.Instance.GetDailyEnegeryNum().ToString(), daily.title.text);
 
-        // The reached box pays once.
+        // The reached box pays once; the level page's red point follows.
+        GameObject dayPoint = level.GetComponentInChildren<DayMissionPointLogic>().redPoint;
+        Assert.True(dayPoint.activeSelf);
         int cash = State.Cash;
         daily.box[0].OnBoxPressed();
+        Assert.False(dayPoint.activeSelf);
         Assert.Equal(cash + daily.boxCash[0], State.Cash);
         Assert.True(daily.box[0].got.activeSelf);
         daily.box[0].OnBoxPressed();
