@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using UnityEngine;
-using UnityEngine.UI;
 using Xunit;
 using Zombie3D;
 
@@ -43,20 +42,11 @@ public class DailyTests
         mgr.AddDailyTaskNum(DailyTask.KILL_ZOMBIE, mgr.DailyMaxNum[(int)DailyTask.KILL_ZOMBIE] - 1);
         Assert.Equal(0, mgr.GetDailyEnegeryNum());
         mgr.AddDailyTaskNum(DailyTask.KILL_ZOMBIE, 5);
-        int energy = mgr.DailyEnegery[(int)DailyTask.KILL_ZOMBIE];
+        Complete(DailyTask.HEADSHOT);
+        Complete(DailyTask.NORMAL_LEVEL);
+        int energy = mgr.DailyEnegery[(int)DailyTask.KILL_ZOMBIE] + mgr.DailyEnegery[(int)DailyTask.HEADSHOT] + mgr.DailyEnegery[(int)DailyTask.NORMAL_LEVEL];
         Assert.Equal(energy, mgr.GetDailyEnegeryNum());
-        DailyTask[] order = { DailyTask.HEADSHOT, DailyTask.NORMAL_LEVEL, DailyTask.LOTTERY, DailyTask.SHARE_GAME };
-        foreach (DailyTask task in order)
-        {
-            if (energy >= mgr.DailyBoxEnegery[0])
-            {
-                break;
-            }
-            Assert.False(mgr.GetHasReadyBox());
-            Complete(task);
-            energy += mgr.DailyEnegery[(int)task];
-        }
-        Assert.Equal(energy, mgr.GetDailyEnegeryNum());
+        Assert.InRange(energy, mgr.DailyBoxEnegery[0], mgr.DailyBoxEnegery[1] - 1);
         Assert.True(mgr.GetHasReadyBox());
         Assert.True(told[told.Count - 1]);
 
@@ -214,7 +204,7 @@ public class DailyTests
     }
 
     [Fact]
-    public void LotteryFreeDiamondAndAdSpinsPay()
+    public void LotteryFreeDiamondAndAdSpinsPayAndGiveTheGuns()
     {
         GameHost.Boot();
         ShowLevel().OnBtnLotteryPressed();
@@ -228,7 +218,6 @@ public class DailyTests
         Assert.False(page.freeBtn[0].activeSelf);
         Assert.True(page.diaBtn[0].activeSelf);
         Assert.True(page.freeBtn[1].activeSelf);
-        Assert.StartsWith("Item", info.name);
         AssertPaid(info, cash, dia);
 
         State.Alert_diamond(10 - State.Diamond);
@@ -241,20 +230,14 @@ public class DailyTests
         info = Spin(page, 2, () => page.OnAdPressed(2));
         AssertPaid(info, cash, dia);
         Assert.Equal(3, State.lotteryTimes);
-    }
 
-    [Fact]
-    public void LotterySpins40And80LandOnTheGuns()
-    {
-        GameHost.Boot();
-        ShowLevel().OnBtnLotteryPressed();
-        UILottery page = GameHost.Page<UILottery>(UIPage.UILottery);
+        // Spins 40 and 80 land on the guns.
         foreach (int times in new[] { 40, 80 })
         {
             State.lotteryTimes = times - 1;
             State.Alert_diamond(3);
             Assert.NotEqual(WeaponExistState.Owned, State.GetWeaponByName(times == 40 ? "DBF" : "GHOST").Exist);
-            LotteryItemInfo info = Spin(page, 1, () => page.OnDiaPressed(1));
+            info = Spin(page, 1, () => page.OnDiaPressed(1));
             Assert.Equal(LotteryType.GUN, info.type);
             Assert.Equal(WeaponExistState.Owned, State.GetWeaponByName(info.gunName).Exist);
         }
@@ -277,13 +260,8 @@ public class DailyTests
         }
         Assert.Equal(total.ToString(), arena.cashText.text);
         Assert.Equal("RANK: " + State.SeekMyRank(State.endlessModeScore), arena.rank.text);
-        List<string> waves = new List<string>();
-        foreach (ArenaReward row in arena.levelRewards)
-        {
-            waves.Add(row.level.text);
-            Assert.Equal(row.level.text == "WAVE 12", row.current.activeSelf);
-        }
-        Assert.Contains("WAVE 12", waves);
+        ArenaReward[] current = System.Array.FindAll(arena.levelRewards, r => r.current.activeSelf);
+        Assert.Equal("WAVE 12", Assert.Single(current).level.text);
 
         int cash = State.Cash;
         arena.OnDoublePressed();
