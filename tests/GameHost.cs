@@ -63,9 +63,12 @@ public static class GameHost
         }
     }
 
+    /// <summary>
+    /// Runs frames for the given seconds and one frame more, as frame times summed in floats can fall just short.
+    /// </summary>
     public static void Seconds(float seconds)
     {
-        Frames(Mathf.CeilToInt(seconds * 60f));
+        Frames(Mathf.CeilToInt(seconds * 60f) + 1);
     }
 
     public static T Page<T>(UIPage page) where T : BaseUI
