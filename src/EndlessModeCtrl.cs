@@ -28,7 +28,7 @@ namespace Zombie3D
             public float doorDistance;
         }
 
-        public const float buffLastTime = 30f;
+        private const float buffLastTime = 30f;
 
         protected GameScene gameScene;
         protected UIEndlessMode ui;
@@ -73,7 +73,7 @@ namespace Zombie3D
         /// <summary>
         /// Waves past the table repeat its last wave with growNum more of its first enemies each.
         /// </summary>
-        public WaveInfo GetWave(int index)
+        private WaveInfo GetWave(int index)
         {
             int extra = Mathf.Max(index - table.waves.Count, 0);
             WaveInfo info = table.waves[index - 1 - extra];
@@ -86,7 +86,7 @@ namespace Zombie3D
             return grown;
         }
 
-        public int GetEnemyNum(WaveInfo info)
+        private int GetEnemyNum(WaveInfo info)
         {
             int num = 0;
             foreach (EnemySpawn spawn in info.enemys)
@@ -131,7 +131,7 @@ namespace Zombie3D
             spawner.transform.SetParent(transform);
             spawner.id = -1;
             spawner.relatedDoors = doors;
-            spawner.relatedGrave = spawner.relatedDoors[0];
+            spawner.relatedGrave = doors[0];
             spawner.enemySpawns = wave.enemys;
             spawner.waveStartTrigger = new List<GameObject>();
             spawner.waveEndTrigger = new List<GameObject>();
