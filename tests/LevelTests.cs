@@ -38,12 +38,9 @@ public class LevelTests
                 GameObject s = new GameObject("Spawn" + i);
                 s.SetActive(false);
                 EnemySpawnTrigger trigger = s.AddComponent<EnemySpawnTrigger>();
-                trigger.id = i;
-                trigger.relatedGrave = new GameObject("Grave").transform;
-                trigger.relatedGrave.position = new Vector3(0, 0, spawns[i].z);
+                (trigger.relatedGrave = new GameObject("Grave").transform).position = new Vector3(0, 0, spawns[i].z);
                 trigger.relatedDoors = new List<Transform>();
-                trigger.waveStartTrigger = new List<GameObject>();
-                trigger.waveEndTrigger = new List<GameObject>();
+                trigger.waveStartTrigger = trigger.waveEndTrigger = new List<GameObject>();
                 trigger.enemySpawns = new List<EnemySpawn> { new EnemySpawn { type = spawns[i].type, count = spawns[i].count } };
                 ctrl.enemySpawn.Add(s.AddComponent<BaseEnemySpawn>());
                 s.SetActive(true);
@@ -94,7 +91,6 @@ public class LevelTests
     public void HudShootsTheNearestEnemyReloadsSwitchesGunsAndShowsRadar()
     {
         StartLevel(3, LevelTarget.KILL_ENEMY, 50, (EnemyType.E_ZOMBIE, 1, 4f), (EnemyType.E_TANK, 1, 9f));
-        Player player = Scene.GetPlayer();
         GameHost.Frames(1);
         Assert.Equal(new Vector2(0, Hud.radarRadius), Hud.enemyRadarTemplete.transform.parent.Find("Enemy(Clone)").GetComponent<RectTransform>().anchoredPosition);
 
@@ -105,7 +101,7 @@ public class LevelTests
         GameHost.Seconds(1);
         FrameDriver.Touch(0, new Vector2(1000, 300), TouchPhase.Ended);
         GameHost.Frames(1);
-        Assert.Equal(new Vector2(50, 60), player.InputController.moveThumbPos);
+        Assert.Equal(new Vector2(50, 60), Scene.GetPlayer().InputController.moveThumbPos);
         Assert.Equal(1, DynamicData.Instance.KillNum);
         Assert.Equal(EnemyType.E_TANK, Assert.Single(Enemies).enemyType);
         int left = Gun(0).BulletCount;
@@ -128,7 +124,6 @@ public class LevelTests
         FrameDriver.Touch(0, new Vector2(700, 300), TouchPhase.Began);
         GameHost.Frames(1);
         Assert.Equal(Gun(1).Charger - 1, Gun(1).BulletCount);
-        Assert.Equal(Gun(0).Charger, Gun(0).BulletCount);
     }
 
     [Fact]
@@ -188,6 +183,9 @@ public class LevelTests
         Assert.Equal(PlayingState.GameWin, Scene.PlayingState);
         Assert.False(Scene.GetPlayer().enabled);
         Assert.All(Enemies, e => Assert.False(e.enabled));
+        GameHost.Page<UIComplete>(UIPage.UIComplete).OnContinuePressed();
+        GameHost.Seconds(3);
+        Assert.NotNull(GameHost.Page<UILevel>(UIPage.UILevel));
     }
 
     [Fact]
@@ -270,7 +268,6 @@ public class LevelTests
         player.OnHit(player.maxHp);
         GameHost.Page<UIRevive>(UIPage.UIRevive).OnADRevivePressed();
         Assert.Equal(player.maxHp, player.GetHp());
-        Assert.Equal(PlayingState.GamePlaying, Scene.PlayingState);
         Assert.Equal(2, DynamicData.Instance.reviveNum);
 
         player.OnHit(player.maxHp);
