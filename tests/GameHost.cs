@@ -23,26 +23,33 @@ public static class GameHost
     /// </summary>
     public static void Boot()
     {
-        foreach (GameObject g in UnityEngine.Object.FindObjectsOfType<GameObject>())
-        {
-            UnityEngine.Object.DestroyImmediate(g);
-        }
-        PrefsDir = Path.Combine(Path.GetTempPath(), "zombie3d-tests", Guid.NewGuid().ToString("N"));
-        Environment.SetEnvironmentVariable("GAME_PREFS_DIR", PrefsDir);
-        PlayerPrefs.DeleteAll();
-        Time.timeScale = 1f;
-        Restart();
+        Start(null);
     }
 
     /// <summary>
-    /// A second start over the same save: every object is gone and "Main" is loaded again.
+    /// A second start over the same save: the game quits (Unity writes PlayerPrefs then) and starts again
+    /// with the save file copied to a new folder, so that it is read from disk as a new process would.
     /// </summary>
     public static void Restart()
+    {
+        PlayerPrefs.Save();
+        Start(Path.Combine(PrefsDir, "playerprefs.json"));
+    }
+
+    private static void Start(string save)
     {
         foreach (GameObject g in UnityEngine.Object.FindObjectsOfType<GameObject>())
         {
             UnityEngine.Object.DestroyImmediate(g);
         }
+        PrefsDir = Path.Combine(Path.GetTempPath(), "zombie3d-tests", Guid.NewGuid().ToString("N"));
+        Directory.CreateDirectory(PrefsDir);
+        if (save != null)
+        {
+            File.Copy(save, Path.Combine(PrefsDir, "playerprefs.json"));
+        }
+        Environment.SetEnvironmentVariable("GAME_PREFS_DIR", PrefsDir);
+        Time.timeScale = 1f;
         FrameDriver.SceneBuilder = Scenes.Build;
         Application.LoadLevel("Main");
         Frames(2);
