@@ -26,7 +26,7 @@ namespace Zombie3D
 
         /// <summary>
         /// Starts the level: the player with the equipped guns, the camera, missions and dialogs, then
-        /// the HUD (the endless mode's own control for an endless level).
+        /// the HUD, and for an endless level the endless mode's own control over it.
         /// </summary>
         public void Init()
         {
@@ -36,15 +36,12 @@ namespace Zombie3D
             PlayingState = PlayingState.GamePlaying;
             Singleton<MissionMgr>.Instance.Init();
             Singleton<DialogMgr>.Instance.Init();
+            // Fading the headshot effect out hides it until the first headshot.
+            ((UIInGame)Singleton<UIMgr>.Instance.ShowUI(UIPage.UIInGame)).ShotHeadFadeOut();
             if (Singleton<DynamicData>.Instance.gameMode == GameMode.ENDLESS)
             {
                 endlessCtrl = new GameObject("EndlessModeCtrl").AddComponent<EndlessModeCtrl>();
                 endlessCtrl.Init(this);
-            }
-            else
-            {
-                // Fading the headshot effect out hides it until the first headshot.
-                ((UIInGame)Singleton<UIMgr>.Instance.ShowUI(UIPage.UIInGame)).ShotHeadFadeOut();
             }
         }
 

@@ -45,6 +45,7 @@ public class EndlessTests
         StartFromArena();
         Assert.StartsWith("Zombie3D_1_200", Application.loadedLevelName);
         Assert.Same(Scene.GetEndlessCtrl(), Object.FindObjectOfType<EndlessModeCtrl>());
+        Assert.NotNull(GameHost.Page<UIInGame>(UIPage.UIInGame));
         Assert.Equal("WAVE 1 START", Hud.desc.text);
         Assert.Equal("8", Hud.enemyNum.text);
         Assert.Equal("60", Hud.timeLabel.text);
