@@ -81,6 +81,7 @@ public class LevelTests
         Assert.Equal(Gun(0).Charger.ToString(), Hud.maxBullet.text);
         Assert.Equal(GameApp.GetInstance().GetGameConfig().GetLevelCfg(3).mission, Hud.missionDesc.text);
         Assert.True(Hud.teachShoot.activeSelf);
+        Assert.False(Hud.bloodImage.activeSelf || Hud.reloadSlider.gameObject.activeSelf || Hud.npcHp.activeSelf);
 
         Application.LoadLevel("Main");
         GameHost.Frames(2);
