@@ -1,9 +1,10 @@
+using System.Collections;
 using UnityEngine;
 
 /// <summary>
 /// A spawner the LevelCtrl waits for. It starts the EnemySpawnTrigger on its object when the
-/// level starts and passes its own GameObject to allEnemyDie once that trigger's enemies are all
-/// spawned and dead.
+/// level starts, or once the tutorial is done, and passes its own GameObject to allEnemyDie once
+/// that trigger's enemies are all spawned and dead.
 /// </summary>
 public class BaseEnemySpawn : MonoBehaviour
 {
@@ -11,6 +12,16 @@ public class BaseEnemySpawn : MonoBehaviour
 
     public void Start()
     {
+        StartCoroutine(CreateEnemy());
+    }
+
+    private IEnumerator CreateEnemy()
+    {
+        // LevelCtrl gets the HUD's callbacks only when the tutorial is done; a kill before would find none.
+        while (!Singleton<DynamicData>.Instance.teachFinished)
+        {
+            yield return null;
+        }
         GetComponent<EnemySpawnTrigger>().DoCreateEnemy(() => allEnemyDie(gameObject));
     }
 }

@@ -130,7 +130,8 @@ public class LevelTests
     [Fact]
     public void TutorialOnTheFirstLevelAndTrialGunOnTryGunLevel()
     {
-        StartLevel(1, LevelTarget.KILL_ENEMY, 5);
+        StartLevel(1, LevelTarget.KILL_ENEMY, 5, (EnemyType.E_ZOMBIE, 1, 30f));
+        Assert.Empty(Enemies);
         Assert.True(Hud.teachShoot.activeSelf);
         Assert.False(Scene.GetPlayer().InputController.EnableMoveInput);
         Hud.OnPointerDown(new PointerEventData { position = new Vector2(639, 300) });
@@ -138,6 +139,8 @@ public class LevelTests
         GameHost.Seconds(3.1f);
         Assert.True(Hud.teachMove.activeSelf);
         Assert.True(Scene.GetPlayer().InputController.EnableMoveInput);
+        GameHost.Frames(3);
+        Assert.Single(Enemies);
         GameHost.Restart();
         Assert.True(DynamicData.Instance.teachFinished);
 
