@@ -1,5 +1,6 @@
 using System.Collections;
 using UnityEngine;
+using Zombie3D;
 
 /// <summary>
 /// A spawner the LevelCtrl waits for. It starts the EnemySpawnTrigger on its object when the
@@ -22,6 +23,13 @@ public class BaseEnemySpawn : MonoBehaviour
         {
             yield return null;
         }
-        GetComponent<EnemySpawnTrigger>().DoCreateEnemy(() => allEnemyDie(gameObject));
+        GetComponent<EnemySpawnTrigger>().DoCreateEnemy(() =>
+        {
+            // A level its goal has won with this last kill is not won a second time.
+            if (GameApp.GetInstance().GetGameScene().PlayingState != PlayingState.GameWin)
+            {
+                allEnemyDie(gameObject);
+            }
+        });
     }
 }

@@ -195,7 +195,7 @@ public class LevelTests
     [Fact]
     public void CompletePaysUnlocksCountsDoublesByVideoAndContinuesToMain()
     {
-        StartLevel(3, LevelTarget.KILL_ENEMY, 1, (EnemyType.E_ZOMBIE, 2, 30f));
+        StartLevel(3, LevelTarget.KILL_ENEMY, 1, (EnemyType.E_ZOMBIE, 1, 30f));
         int cash = State.Cash;
         GameHost.Seconds(1);
         Enemies[0].OnHit(5000, false);
