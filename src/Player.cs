@@ -124,6 +124,8 @@ namespace Zombie3D
             SetScreenBlood(hp < maxHp * 0.3f);
             if (hp == 0)
             {
+                // The level's timer holds while the player is dead, so a timed goal is not won on UIRevive.
+                levelCtrl.canCountTime = false;
                 GameApp.GetInstance().GetGameScene().PlayingState = PlayingState.GameLose;
                 Singleton<UIMgr>.Instance.ShowUI(UIPage.UIRevive);
             }
@@ -132,6 +134,7 @@ namespace Zombie3D
         public void DoRevive()
         {
             hp = maxHp;
+            levelCtrl.canCountTime = true;
             if (OnHitCallBack != null)
                 OnHitCallBack();
             SetScreenBlood(false);

@@ -193,6 +193,19 @@ public class LevelTests
     }
 
     [Fact]
+    public void TimedGoalHoldsWhileThePlayerIsDead()
+    {
+        StartLevel(3, LevelTarget.SURVIVOR, 2);
+        GameHost.Seconds(3);
+        Scene.GetPlayer().OnHit(1000);
+        GameHost.Seconds(3);
+        Assert.Null(GameHost.Page<UIComplete>(UIPage.UIComplete));
+        GameHost.Page<UIRevive>(UIPage.UIRevive).OnDiamondRevivePressed();
+        GameHost.Seconds(2);
+        Assert.NotNull(GameHost.Page<UIComplete>(UIPage.UIComplete));
+    }
+
+    [Fact]
     public void CompletePaysUnlocksCountsDoublesByVideoAndContinuesToMain()
     {
         StartLevel(3, LevelTarget.KILL_ENEMY, 1, (EnemyType.E_ZOMBIE, 1, 30f));
