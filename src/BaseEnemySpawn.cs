@@ -1,9 +1,11 @@
+using System.Collections;
 using UnityEngine;
+using Zombie3D;
 
 /// <summary>
 /// A spawner the LevelCtrl waits for. It starts the EnemySpawnTrigger on its object when the
-/// level starts and passes its own GameObject to allEnemyDie once that trigger's enemies are all
-/// spawned and dead.
+/// level starts, or once the tutorial is done, and passes its own GameObject to allEnemyDie once
+/// that trigger's enemies are all spawned and dead.
 /// </summary>
 public class BaseEnemySpawn : MonoBehaviour
 {
@@ -11,6 +13,23 @@ public class BaseEnemySpawn : MonoBehaviour
 
     public void Start()
     {
-        GetComponent<EnemySpawnTrigger>().DoCreateEnemy(() => allEnemyDie(gameObject));
+        StartCoroutine(CreateEnemy());
+    }
+
+    private IEnumerator CreateEnemy()
+    {
+        // LevelCtrl gets the HUD's callbacks only when the tutorial is done; a kill before would find none.
+        while (!Singleton<DynamicData>.Instance.teachFinished)
+        {
+            yield return null;
+        }
+        GetComponent<EnemySpawnTrigger>().DoCreateEnemy(() =>
+        {
+            // A level its goal has won with this last kill is not won a second time.
+            if (GameApp.GetInstance().GetGameScene().PlayingState != PlayingState.GameWin)
+            {
+                allEnemyDie(gameObject);
+            }
+        });
     }
 }

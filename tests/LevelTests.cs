@@ -81,6 +81,7 @@ public class LevelTests
         Assert.Equal(Gun(0).Charger.ToString(), Hud.maxBullet.text);
         Assert.Equal(GameApp.GetInstance().GetGameConfig().GetLevelCfg(3).mission, Hud.missionDesc.text);
         Assert.True(Hud.teachShoot.activeSelf);
+        Assert.False(Hud.bloodImage.activeSelf || Hud.reloadSlider.gameObject.activeSelf || Hud.npcHp.activeSelf);
 
         Application.LoadLevel("Main");
         GameHost.Frames(2);
@@ -129,7 +130,8 @@ public class LevelTests
     [Fact]
     public void TutorialOnTheFirstLevelAndTrialGunOnTryGunLevel()
     {
-        StartLevel(1, LevelTarget.KILL_ENEMY, 5);
+        StartLevel(1, LevelTarget.KILL_ENEMY, 5, (EnemyType.E_ZOMBIE, 1, 30f));
+        Assert.Empty(Enemies);
         Assert.True(Hud.teachShoot.activeSelf);
         Assert.False(Scene.GetPlayer().InputController.EnableMoveInput);
         Hud.OnPointerDown(new PointerEventData { position = new Vector2(639, 300) });
@@ -137,6 +139,8 @@ public class LevelTests
         GameHost.Seconds(3.1f);
         Assert.True(Hud.teachMove.activeSelf);
         Assert.True(Scene.GetPlayer().InputController.EnableMoveInput);
+        GameHost.Frames(3);
+        Assert.Single(Enemies);
         GameHost.Restart();
         Assert.True(DynamicData.Instance.teachFinished);
 
@@ -189,9 +193,22 @@ public class LevelTests
     }
 
     [Fact]
+    public void TimedGoalHoldsWhileThePlayerIsDead()
+    {
+        StartLevel(3, LevelTarget.SURVIVOR, 2);
+        GameHost.Seconds(3);
+        Scene.GetPlayer().OnHit(1000);
+        GameHost.Seconds(3);
+        Assert.Null(GameHost.Page<UIComplete>(UIPage.UIComplete));
+        GameHost.Page<UIRevive>(UIPage.UIRevive).OnDiamondRevivePressed();
+        GameHost.Seconds(2);
+        Assert.NotNull(GameHost.Page<UIComplete>(UIPage.UIComplete));
+    }
+
+    [Fact]
     public void CompletePaysUnlocksCountsDoublesByVideoAndContinuesToMain()
     {
-        StartLevel(3, LevelTarget.KILL_ENEMY, 1, (EnemyType.E_ZOMBIE, 2, 30f));
+        StartLevel(3, LevelTarget.KILL_ENEMY, 1, (EnemyType.E_ZOMBIE, 1, 30f));
         int cash = State.Cash;
         GameHost.Seconds(1);
         Enemies[0].OnHit(5000, false);
