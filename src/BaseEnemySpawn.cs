@@ -3,9 +3,9 @@ using UnityEngine;
 using Zombie3D;
 
 /// <summary>
-/// A spawner the LevelCtrl waits for. It starts the EnemySpawnTrigger on its object when the
-/// level starts, or once the tutorial is done, and passes its own GameObject to allEnemyDie once
-/// that trigger's enemies are all spawned and dead.
+/// A spawner the LevelCtrl waits for; EnemySpawnTrigger is one. A spawner the LevelCtrl lists (it
+/// sets allEnemyDie) starts when the level starts, or once the tutorial is done, and passes its own
+/// GameObject to allEnemyDie once its enemies are all spawned and dead.
 /// </summary>
 public class BaseEnemySpawn : MonoBehaviour
 {
@@ -13,7 +13,10 @@ public class BaseEnemySpawn : MonoBehaviour
 
     public void Start()
     {
-        StartCoroutine(CreateEnemy());
+        if (allEnemyDie != null)
+        {
+            StartCoroutine(CreateEnemy());
+        }
     }
 
     private IEnumerator CreateEnemy()

@@ -11,7 +11,7 @@ using Math = ZombieMath.Math;
 /// Spawns the configured entries in order and caps how many enemies are alive at once. It reports
 /// to MissionMgr once everything spawned has died.
 /// </summary>
-public class EnemySpawnTrigger : MonoBehaviour
+public class EnemySpawnTrigger : BaseEnemySpawn
 {
     public int id;
     public float delay;

@@ -42,7 +42,7 @@ public class LevelTests
                 trigger.relatedDoors = new List<Transform>();
                 trigger.waveStartTrigger = trigger.waveEndTrigger = new List<GameObject>();
                 trigger.enemySpawns = new List<EnemySpawn> { new EnemySpawn { type = spawns[i].type, count = spawns[i].count } };
-                ctrl.enemySpawn.Add(s.AddComponent<BaseEnemySpawn>());
+                ctrl.enemySpawn.Add(trigger);
                 s.SetActive(true);
             }
             go.SetActive(true);
