@@ -157,12 +157,16 @@ public class GameDataTests
         ui.OnFreeDiamondPressed();
         GameHost.Page<UIShangCheng>(UIPage.UIShop).OnBuyPressed(5);
         ui.upgradeItems[0].OnUpgradePressed();
+        ui.OnSwitchGun(1);
+        ui.OnBuyGunPressed();
         int cash = State.Cash;
-        Assert.Equal(3000 + 330000 - State.GetWeaponByName("M4").WConf.damageConf.prices[0], cash);
+        Assert.Equal(3000 + 330000 - State.GetWeaponByName("M4").WConf.damageConf.prices[0] - 5000, cash);
 
         GameHost.Restart();
         Assert.NotNull(GameHost.Page<UICover>(UIPage.UICover));
         Assert.Equal(cash, State.Cash);
         Assert.Equal(1, State.GetWeaponByName("M4").DamageLevel);
+        Assert.Equal(WeaponExistState.Owned, State.GetWeaponByName("UMP45").Exist);
+        Assert.Equal(3000 + 330000 - cash, Singleton<DailyTaskMgr>.Instance.GetDailyTaskNum(DailyTask.CONSUME_CASH));
     }
 }
