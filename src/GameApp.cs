@@ -64,6 +64,7 @@ namespace Zombie3D
         {
             PlayerPrefs.SetString(GameStateKey, JsonUtility.ToJson(gameState));
             PlayerPrefs.SetInt(TeachFinishedKey, Singleton<DynamicData>.Instance.teachFinished ? 1 : 0);
+            Singleton<DailyTaskMgr>.Instance.SaveDailyTaskRecorder();
             PlayerPrefs.Save();
         }
 
