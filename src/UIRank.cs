@@ -215,7 +215,7 @@ public class UIRank : BaseUI
         for (int i = 0; i < allRankUI.Length; i++)
         {
             RankInfo info = selectedRank[selectedRank.Count - 1 - i];
-            allRankUI[i].Init(count, info.name, info.score, info.name == "Player");
+            allRankUI[i].Init(count, info.name, info.score, info.name == "MY RANKING");
 
             count++;
         }

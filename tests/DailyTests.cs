@@ -281,6 +281,7 @@ public class DailyTests
         }
         Assert.Contains("MY RANKING", names);
         Assert.Equal(State.endlessModeScore.ToString(), rank.allRankUI[names.IndexOf("MY RANKING")].score.text);
+        Assert.True(rank.allRankUI[names.IndexOf("MY RANKING")].select1.activeSelf);
         rank.OnKeyBackPressed();
 
         arena.OnStartPressed();
