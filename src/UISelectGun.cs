@@ -107,7 +107,7 @@ public class UISelectGun : BaseUI, IPointerDownHandler, IDragHandler, IPointerUp
 		GameApp.ShowAdAndVideo((int)page, delegate(bool result, PushType adType, AdPlayResultCode code, int cdTime) { });
 		
 		//开启首页签到界面
-		if(!SignManager.Instance.bIsLoginRewardGotten&&SignManager.Instance.nAlreadyLoginDayNum<=8)
+		if(!SignManager.Instance.bIsLoginRewardGotten&&SignManager.Instance.nAlreadyLoginDayNum<8)
 		{
 			Invoke("OnSignPressed",0.5f);
 		}

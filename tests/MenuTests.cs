@@ -157,6 +157,14 @@ public class MenuTests
         Assert.Equal(WeaponExistState.NotOwned, State.GetWeaponByName("AK47").Exist);
         day(1).onClick.Invoke();
         Assert.Equal(WeaponExistState.Owned, State.GetWeaponByName("AK47").Exist);
+
+        // After the seventh reward the page, with nothing to get and no close, no longer opens.
+        SignManager.Instance.nAlreadyLoginDayNum = 8;
+        PlayerPrefs.SetString("seven_day_login_record_date", DateTime.Now.AddDays(-1).ToString());
+        GameHost.Restart();
+        Mgr.ShowUI(UIPage.UISelectGun, 0, 0);
+        GameHost.Seconds(0.6f);
+        Assert.Null(Mgr.GetUI(UIPage.UISign));
     }
 
     [Fact]
