@@ -58,6 +58,7 @@ namespace Zombie3D
             gameState = firstRun ? new GameState() : JsonUtility.FromJson<GameState>(PlayerPrefs.GetString(GameStateKey));
             gameState.Init(gameConfig, firstRun);
             Singleton<DynamicData>.Instance.teachFinished = PlayerPrefs.GetInt(TeachFinishedKey, 0) == 1;
+            Singleton<SoundManager>.Instance.SetMusic();
         }
 
         public void Save()

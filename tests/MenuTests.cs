@@ -359,6 +359,7 @@ public class MenuTests
         Assert.Null(SoundManager.Instance.PlayEffect(ResourceConfigScript.Instance.btnAudio));
 
         GameHost.Restart();
+        Assert.True(Camera.main.GetComponent<AudioSource>().mute);
         setting = Show<UISetting>(UIPage.UISetting);
         Assert.Equal(1f, setting.slider1.value);
         Assert.False(setting.music.isOn);
