@@ -97,20 +97,7 @@ namespace Zombie3D
         /// </summary>
         public bool Alert_cash(int num)
         {
-            if (cash + num < 0)
-            {
-                return false;
-            }
-            cash += num;
-            if (num < 0)
-            {
-                DailyTaskMgr.Instance.AddDailyTaskNum(DailyTask.CONSUME_CASH, -num);
-            }
-            if (cashListeners != null)
-            {
-                cashListeners();
-            }
-            return true;
+            return AlertMoney(ref cash, num, DailyTask.CONSUME_CASH, cashListeners);
         }
 
         /// <summary>
@@ -118,18 +105,26 @@ namespace Zombie3D
         /// </summary>
         public bool Alert_diamond(int num)
         {
-            if (diamond + num < 0)
+            return AlertMoney(ref diamond, num, DailyTask.CONSUME_DIA, diaListeners);
+        }
+
+        /// <summary>
+        /// A spend counts towards its daily task; the listeners hear of every change.
+        /// </summary>
+        private bool AlertMoney(ref int money, int num, DailyTask consumeTask, NoneParamDelegate listeners)
+        {
+            if (money + num < 0)
             {
                 return false;
             }
-            diamond += num;
+            money += num;
             if (num < 0)
             {
-                DailyTaskMgr.Instance.AddDailyTaskNum(DailyTask.CONSUME_DIA, -num);
+                DailyTaskMgr.Instance.AddDailyTaskNum(consumeTask, -num);
             }
-            if (diaListeners != null)
+            if (listeners != null)
             {
-                diaListeners();
+                listeners();
             }
             return true;
         }
