@@ -71,11 +71,12 @@ namespace Zombie3D
         private void OnDie(bool isHeadShot)
         {
             Singleton<DynamicData>.Instance.AddKillNum(isHeadShot, enemyType == EnemyType.E_TANK);
-            Singleton<DailyTaskMgr>.Instance.AddDailyTaskNum(DailyTask.KILL_ZOMBIE, addNum: 1, isSave: true);
+            Singleton<DailyTaskMgr>.Instance.AddDailyTaskNum(DailyTask.KILL_ZOMBIE, addNum: 1);
             if (isHeadShot)
             {
-                Singleton<DailyTaskMgr>.Instance.AddDailyTaskNum(DailyTask.HEADSHOT, addNum: 1, isSave: true);
+                Singleton<DailyTaskMgr>.Instance.AddDailyTaskNum(DailyTask.HEADSHOT, addNum: 1);
             }
+            Singleton<DailyTaskMgr>.Instance.SaveDailyTaskRecorder();
             Singleton<MissionMgr>.Instance.SetEnemyDie(enemyType);
             gameScene.RemoveEnemy(this);
             if (gameScene.OnEnemyKilled != null)
