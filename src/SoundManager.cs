@@ -32,11 +32,6 @@ public class SoundManager : Singleton<SoundManager>
         }
     }
 
-    void Start()
-    {
-        SetMusic();
-    }
-
     void OnLevelWasLoaded(int level)
     {
         SetMusic();
