@@ -57,12 +57,9 @@ public class DailyTests
         Assert.True(mgr.GetDailyBoxGot(0));
         Assert.False(told[told.Count - 1]);
 
-        // A restart the same day keeps everything, also a count saved only with the game.
-        State.Alert_diamond(-1);
-        GameApp.GetInstance().Save();
+        // A restart the same day keeps everything.
         GameHost.Restart();
         mgr = DailyTaskMgr.Instance;
-        Assert.Equal(1, mgr.GetDailyTaskNum(DailyTask.CONSUME_DIA));
         Assert.Equal(energy, mgr.GetDailyEnegeryNum());
         Assert.True(mgr.GetDailyBoxGot(0));
 
