@@ -130,7 +130,7 @@ public class MenuTests
     {
         GameHost.Boot();
         UISign sign = Show<UISign>(UIPage.UISign);
-        Func<int, Button> day = i => sign.days[i].transform.Find("Button").GetComponent<Button>();
+        Func<int, Button> day = i => sign.GetComponentsInChildren<DayReward>()[i].transform.Find("Button").GetComponent<Button>();
         Assert.True(day(0).interactable);
         Assert.False(day(1).interactable);
         Assert.False(sign.btnclose.activeSelf);
@@ -142,7 +142,7 @@ public class MenuTests
         sign.OnBackPressed();
 
         sign = Show<UISign>(UIPage.UISign);
-        Assert.Equal("RECEIVED", sign.days[0].DayNum.text);
+        Assert.Equal("RECEIVED", sign.GetComponentsInChildren<DayReward>()[0].DayNum.text);
         for (int i = 0; i < 7; i++)
         {
             Assert.False(day(i).interactable);
