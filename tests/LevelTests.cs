@@ -149,6 +149,7 @@ public class LevelTests
         GameHost.Seconds(1.1f);
         Assert.Equal(0f, Time.timeScale);
         GameHost.Page<UITryGun>(UIPage.UITryGun).OnConfirmPressed();
+        Assert.Null(GameHost.Page<UITryGun>(UIPage.UITryGun));
         Assert.Equal(1f, Time.timeScale);
         int slot = DynamicData.Instance.playerEquiGunIndex;
         Assert.Equal("UMP45", Gun(slot).Name);

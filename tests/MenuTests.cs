@@ -75,12 +75,6 @@ public class MenuTests
         Assert.Null(Mgr.GetUI(UIPage.UIAchievementPanel));
         Assert.NotNull(Mgr.GetUI(UIPage.UICover));
 
-        UITryGun tryGun = Show<UITryGun>(UIPage.UITryGun);
-        tryGun.SetConfirmCallBack(() => closed++);
-        tryGun.OnConfirmPressed();
-        Assert.Equal(2, closed);
-        Assert.Null(Mgr.GetUI(UIPage.UITryGun));
-
         Mgr.ShowUI(UIPage.UIGift, 1);
         Application.LoadLevel("Blank");
         GameHost.Frames(1);
