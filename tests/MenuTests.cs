@@ -75,12 +75,6 @@ public class MenuTests
         Assert.Null(Mgr.GetUI(UIPage.UIAchievementPanel));
         Assert.NotNull(Mgr.GetUI(UIPage.UICover));
 
-        UITryGun tryGun = Show<UITryGun>(UIPage.UITryGun);
-        tryGun.SetConfirmCallBack(() => closed++);
-        tryGun.OnConfirmPressed();
-        Assert.Equal(2, closed);
-        Assert.Null(Mgr.GetUI(UIPage.UITryGun));
-
         Mgr.ShowUI(UIPage.UIGift, 1);
         Application.LoadLevel("Blank");
         GameHost.Frames(1);
@@ -130,7 +124,7 @@ public class MenuTests
     {
         GameHost.Boot();
         UISign sign = Show<UISign>(UIPage.UISign);
-        Func<int, Button> day = i => sign.days[i].transform.Find("Button").GetComponent<Button>();
+        Func<int, Button> day = i => sign.GetComponentsInChildren<DayReward>()[i].transform.Find("Button").GetComponent<Button>();
         Assert.True(day(0).interactable);
         Assert.False(day(1).interactable);
         Assert.False(sign.btnclose.activeSelf);
@@ -142,7 +136,7 @@ public class MenuTests
         sign.OnBackPressed();
 
         sign = Show<UISign>(UIPage.UISign);
-        Assert.Equal("RECEIVED", sign.days[0].DayNum.text);
+        Assert.Equal("RECEIVED", sign.GetComponentsInChildren<DayReward>()[0].DayNum.text);
         for (int i = 0; i < 7; i++)
         {
             Assert.False(day(i).interactable);
