@@ -6,6 +6,8 @@ public enum TipType
     CASH = 0,
     DIAMOND = 1,
     BUYGUN = 2,
+    DiamondNotEnoughTip = 3,
+    VideoCDTip = 4,
     WatchVideoMaxTip = 5,
     BuyFailTip = 6,
     Msg = 7,
