@@ -12,13 +12,8 @@ public struct Color
     public Color(float r, float g, float b) : this(r, g, b, 1f) { }
 
     public static Color white => new Color(1f, 1f, 1f);
-    public static Color black => new Color(0f, 0f, 0f);
     public static Color red => new Color(1f, 0f, 0f);
-    public static Color green => new Color(0f, 1f, 0f);
-    public static Color yellow => new Color(1f, 0.921568632f, 0.0156862754f);
     public static Color magenta => new Color(1f, 0f, 1f);
-    public static Color gray => new Color(0.5f, 0.5f, 0.5f);
-    public static Color clear => new Color(0f, 0f, 0f, 0f);
 
     public static bool operator ==(Color x, Color y) => x.r == y.r && x.g == y.g && x.b == y.b && x.a == y.a;
     public static bool operator !=(Color x, Color y) => !(x == y);

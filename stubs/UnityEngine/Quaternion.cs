@@ -23,33 +23,6 @@ public struct Quaternion
     public static Quaternion Euler(Vector3 euler) => Euler(euler.x, euler.y, euler.z);
     public static Quaternion Inverse(Quaternion q) => new Quaternion(-q.x, -q.y, -q.z, q.w);
 
-    public Vector3 eulerAngles
-    {
-        get
-        {
-            float sx = 2f * (w * x - y * z), ax, ay, az = 0f;
-            if (Math.Abs(sx) < 0.99999f)
-            {
-                ax = (float)Math.Asin(sx);
-                ay = (float)Math.Atan2(2f * (x * z + w * y), 1f - 2f * (x * x + y * y));
-                az = (float)Math.Atan2(2f * (x * y + w * z), 1f - 2f * (x * x + z * z));
-            }
-            else
-            {
-                ax = Math.Sign(sx) * Mathf.PI / 2f;
-                ay = (float)Math.Atan2(2f * (w * y - x * z), 1f - 2f * (y * y + z * z));
-            }
-            return new Vector3(Degrees(ax), Degrees(ay), Degrees(az));
-        }
-        set { this = Euler(value); }
-    }
-
-    static float Degrees(float rad)
-    {
-        float d = rad * Mathf.Rad2Deg % 360f;
-        return d < 0f ? d + 360f : d;
-    }
-
     public static Quaternion operator *(Quaternion a, Quaternion b)
     {
         return new Quaternion(

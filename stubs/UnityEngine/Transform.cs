@@ -18,7 +18,6 @@ public class Transform : Component, IEnumerable
     public Vector3 localPosition { get => m_LocalPosition; set => m_LocalPosition = value; }
     public Quaternion localRotation { get => m_LocalRotation; set => m_LocalRotation = value; }
     public Vector3 localScale { get => m_LocalScale; set => m_LocalScale = value; }
-    public Vector3 localEulerAngles { get => m_LocalRotation.eulerAngles; set => m_LocalRotation = Quaternion.Euler(value); }
     public Vector3 lossyScale => m_Parent == null ? m_LocalScale : Vector3.Scale(m_Parent.lossyScale, m_LocalScale);
 
     public Vector3 position
@@ -33,7 +32,6 @@ public class Transform : Component, IEnumerable
         set { m_LocalRotation = m_Parent == null ? value : Quaternion.Inverse(m_Parent.rotation) * value; }
     }
 
-    public Vector3 eulerAngles { get => rotation.eulerAngles; set => rotation = Quaternion.Euler(value); }
     public Vector3 right => rotation * Vector3.right;
     public Vector3 up => rotation * Vector3.up;
     public Vector3 forward => rotation * Vector3.forward;

@@ -1,4 +1,4 @@
-// Stand-in for Unity's Vector2: a 2D vector with Unity's operators, helpers and conversions to and from Vector3.
+// Stand-in for Unity's Vector2: a 2D vector with Unity's operators and conversions to and from Vector3.
 using System;
 
 namespace UnityEngine;
@@ -11,11 +11,6 @@ public struct Vector2
     public Vector2(float x, float y) { this.x = x; this.y = y; }
 
     public static Vector2 zero => new Vector2(0, 0);
-    public static Vector2 one => new Vector2(1, 1);
-    public static Vector2 up => new Vector2(0, 1);
-    public static Vector2 down => new Vector2(0, -1);
-    public static Vector2 left => new Vector2(-1, 0);
-    public static Vector2 right => new Vector2(1, 0);
 
     public float sqrMagnitude => x * x + y * y;
     public float magnitude => (float)Math.Sqrt(sqrMagnitude);
@@ -34,15 +29,4 @@ public struct Vector2
     public override bool Equals(object other) => other is Vector2 v && x == v.x && y == v.y;
     public override int GetHashCode() => HashCode.Combine(x, y);
     public override string ToString() => string.Format("({0:F1}, {1:F1})", x, y);
-
-    public static float Dot(Vector2 a, Vector2 b) => a.x * b.x + a.y * b.y;
-    public static float Distance(Vector2 a, Vector2 b) => (a - b).magnitude;
-    public static Vector2 Lerp(Vector2 a, Vector2 b, float t) => a + (b - a) * Mathf.Clamp01(t);
-
-    public static Vector2 MoveTowards(Vector2 current, Vector2 target, float maxDistanceDelta)
-    {
-        var d = target - current;
-        float m = d.magnitude;
-        return m <= maxDistanceDelta || m == 0f ? target : current + d / m * maxDistanceDelta;
-    }
 }
