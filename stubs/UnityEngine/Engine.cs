@@ -9,7 +9,7 @@ internal static class Engine
 {
     internal static readonly List<GameObject> objects = new();
     internal static readonly List<Coroutine> coroutines = new();
-    internal static readonly List<(MonoBehaviour mb, string name, float due, float rate)> invokes = new();
+    internal static readonly List<(MonoBehaviour mb, string name, float due)> invokes = new();
     internal static readonly List<(Object obj, float due)> doomed = new();
     internal static bool buildingAsset;
     internal static int suspend;
@@ -74,14 +74,7 @@ internal static class Engine
         foreach (var mb in Behaviours()) if (mb.live && mb.started) Call(mb, "Update");
         foreach (var co in coroutines.ToArray()) co.Resume();
         coroutines.RemoveAll(c => c.done);
-        foreach (var inv in invokes.ToArray())
-        {
-            int i = invokes.IndexOf(inv);
-            if (i < 0 || inv.due > Time.time) continue;
-            if (inv.rate > 0f && inv.mb) invokes[i] = (inv.mb, inv.name, inv.due + inv.rate, inv.rate);
-            else invokes.RemoveAt(i);
-            if (inv.mb) Call(inv.mb, inv.name);
-        }
+        foreach (var inv in invokes.ToArray()) if (inv.due <= Time.time && invokes.Remove(inv) && inv.mb) Call(inv.mb, inv.name);
         foreach (var mb in Behaviours()) if (mb.live && mb.started) Call(mb, "LateUpdate");
         foreach (var d in doomed.ToArray()) if (d.due <= Time.time && doomed.Remove(d)) DestroyNow(d.obj);
         Application.EndFrame();

@@ -20,12 +20,7 @@ public class MonoBehaviour : Behaviour
         return co;
     }
 
-    public void StopCoroutine(Coroutine routine) { if (routine != null) routine.done = true; }
     public void StopAllCoroutines() { foreach (var co in Engine.coroutines) if (co.owner == this) co.done = true; }
 
-    public void Invoke(string methodName, float time) => Engine.invokes.Add((this, methodName, Time.time + time, 0f));
-    public void InvokeRepeating(string methodName, float time, float repeatRate) => Engine.invokes.Add((this, methodName, Time.time + time, repeatRate));
-    public void CancelInvoke() => Engine.invokes.RemoveAll(i => i.mb == this);
-    public void CancelInvoke(string methodName) => Engine.invokes.RemoveAll(i => i.mb == this && i.name == methodName);
-    public bool IsInvoking(string methodName) => Engine.invokes.Exists(i => i.mb == this && i.name == methodName);
+    public void Invoke(string methodName, float time) => Engine.invokes.Add((this, methodName, Time.time + time));
 }
