@@ -1,15 +1,7 @@
-// Stand-in for Unity's Animation: there are no clips, so Play keeps the name asked for and nothing plays.
+// Stand-in for Unity's Animation: there are no clips, so Play plays nothing.
 namespace UnityEngine;
 
 public sealed class Animation : Behaviour
 {
-    string last;
-
-    public bool isPlaying => false;
-
-    public bool Play(string animation)
-    {
-        last = animation;
-        return false;
-    }
+    public bool Play(string animation) => false;
 }

@@ -9,7 +9,6 @@ public static class Input
     internal static readonly List<Touch> nextTouches = new();
     static readonly HashSet<KeyCode> keys = new();
     static readonly List<Touch> touches = new();
-    static readonly Dictionary<int, Vector2> last = new Dictionary<int, Vector2>();
 
     public static bool GetKeyDown(KeyCode key) => keys.Contains(key);
     public static int touchCount => touches.Count;
@@ -19,13 +18,7 @@ public static class Input
     {
         keys.UnionWith(nextKeys);
         nextKeys.Clear();
-        foreach (var t in nextTouches)
-        {
-            var touch = t;
-            touch.deltaPosition = t.phase != TouchPhase.Began && last.TryGetValue(t.fingerId, out var p) ? t.position - p : Vector2.zero;
-            last[t.fingerId] = t.position;
-            touches.Add(touch);
-        }
+        touches.AddRange(nextTouches);
         nextTouches.Clear();
     }
 
