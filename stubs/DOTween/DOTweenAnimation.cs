@@ -25,7 +25,7 @@ namespace DG.Tweening
             CreateTween();
         }
 
-        /// <summary>Creates the tween once: Fade on the CanvasGroup or Graphic, Scale/LocalMove/Move on the transform.</summary>
+        /// <summary>Creates the tween once: Fade on the CanvasGroup or Graphic, Scale/LocalMove on the transform.</summary>
         private void CreateTween()
         {
             if (created) return;
@@ -33,7 +33,6 @@ namespace DG.Tweening
             Tweener t = null;
             switch (animationType)
             {
-                case DOTweenAnimationType.Move: t = transform.DOMove(endValueV3, duration); break;
                 case DOTweenAnimationType.LocalMove: t = transform.DOLocalMove(endValueV3, duration); break;
                 case DOTweenAnimationType.Scale: t = transform.DOScale(endValueV3, duration); break;
                 case DOTweenAnimationType.Fade:

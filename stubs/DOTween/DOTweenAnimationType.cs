@@ -1,5 +1,5 @@
 // Stand-in for DOTween's DOTweenAnimationType: the kinds of animation the views use.
 namespace DG.Tweening
 {
-    public enum DOTweenAnimationType { None, Move, LocalMove, Scale, Fade }
+    public enum DOTweenAnimationType { None, LocalMove, Scale, Fade }
 }

@@ -21,10 +21,5 @@ namespace DG.Tweening
             t.snapping = snapping;
             return t;
         }
-
-        internal static Tweener DOMove(this Transform target, Vector3 endValue, float duration)
-        {
-            return new Tweener(target, () => target.position, v => target.position = v, endValue, duration);
-        }
     }
 }

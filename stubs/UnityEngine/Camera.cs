@@ -4,7 +4,6 @@ namespace UnityEngine;
 public sealed class Camera : Behaviour
 {
     [SerializeField] float m_FieldOfView = 60f;
-    [SerializeField] float m_Aspect;
 
     public static Camera main
     {
@@ -16,8 +15,8 @@ public sealed class Camera : Behaviour
         }
     }
 
-    public float fieldOfView { get => m_FieldOfView; set => m_FieldOfView = value; }
-    public float aspect { get => m_Aspect > 0f ? m_Aspect : (float)Screen.width / Screen.height; set => m_Aspect = value; }
+    public float fieldOfView => m_FieldOfView;
+    public float aspect => (float)Screen.width / Screen.height;
 
     public Ray ViewportPointToRay(Vector3 pos)
     {

@@ -9,8 +9,6 @@ public sealed class GameObject : Object
     internal readonly List<Component> components = new();
     internal bool m_Active = true, asset, keep, dying;
 
-    public GameObject() : this("New Game Object") { }
-
     public GameObject(string name)
     {
         this.name = name;

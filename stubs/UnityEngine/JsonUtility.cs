@@ -8,13 +8,11 @@ namespace UnityEngine;
 
 public static class JsonUtility
 {
-    public static string ToJson(object obj) => ToJson(obj, false);
-
-    public static string ToJson(object obj, bool prettyPrint)
+    public static string ToJson(object obj)
     {
         if (obj == null) return "";
         var stream = new MemoryStream();
-        using (var writer = new Utf8JsonWriter(stream, new JsonWriterOptions { Indented = prettyPrint, Encoder = JavaScriptEncoder.UnsafeRelaxedJsonEscaping }))
+        using (var writer = new Utf8JsonWriter(stream, new JsonWriterOptions { Encoder = JavaScriptEncoder.UnsafeRelaxedJsonEscaping }))
             Serial.Write(writer, obj, obj.GetType());
         return Encoding.UTF8.GetString(stream.ToArray());
     }

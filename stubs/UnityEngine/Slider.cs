@@ -1,13 +1,9 @@
-// Stand-in for Unity UI's Slider: a value kept between minValue and maxValue.
+// Stand-in for Unity UI's Slider: a value kept between 0 and 1 (Unity's default minValue and maxValue; the game sets no other).
 namespace UnityEngine.UI;
 
 public class Slider : Selectable
 {
-    [SerializeField] float m_MinValue;
-    [SerializeField] float m_MaxValue = 1f;
     [SerializeField] float m_Value;
 
-    public float minValue { get => m_MinValue; set { m_MinValue = value; this.value = m_Value; } }
-    public float maxValue { get => m_MaxValue; set { m_MaxValue = value; this.value = m_Value; } }
-    public virtual float value { get => m_Value; set => m_Value = Mathf.Clamp(value, m_MinValue, m_MaxValue); }
+    public virtual float value { get => m_Value; set => m_Value = Mathf.Clamp01(value); }
 }

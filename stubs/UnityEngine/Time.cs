@@ -6,15 +6,12 @@ public static class Time
     public static float time { get; private set; }
     public static float deltaTime { get; private set; }
     public static float timeScale { get; set; } = 1f;
-    public static float unscaledTime { get; private set; }
     public static float unscaledDeltaTime { get; private set; }
-    public static float realtimeSinceStartup => unscaledTime;
     public static int frameCount { get; private set; }
 
     internal static void Advance(float delta)
     {
         unscaledDeltaTime = delta;
-        unscaledTime += delta;
         deltaTime = delta * timeScale;
         time += deltaTime;
         frameCount++;

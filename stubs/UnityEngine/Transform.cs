@@ -82,18 +82,6 @@ public class Transform : Component, IEnumerable
 
     public Transform GetChild(int index) => children[index];
 
-    public int GetSiblingIndex()
-    {
-        return m_Parent == null ? Engine.objects.FindAll(g => g.transform.parent == null).IndexOf(gameObject) : m_Parent.children.IndexOf(this);
-    }
-
-    public void SetAsLastSibling()
-    {
-        if (m_Parent == null) return;
-        m_Parent.children.Remove(this);
-        m_Parent.children.Add(this);
-    }
-
     public void Rotate(Vector3 axis, float angle) => m_LocalRotation = m_LocalRotation * Quaternion.AngleAxis(angle, axis);
 
     public IEnumerator GetEnumerator() => children.ToArray().GetEnumerator();

@@ -10,8 +10,6 @@ public abstract class UnityEventBase
     internal readonly List<(Object target, string method)> calls = new();
     internal readonly List<Delegate> listeners = new();
 
-    public void RemoveAllListeners() => listeners.Clear();
-
     internal void InvokeCalls()
     {
         foreach (var (target, method) in calls.ToArray())

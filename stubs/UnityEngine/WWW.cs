@@ -3,9 +3,8 @@ namespace UnityEngine;
 
 public class WWW
 {
-    public WWW(string url) => this.url = url;
+    public WWW(string url) { }
 
-    public string url { get; private set; }
     public bool isDone => true;
     public string error => "no network in the stand-in";
     public Texture2D texture => null;
