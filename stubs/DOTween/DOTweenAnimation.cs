@@ -11,7 +11,6 @@ namespace DG.Tweening
         public DOTweenAnimationType animationType;
         public float duration = 1;
         public float delay;
-        public Ease easeType = Ease.OutQuad;
         public float endValueFloat;
         public Vector3 endValueV3;
         public bool autoPlay = true;
@@ -43,7 +42,7 @@ namespace DG.Tweening
                     break;
             }
             if (t == null) return;
-            t.SetDelay(delay).SetEase(easeType).OnComplete(() =>
+            t.SetDelay(delay).OnComplete(() =>
             {
                 if (onComplete != null) onComplete.Invoke();
             });
