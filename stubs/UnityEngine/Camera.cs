@@ -10,8 +10,7 @@ public sealed class Camera : Behaviour
         get
         {
             var go = GameObject.Find("Main Camera");
-            var camera = go ? go.GetComponent<Camera>() : null;
-            return camera ? camera : FindObjectOfType<Camera>();
+            return go ? go.GetComponent<Camera>() : null;
         }
     }
 
