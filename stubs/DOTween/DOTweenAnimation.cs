@@ -11,7 +11,6 @@ namespace DG.Tweening
         public DOTweenAnimationType animationType;
         public float duration = 1;
         public float delay;
-        public Ease easeType = Ease.OutQuad;
         public float endValueFloat;
         public Vector3 endValueV3;
         public bool autoPlay = true;
@@ -25,7 +24,7 @@ namespace DG.Tweening
             CreateTween();
         }
 
-        /// <summary>Creates the tween once: Fade on the CanvasGroup or Graphic, Scale/LocalMove/Move on the transform.</summary>
+        /// <summary>Creates the tween once: Fade on the CanvasGroup or Graphic, Scale/LocalMove on the transform.</summary>
         private void CreateTween()
         {
             if (created) return;
@@ -33,7 +32,6 @@ namespace DG.Tweening
             Tweener t = null;
             switch (animationType)
             {
-                case DOTweenAnimationType.Move: t = transform.DOMove(endValueV3, duration); break;
                 case DOTweenAnimationType.LocalMove: t = transform.DOLocalMove(endValueV3, duration); break;
                 case DOTweenAnimationType.Scale: t = transform.DOScale(endValueV3, duration); break;
                 case DOTweenAnimationType.Fade:
@@ -44,7 +42,7 @@ namespace DG.Tweening
                     break;
             }
             if (t == null) return;
-            t.SetDelay(delay).SetEase(easeType).OnComplete(() =>
+            t.SetDelay(delay).OnComplete(() =>
             {
                 if (onComplete != null) onComplete.Invoke();
             });

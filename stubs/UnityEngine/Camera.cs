@@ -4,20 +4,18 @@ namespace UnityEngine;
 public sealed class Camera : Behaviour
 {
     [SerializeField] float m_FieldOfView = 60f;
-    [SerializeField] float m_Aspect;
 
     public static Camera main
     {
         get
         {
             var go = GameObject.Find("Main Camera");
-            var camera = go ? go.GetComponent<Camera>() : null;
-            return camera ? camera : FindObjectOfType<Camera>();
+            return go ? go.GetComponent<Camera>() : null;
         }
     }
 
-    public float fieldOfView { get => m_FieldOfView; set => m_FieldOfView = value; }
-    public float aspect { get => m_Aspect > 0f ? m_Aspect : (float)Screen.width / Screen.height; set => m_Aspect = value; }
+    public float fieldOfView => m_FieldOfView;
+    public float aspect => (float)Screen.width / Screen.height;
 
     public Ray ViewportPointToRay(Vector3 pos)
     {
