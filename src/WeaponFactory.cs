@@ -23,7 +23,7 @@ namespace Zombie3D
         public GameObject CreateWeaponModel(string name, Vector3 position, Quaternion rotation)
         {
             GameObject view = Resources.Load<GameObject>("Weapons/" + name);
-            GameObject model = view != null ? Object.Instantiate(view) : new GameObject();
+            GameObject model = view != null ? Object.Instantiate(view) : new GameObject(name);
             model.name = name;
             model.transform.position = position;
             model.transform.rotation = rotation;

@@ -237,7 +237,8 @@ public class LevelTests
         Scene.OnEnemyKilled = killed.Add;
         Assert.Equal("Kill 10 zombies.", Hud.rewardMissionDesc.text);
         Enemy first = Enemies[0];
-        first.OnHit(first.attr._hp - 1, false);
+        // An elite (a chance the spawner rolls) has twice the HP.
+        first.OnHit((first.isElite ? 2 : 1) * first.attr._hp - 1, false);
         Assert.Equal(0, DynamicData.Instance.KillNum);
         first.OnHit(1, true);
         GameHost.Frames(1);
