@@ -23,6 +23,7 @@ namespace GMGSDK
 
         public static void ShareFacebook(System.Action<bool> callback, string data = "")
         {
+            Debug.Log("SDK: shared");
             callback(true);
         }
 
