@@ -8,11 +8,13 @@ namespace GMGSDK
     {
         private static bool chargeResult;
 
+        public static SDKCallback Callback { get; private set; }
         public static bool IsVIP { get; private set; }
         public static bool HasExited { get; private set; }
 
         public static void Init(SDKCallback callback)
         {
+            Callback = callback;
             Debug.Log("SDK: init");
         }
 
