@@ -1,3 +1,4 @@
+using DG.Tweening;
 using UnityEngine;
 using UnityEngine.Events;
 using UnityEngine.UI;
@@ -23,7 +24,8 @@ public class FlagText : MonoBehaviour
 	[ContextMenu("测试")]
 	void DoAction()
 	{
-		
+		transform.DOLocalMove(transform.localPosition + new Vector3(0, deltaY, 0), _time).OnComplete(OnMoveComplete);
+		canvasGroup.DOFade(0, _time - _delay).SetDelay(_delay);
 	}
 
 	/// <summary>

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using Xunit;
@@ -329,5 +330,59 @@ public class LevelTests
         GameHost.Page<UIPause>(UIPage.UIPause).OnQuitChanged();
         GameHost.Seconds(3);
         Assert.NotNull(GameHost.Page<UILevel>(UIPage.UILevel));
+    }
+
+    [Fact]
+    public void EnemyTriggerStartsItsSpawnerWhenThePlayerEnters()
+    {
+        StartLevel(3, LevelTarget.KILL_ENEMY, 10);
+        EnemySpawnTrigger spawner = new GameObject("Spawn").AddComponent<EnemySpawnTrigger>();
+        spawner.relatedGrave = spawner.transform;
+        spawner.relatedDoors = new List<Transform>();
+        spawner.waveStartTrigger = spawner.waveEndTrigger = new List<GameObject>();
+        spawner.enemySpawns = new List<EnemySpawn> { new EnemySpawn { type = EnemyType.E_ZOMBIE, count = 1 } };
+        EnemyTrigger trigger = new GameObject("Trigger").AddComponent<EnemyTrigger>();
+        trigger.enemySpawn = spawner;
+        BoxCollider box = trigger.gameObject.AddComponent<BoxCollider>();
+
+        trigger.OnTriggerEnter(new GameObject("Zombie").AddComponent<Collider>());
+        GameHost.Seconds(1);
+        Assert.Empty(Enemies);
+        Assert.True(box.enabled);
+
+        trigger.OnTriggerEnter(Scene.GetPlayer().gameObject.AddComponent<Collider>());
+        Assert.False(box.enabled);
+        GameHost.Seconds(1);
+        Assert.Single(Enemies);
+    }
+
+    [Fact]
+    public void EliteSpawnFollowsEachEnemyTypesRule()
+    {
+        GameHost.Boot();
+        EnemySpawnTrigger spawner = new GameObject("Spawn").AddComponent<EnemySpawnTrigger>();
+        Assert.False(ZombieMath.Math.RandomRate(0));
+        Assert.True(ZombieMath.Math.RandomRate(100));
+
+        // In a big entry every fifth zombie and every fourth nurse is elite.
+        Assert.Equal(new[] { false, false, false, false, true, false }, Enumerable.Range(0, 6).Select(i => spawner.EliteSpawn(EnemyType.E_ZOMBIE, 5, i)));
+        Assert.Equal(new[] { false, false, false, true, false }, Enumerable.Range(0, 5).Select(i => spawner.EliteSpawn(EnemyType.E_NURSE, 4, i)));
+
+        // Otherwise each type rolls its chance in 10000 spawns (bounds over four standard deviations);
+        // hunters and tanks only past levels 15 and 20.
+        int Elites(EnemyType type, int spawnNum)
+        {
+            return Enumerable.Range(0, 10000).Count(i => spawner.EliteSpawn(type, spawnNum, 4));
+        }
+        Assert.InRange(Elites(EnemyType.E_ZOMBIE, 4), 400, 600);
+        Assert.InRange(Elites(EnemyType.E_NURSE, 3), 850, 1150);
+        Assert.InRange(Elites(EnemyType.E_BOOMER, 1), 850, 1150);
+        Assert.InRange(Elites(EnemyType.E_SWAT, 1), 1350, 1650);
+        Assert.Equal(0, Elites(EnemyType.E_HUNTER, 1));
+        Assert.Equal(0, Elites(EnemyType.E_TANK, 1));
+        Assert.Equal(0, Elites(EnemyType.E_NONE, 1));
+        State.UnlockLevel(21);
+        Assert.InRange(Elites(EnemyType.E_HUNTER, 1), 2800, 3200);
+        Assert.InRange(Elites(EnemyType.E_TANK, 1), 4800, 5200);
     }
 }

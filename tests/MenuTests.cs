@@ -245,6 +245,50 @@ public class MenuTests
         Assert.StartsWith("Zombie3D_1_7", Application.loadedLevelName);
     }
 
+    static ModeUnlockLogic NewBadge(GameMode mode)
+    {
+        GameObject go = new GameObject("ModeTab");
+        go.SetActive(false);
+        ModeUnlockLogic badge = go.AddComponent<ModeUnlockLogic>();
+        badge.mode = mode;
+        badge.imageNew = new GameObject("New");
+        badge.imageNew.SetActive(false);
+        go.SetActive(true);
+        return badge;
+    }
+
+    [Fact]
+    public void LevelButtonsAndTheModeAndDailyBadges()
+    {
+        GameHost.Boot();
+        State.UnlockLevel(2);
+        UILevel level = Show<UILevel>(UIPage.UILevel);
+        LevelBtn btn = new GameObject("Level2").AddComponent<LevelBtn>();
+        btn.id = 2;
+        btn.uiLevel = level;
+        btn.selected = new GameObject("Selected").AddComponent<Image>();
+
+        btn.OnLevelPressed();
+        Assert.Equal(2, DynamicData.Instance.SelectLevel);
+        Assert.Equal("2/30", level.levelNum.text);
+        btn.OnSelectLevel(2);
+        Assert.True(btn.selected.gameObject.activeSelf);
+        btn.OnSelectLevel(1);
+        Assert.False(btn.selected.gameObject.activeSelf);
+
+        // Unlocking level 4 opens REWARD: the first tab that wakes shows NEW, a later one does not.
+        State.UnlockLevel(4);
+        Assert.True(NewBadge(GameMode.REWARD).imageNew.activeSelf);
+        Assert.False(NewBadge(GameMode.REWARD).imageNew.activeSelf);
+        Assert.False(NewBadge(GameMode.DEFEND).imageNew.activeSelf);
+
+        // The daily red point lets go of the manager when it is destroyed.
+        Assert.NotNull(DailyTaskMgr.Instance.RefreshDayMissionBtn);
+        UnityEngine.Object.Destroy(level.GetComponentInChildren<DayMissionPointLogic>());
+        GameHost.Frames(1);
+        Assert.Null(DailyTaskMgr.Instance.RefreshDayMissionBtn);
+    }
+
     [Fact]
     public void LevelPageModesAndShortcuts()
     {
