@@ -36,21 +36,26 @@ public class LevelTests
             ctrl.enemySpawn = new List<BaseEnemySpawn>();
             for (int i = 0; i < spawns.Length; i++)
             {
-                GameObject s = new GameObject("Spawn" + i);
-                s.SetActive(false);
-                EnemySpawnTrigger trigger = s.AddComponent<EnemySpawnTrigger>();
-                (trigger.relatedGrave = new GameObject("Grave").transform).position = new Vector3(0, 0, spawns[i].z);
-                trigger.relatedDoors = new List<Transform>();
-                trigger.waveStartTrigger = trigger.waveEndTrigger = new List<GameObject>();
-                trigger.enemySpawns = new List<EnemySpawn> { new EnemySpawn { type = spawns[i].type, count = spawns[i].count } };
-                ctrl.enemySpawn.Add(trigger);
-                s.SetActive(true);
+                ctrl.enemySpawn.Add(NewSpawner("Spawn" + i, spawns[i].type, spawns[i].count, spawns[i].z));
             }
             go.SetActive(true);
         };
         Application.LoadLevel("Zombie3D_1_" + level);
         GameHost.Frames(4);
         return GameObject.Find("LevelCtrl").GetComponent<LevelCtrl>();
+    }
+
+    /// <summary>
+    /// A spawner of count enemies of a type from a grave at z.
+    /// </summary>
+    static EnemySpawnTrigger NewSpawner(string name, EnemyType type, int count, float z)
+    {
+        EnemySpawnTrigger trigger = new GameObject(name).AddComponent<EnemySpawnTrigger>();
+        (trigger.relatedGrave = new GameObject("Grave").transform).position = new Vector3(0, 0, z);
+        trigger.relatedDoors = new List<Transform>();
+        trigger.waveStartTrigger = trigger.waveEndTrigger = new List<GameObject>();
+        trigger.enemySpawns = new List<EnemySpawn> { new EnemySpawn { type = type, count = count } };
+        return trigger;
     }
 
     static GameScene Scene { get { return GameApp.GetInstance().GetGameScene(); } }
@@ -336,11 +341,7 @@ public class LevelTests
     public void EnemyTriggerStartsItsSpawnerWhenThePlayerEnters()
     {
         StartLevel(3, LevelTarget.KILL_ENEMY, 10);
-        EnemySpawnTrigger spawner = new GameObject("Spawn").AddComponent<EnemySpawnTrigger>();
-        spawner.relatedGrave = spawner.transform;
-        spawner.relatedDoors = new List<Transform>();
-        spawner.waveStartTrigger = spawner.waveEndTrigger = new List<GameObject>();
-        spawner.enemySpawns = new List<EnemySpawn> { new EnemySpawn { type = EnemyType.E_ZOMBIE, count = 1 } };
+        EnemySpawnTrigger spawner = NewSpawner("Spawn", EnemyType.E_ZOMBIE, 1, 0);
         EnemyTrigger trigger = new GameObject("Trigger").AddComponent<EnemyTrigger>();
         trigger.enemySpawn = spawner;
         BoxCollider box = trigger.gameObject.AddComponent<BoxCollider>();
