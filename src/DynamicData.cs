@@ -29,27 +29,27 @@ public class DynamicData : Singleton<DynamicData>
     public int HeadShotNum { get { return headShotNum; } }
 
     /// <summary>
-    /// Counts one kill; a headshot kill also counts as a headshot and a boss kill as a boss.
+    /// Counts one kill; a headshot kill also counts as a headshot and a boss kill as a boss. All the
+    /// counts are added before any listener hears of the kill, as a listener may end the level.
     /// </summary>
     public void AddKillNum(bool isHeadShot, bool isBoss)
     {
         killNum++;
+        if (isHeadShot)
+            headShotNum++;
+        if (isBoss)
+            bossKillNum++;
         if (killNumListener != null)
             killNumListener(killNum);
         if (isHeadShot)
         {
-            headShotNum++;
             if (headShotNumListener != null)
                 headShotNumListener(headShotNum);
             if (OnHeadShotNumChanged != null)
                 OnHeadShotNumChanged(headShotNum);
         }
-        if (isBoss)
-        {
-            bossKillNum++;
-            if (bossKillListener != null)
-                bossKillListener(bossKillNum);
-        }
+        if (isBoss && bossKillListener != null)
+            bossKillListener(bossKillNum);
     }
 
     /// <summary>

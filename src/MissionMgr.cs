@@ -33,6 +33,11 @@ public class MissionMgr : Singleton<MissionMgr>
         hasInit = true;
     }
 
+    private void OnLevelWasLoaded(int level)
+    {
+        InitSceneGameObject();
+    }
+
     private void InitSceneGameObject()
     {
         GameObject missionRoot = GameObject.Find("SceneMissionObjects");

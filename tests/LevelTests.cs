@@ -218,9 +218,11 @@ public class LevelTests
         StartLevel(3, LevelTarget.KILL_ENEMY, 1, (EnemyType.E_ZOMBIE, 1, 30f));
         int cash = State.Cash;
         GameHost.Seconds(1);
-        Enemies[0].OnHit(5000, false);
+        // A winning headshot counts on the page.
+        Enemies[0].OnHit(5000, true);
         UIComplete complete = GameHost.Page<UIComplete>(UIPage.UIComplete);
-        int total = State.GetLevelData(3).reward + 1;
+        int total = State.GetLevelData(3).reward + 1 + 2;
+        Assert.Equal("2", complete.levelHeadShot.text);
         Assert.Equal(total.ToString(), complete.levelTotal.text);
         Assert.Equal(cash + total, State.Cash);
         Assert.NotEqual(0, State.GetLevelData(4).state);

@@ -49,7 +49,7 @@ public class MenuTests
 
         Mgr.HideUI(UIPage.UIUnlockModel);
         Back();
-        Assert.True(GMGSDK.GMGSDK.HasExited);
+        Assert.False(FrameDriver.Step(1f / 60f));
     }
 
     [Fact]

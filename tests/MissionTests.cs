@@ -203,16 +203,25 @@ public class MissionTests
     }
 
     [Fact]
-    public void SceneMissionObjects_ShowAllOrTheListedIds()
+    public void SceneMissionObjects_ShowTheCurrentMissionsIds_OnceTheMissionSceneLoads()
     {
-        SceneMissionObjects root = new GameObject("SceneMissionObjects").AddComponent<SceneMissionObjects>();
-        foreach (string id in new[] { "medkit_1", "medkit_2", "crate" })
+        AdvanceTo(3);
+        DynamicData.Instance.SelectLevel = 1;
+        FrameDriver.SceneBuilder = scene =>
         {
-            new GameObject(id).transform.SetParent(root.transform);
-        }
-        root.SetMissionObjectVisiable("medkit_1,medkit_2");
-        Assert.Equal(new[] { true, true, false }, Enumerable.Range(0, 3).Select(i => root.transform.GetChild(i).gameObject.activeSelf));
-        root.SetMissionObjectVisiable("*");
-        Assert.All(Enumerable.Range(0, 3), i => Assert.True(root.transform.GetChild(i).gameObject.activeSelf));
+            Scenes.Build(scene);
+            Transform root = new GameObject("SceneMissionObjects").AddComponent<SceneMissionObjects>().transform;
+            foreach (string id in new[] { "medkit_1", "medkit_2", "crate" })
+            {
+                new GameObject(id).transform.SetParent(root);
+            }
+        };
+        mgr.ChangeSceneToMission();
+        GameHost.Seconds(1.5f);
+        SceneMissionObjects objects = GameObject.Find("SceneMissionObjects").GetComponent<SceneMissionObjects>();
+        Assert.Equal("Zombie3D_1_1", Application.loadedLevelName);
+        Assert.Equal(new[] { true, true, false }, Enumerable.Range(0, 3).Select(i => objects.transform.GetChild(i).gameObject.activeSelf));
+        objects.SetMissionObjectVisiable("*");
+        Assert.All(Enumerable.Range(0, 3), i => Assert.True(objects.transform.GetChild(i).gameObject.activeSelf));
     }
 }

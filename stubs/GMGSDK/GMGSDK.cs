@@ -1,4 +1,4 @@
-// Stand-in for the publisher SDK's GMGSDK: ads and videos play at once, charges answer unpaid, logs go to Debug.Log.
+// Stand-in for the publisher SDK's GMGSDK: ads and videos play at once, charges answer unpaid, logs go to Debug.Log, the exit quits the game.
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -10,7 +10,6 @@ namespace GMGSDK
 
         public static SDKCallback Callback { get; private set; }
         public static bool IsVIP { get; private set; }
-        public static bool HasExited { get; private set; }
 
         public static void Init(SDKCallback callback)
         {
@@ -20,7 +19,7 @@ namespace GMGSDK
 
         public static void ExitGame()
         {
-            HasExited = true;
+            Application.Quit();
         }
 
         public static void ShareFacebook(System.Action<bool> callback, string data = "")
