@@ -148,7 +148,7 @@ public class DailyTests
         Complete(DailyTask.NORMAL_LEVEL);
         Complete(DailyTask.KILL_ZOMBIE);
         Complete(DailyTask.HEADSHOT);
-        level.OnDailyTaskPressed();
+        GameHost.Press(level, "btnDaily");
         UIDaily daily = GameHost.Page<UIDaily>(UIPage.UIDaily);
         DailyItemInfo normal = daily.allItems.Find(i => i.type == DailyTask.NORMAL_LEVEL);
         DailyItemInfo lottery = daily.allItems.Find(i => i.type == DailyTask.LOTTERY);
@@ -163,12 +163,12 @@ public class DailyTests
         GameObject dayPoint = level.GetComponentInChildren<DayMissionPointLogic>().redPoint;
         Assert.True(dayPoint.activeSelf);
         int cash = State.Cash;
-        daily.box[0].OnBoxPressed();
+        GameHost.Press(daily, "Box0");
         Assert.False(dayPoint.activeSelf);
         Assert.Equal(cash + daily.boxCash[0], State.Cash);
         Assert.True(daily.box[0].got.activeSelf);
-        daily.box[0].OnBoxPressed();
-        daily.box[1].OnBoxPressed();
+        GameHost.Press(daily, "Box0");
+        GameHost.Press(daily, "Box1");
         Assert.Equal(cash + daily.boxCash[0], State.Cash);
 
         // Bounty is locked below level 4; the lottery row opens the lottery.
@@ -179,8 +179,8 @@ public class DailyTests
         Assert.NotNull(GameHost.Page<UILottery>(UIPage.UILottery));
 
         // The career row starts the highest level.
-        level.OnDailyTaskPressed();
-        GameHost.Page<UIDaily>(UIPage.UIDaily).allItems.Find(i => i.type == DailyTask.NORMAL_LEVEL).OnGoPressed();
+        GameHost.Press(level, "btnDaily");
+        GameHost.Page<UIDaily>(UIPage.UIDaily).allItems.Find(i => i.type == DailyTask.NORMAL_LEVEL).btnGo.onClick.Invoke();
         GameHost.Seconds(3);
         Assert.Equal("Zombie3D_1_" + State.GetMaxLevelID(), Singleton<DynamicData>.Instance.targetScene);
         Assert.Equal(GameMode.NORMAL, Singleton<DynamicData>.Instance.gameMode);
@@ -207,13 +207,13 @@ public class DailyTests
     public void LotteryFreeDiamondAndAdSpinsPayAndGiveTheGuns()
     {
         GameHost.Boot();
-        ShowLevel().OnBtnLotteryPressed();
+        GameHost.Press(ShowLevel(), "btnLottery");
         UILottery page = GameHost.Page<UILottery>(UIPage.UILottery);
         Assert.True(page.freeBtn[0].activeSelf);
 
         int cash = State.Cash;
         int dia = State.Diamond;
-        LotteryItemInfo info = Spin(page, 0, () => page.OnLotteryItemPressed(0));
+        LotteryItemInfo info = Spin(page, 0, () => GameHost.Press(page, "Free0"));
         Assert.Equal(1, State.lotteryTimes);
         Assert.False(page.freeBtn[0].activeSelf);
         Assert.True(page.diaBtn[0].activeSelf);
@@ -222,12 +222,12 @@ public class DailyTests
 
         State.Alert_diamond(10 - State.Diamond);
         cash = State.Cash;
-        info = Spin(page, 1, () => page.OnDiaPressed(1));
+        info = Spin(page, 1, () => GameHost.Press(page, "Dia1"));
         AssertPaid(info, cash, 7);
 
         cash = State.Cash;
         dia = State.Diamond;
-        info = Spin(page, 2, () => page.OnAdPressed(2));
+        info = Spin(page, 2, () => GameHost.Press(page, "Ad2"));
         AssertPaid(info, cash, dia);
         Assert.Equal(3, State.lotteryTimes);
 
@@ -237,7 +237,7 @@ public class DailyTests
             State.lotteryTimes = times - 1;
             State.Alert_diamond(3);
             Assert.NotEqual(WeaponExistState.Owned, State.GetWeaponByName(times == 40 ? "DBF" : "GHOST").Exist);
-            info = Spin(page, 1, () => page.OnDiaPressed(1));
+            info = Spin(page, 1, () => GameHost.Press(page, "Dia1"));
             Assert.Equal(LotteryType.GUN, info.type);
             Assert.Equal(WeaponExistState.Owned, State.GetWeaponByName(info.gunName).Exist);
         }
@@ -251,7 +251,7 @@ public class DailyTests
         State.endlessModeGotWave = 9;
         State.endlessModeScore = State.GetAllRankInfo()[150].score;
         UILevel level = ShowLevel();
-        level.ShowUIArena();
+        GameHost.Press(level, "btnArena");
         UIArena arena = GameHost.Page<UIArena>(UIPage.UIArena);
         int total = 0;
         for (int lv = 10; lv <= 12; lv++)
@@ -264,12 +264,12 @@ public class DailyTests
         Assert.Equal("WAVE 12", Assert.Single(current).level.text);
 
         int cash = State.Cash;
-        arena.OnDoublePressed();
+        GameHost.Press(arena, "btnDouble");
         Assert.Equal(cash + 2 * total, State.Cash);
         Assert.Equal(12, State.endlessModeGotWave);
         Assert.False(arena.gotRewardBtns[0].activeSelf);
 
-        arena.OnRankPressed();
+        GameHost.Press(arena, "btnRank");
         UIRank rank = GameHost.Page<UIRank>(UIPage.UIRank);
         List<string> names = new List<string>();
         foreach (UIRankInfo row in rank.allRankUI)
@@ -279,9 +279,9 @@ public class DailyTests
         Assert.Contains("MY RANKING", names);
         Assert.Equal(State.endlessModeScore.ToString(), rank.allRankUI[names.IndexOf("MY RANKING")].score.text);
         Assert.True(rank.allRankUI[names.IndexOf("MY RANKING")].select1.activeSelf);
-        rank.OnKeyBackPressed();
+        GameHost.Press(rank, "btnBack");
 
-        arena.OnStartPressed();
+        GameHost.Press(arena, "btnStart");
         Assert.Equal(1, DailyTaskMgr.Instance.GetDailyTaskNum(DailyTask.NORMAL_LEVEL));
         GameHost.Seconds(3);
         Assert.Equal(GameMode.ENDLESS, Singleton<DynamicData>.Instance.gameMode);

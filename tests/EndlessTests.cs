@@ -17,8 +17,8 @@ public class EndlessTests
     {
         GameHost.Boot();
         Mgr.HideUI(UIPage.UICover);
-        ((UILevel)Mgr.ShowUI(UIPage.UILevel)).ShowUIArena();
-        GameHost.Page<UIArena>(UIPage.UIArena).OnStartPressed();
+        GameHost.Press(Mgr.ShowUI(UIPage.UILevel), "btnArena");
+        GameHost.Press(GameHost.Page<UIArena>(UIPage.UIArena), "btnStart");
         GameHost.Seconds(FadeAnimationScript.DefaultFadeTime + 1.5f);
     }
 
@@ -89,11 +89,11 @@ public class EndlessTests
         Assert.Equal("80", account.scoreLabel.text);
         Assert.Equal("+0", account.addScoreLabel.text);
 
-        account.OnDoublePressed();
+        GameHost.Press(account, "Panel/BtnDouble");
         Assert.Equal(cash + 2 * 158, State.Cash);
         Assert.False(account.btnDouble.interactable);
 
-        account.OnNextPressed();
+        GameHost.Press(account, "Panel/BtnNext");
         Assert.Null(Account);
         Assert.Equal("WAVE 2 START", Hud.desc.text);
         Assert.Equal("10", Hud.enemyNum.text);
@@ -102,7 +102,7 @@ public class EndlessTests
         Assert.Equal("+100", Account.addScoreLabel.text);
         Assert.Equal(180, Scene.EndLessTotalScore);
 
-        Account.OnBackPressed();
+        GameHost.Press(Account, "Panel/BtnBack");
         GameHost.Seconds(FadeAnimationScript.DefaultFadeTime + 1.5f);
         Assert.Equal("Main", Application.loadedLevelName);
         GameHost.Restart();
@@ -111,7 +111,7 @@ public class EndlessTests
         Mgr.HideUI(UIPage.UICover);
         UILevel level = (UILevel)Mgr.ShowUI(UIPage.UILevel);
         Assert.Equal("LEVEL 2", level.arenaLevel.text);
-        level.ShowUIArena();
+        GameHost.Press(level, "btnArena");
         Assert.Equal("600", GameHost.Page<UIArena>(UIPage.UIArena).cashText.text);
     }
 
@@ -130,7 +130,7 @@ public class EndlessTests
         Assert.Equal(0, Scene.EndLessTotalScore);
         Assert.Equal(0, State.endlessModeScore);
 
-        Account.OnRestartPressed();
+        GameHost.Press(Account, "Panel/BtnRetry");
         GameHost.Seconds(FadeAnimationScript.DefaultFadeTime + 1.5f);
         Assert.Null(Account);
         Assert.Equal("8", Hud.enemyNum.text);
@@ -148,7 +148,7 @@ public class EndlessTests
     {
         StartFromArena();
         Kill(8);
-        Account.OnNextPressed();
+        GameHost.Press(Account, "Panel/BtnNext");
         Kill(6);
         Player player = Scene.GetPlayer();
         Assert.Equal(BuffType.NONE, player.Buff);

@@ -109,7 +109,7 @@ public class GameDataTests
 
         Singleton<UIMgr>.Instance.ShowUI(UIPage.UILevel);
         State.endlessModeCompleteWave = 10;
-        ((UIArena)Singleton<UIMgr>.Instance.ShowUI(UIPage.UIArena)).OnGetPressed();
+        GameHost.Press(Singleton<UIMgr>.Instance.ShowUI(UIPage.UIArena), "btnGet");
         Assert.Equal(WeaponExistState.Owned, State.GetWeaponByName(config.arenaGun[9]).Exist);
         Assert.Equal(3000 + config.arenaCash.Take(10).Sum(), State.Cash);
         Assert.Equal(10, State.endlessModeGotWave);
@@ -151,22 +151,22 @@ public class GameDataTests
     public void SpendingAndEarningThroughThePagesSurviveARestart()
     {
         GameHost.Boot();
-        GameHost.Page<UICover>(UIPage.UICover).OnStartPressed();
+        GameHost.Press(GameHost.Page<UICover>(UIPage.UICover), "Start");
         GameHost.Seconds(3);
         UISelectGun ui = GameHost.Page<UISelectGun>(UIPage.UISelectGun);
-        ui.OnFreeDiamondPressed();
-        GameHost.Page<UIShangCheng>(UIPage.UIShop).OnBuyPressed(5);
-        ui.upgradeItems[0].OnUpgradePressed();
-        ui.OnSwitchGun(1);
-        ui.OnBuyGunPressed();
+        GameHost.Press(ui, "Shop");
+        GameHost.Press(GameHost.Page<UIShangCheng>(UIPage.UIShop), "Buy4");
+        GameHost.Press(ui, "Upgrades/Damage/Upgrade");
+        GameHost.Press(ui, "Next");
+        GameHost.Press(ui, "Buy");
         int cash = State.Cash;
-        Assert.Equal(3000 + 330000 - State.GetWeaponByName("M4").WConf.damageConf.prices[0] - 5000, cash);
+        Assert.Equal(3000 + 120000 - State.GetWeaponByName("M4").WConf.damageConf.prices[0] - 5000, cash);
 
         GameHost.Restart();
         Assert.NotNull(GameHost.Page<UICover>(UIPage.UICover));
         Assert.Equal(cash, State.Cash);
         Assert.Equal(1, State.GetWeaponByName("M4").DamageLevel);
         Assert.Equal(WeaponExistState.Owned, State.GetWeaponByName("UMP45").Exist);
-        Assert.Equal(3000 + 330000 - cash, Singleton<DailyTaskMgr>.Instance.GetDailyTaskNum(DailyTask.CONSUME_CASH));
+        Assert.Equal(3000 + 120000 - cash, Singleton<DailyTaskMgr>.Instance.GetDailyTaskNum(DailyTask.CONSUME_CASH));
     }
 }

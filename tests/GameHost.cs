@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using UnityEngine;
+using UnityEngine.UI;
 
 [assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
 
@@ -76,6 +77,14 @@ public static class GameHost
     public static void Seconds(float seconds)
     {
         Frames(Mathf.CeilToInt(seconds * 60f) + 1);
+    }
+
+    /// <summary>
+    /// A player's click on the Button at the path in a page's view.
+    /// </summary>
+    public static void Press(Component page, string path)
+    {
+        page.transform.Find(path).GetComponent<Button>().onClick.Invoke();
     }
 
     public static T Page<T>(UIPage page) where T : BaseUI

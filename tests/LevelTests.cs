@@ -115,7 +115,7 @@ public class LevelTests
         Assert.InRange(left, 1, Gun(0).Charger - 5);
         Assert.Equal(left.ToString(), Hud.curBullet.text);
 
-        Hud.OnReloadPressed();
+        GameHost.Press(Hud, "BtnReload");
         GameHost.Seconds(Gun(0).Reload / 2);
         Assert.True(Hud.reloadSlider.gameObject.activeSelf);
         Assert.InRange(Hud.reloadSlider.value, 0.45f, 0.55f);
@@ -125,7 +125,7 @@ public class LevelTests
         Assert.False(Gun(0).IsReload);
         Assert.Equal(Gun(0).Charger.ToString(), Hud.curBullet.text);
 
-        Hud.OnChangeGunPressed();
+        GameHost.Press(Hud, "BtnChangeGun");
         Assert.Equal(1, DynamicData.Instance.playerEquiGunIndex);
         Assert.Equal(Gun(1).Charger.ToString(), Hud.maxBullet.text);
         FrameDriver.Touch(0, new Vector2(700, 300), TouchPhase.Began);
@@ -154,7 +154,7 @@ public class LevelTests
         Assert.Equal(2, Hud.tryGunLevelID);
         GameHost.Seconds(1.1f);
         Assert.Equal(0f, Time.timeScale);
-        GameHost.Page<UITryGun>(UIPage.UITryGun).OnConfirmPressed();
+        GameHost.Press(GameHost.Page<UITryGun>(UIPage.UITryGun), "Confirm");
         Assert.Null(GameHost.Page<UITryGun>(UIPage.UITryGun));
         Assert.Equal(1f, Time.timeScale);
         int slot = DynamicData.Instance.playerEquiGunIndex;
@@ -194,7 +194,7 @@ public class LevelTests
         Assert.Equal(PlayingState.GameWin, Scene.PlayingState);
         Assert.False(Scene.GetPlayer().enabled);
         Assert.All(Enemies, e => Assert.False(e.enabled));
-        GameHost.Page<UIComplete>(UIPage.UIComplete).OnContinuePressed();
+        GameHost.Press(GameHost.Page<UIComplete>(UIPage.UIComplete), "BtnContinue");
         GameHost.Seconds(3);
         Assert.NotNull(GameHost.Page<UILevel>(UIPage.UILevel));
     }
@@ -207,7 +207,7 @@ public class LevelTests
         Scene.GetPlayer().OnHit(1000);
         GameHost.Seconds(3);
         Assert.Null(GameHost.Page<UIComplete>(UIPage.UIComplete));
-        GameHost.Page<UIRevive>(UIPage.UIRevive).OnDiamondRevivePressed();
+        GameHost.Press(GameHost.Page<UIRevive>(UIPage.UIRevive), "BtnDiamond");
         GameHost.Seconds(2);
         Assert.NotNull(GameHost.Page<UIComplete>(UIPage.UIComplete));
     }
@@ -229,7 +229,7 @@ public class LevelTests
         Assert.Equal(1, Singleton<DailyTaskMgr>.Instance.GetDailyTaskNum(DailyTask.NORMAL_LEVEL));
         Assert.Equal(1, Singleton<DailyTaskMgr>.Instance.GetDailyTaskNum(DailyTask.KILL_ZOMBIE));
 
-        complete.OnDoublePressed();
+        GameHost.Press(complete, "BtnDouble");
         Assert.Equal(cash + 2 * total, State.Cash);
         GameHost.Seconds(3);
         Assert.NotNull(GameHost.Page<UILevel>(UIPage.UILevel));
@@ -285,7 +285,7 @@ public class LevelTests
         Assert.Equal(PlayingState.GameLose, Scene.PlayingState);
         Assert.False(player.enabled);
 
-        GameHost.Page<UIRevive>(UIPage.UIRevive).OnDiamondRevivePressed();
+        GameHost.Press(GameHost.Page<UIRevive>(UIPage.UIRevive), "BtnDiamond");
         Assert.Equal(47, State.Diamond);
         Assert.Equal(player.maxHp, player.GetHp());
         Assert.True(player.enabled);
@@ -293,7 +293,7 @@ public class LevelTests
         Assert.Equal(1, DynamicData.Instance.reviveNum);
 
         player.OnHit(player.maxHp);
-        GameHost.Page<UIRevive>(UIPage.UIRevive).OnADRevivePressed();
+        GameHost.Press(GameHost.Page<UIRevive>(UIPage.UIRevive), "BtnVideo");
         Assert.Equal(player.maxHp, player.GetHp());
         Assert.Equal(2, DynamicData.Instance.reviveNum);
 
@@ -311,30 +311,27 @@ public class LevelTests
     {
         StartLevel(3, LevelTarget.KILL_ENEMY, 10);
         GameHost.Seconds(1.5f);
-        Hud.OnPausePressed();
+        GameHost.Press(Hud, "BtnPause");
         UIPause pause = GameHost.Page<UIPause>(UIPage.UIPause);
         Assert.Equal(0f, Time.timeScale);
         Assert.Equal(PlayingState.GamePause, Scene.PlayingState);
         Assert.False(Scene.GetPlayer().InputController.EnableShootingInput);
         pause.slider1.value = 1;
-        pause.OnSlider1Changed();
         Assert.Equal(pause.maxCtrlValue, Scene.GetCamera().cameraSwingSpeed);
         Assert.Equal(pause.maxCtrlValue, State.cameraSwingSpeed);
         pause.music.isOn = false;
-        pause.OnMusicChanged();
         Assert.True(Camera.main.GetComponent<AudioSource>().mute);
         pause.effect.isOn = false;
-        pause.OnEffectChanged();
         Assert.False(Singleton<SoundManager>.Instance.EffectOn);
 
-        pause.OnResumePressed();
+        GameHost.Press(pause, "BtnResume");
         Assert.Equal(1f, Time.timeScale);
         Assert.Equal(PlayingState.GamePlaying, Scene.PlayingState);
         Assert.True(Scene.GetPlayer().InputController.EnableShootingInput);
         Assert.Null(GameHost.Page<UIPause>(UIPage.UIPause));
 
-        Hud.OnPausePressed();
-        GameHost.Page<UIPause>(UIPage.UIPause).OnQuitChanged();
+        GameHost.Press(Hud, "BtnPause");
+        GameHost.Press(GameHost.Page<UIPause>(UIPage.UIPause), "BtnQuit");
         GameHost.Seconds(3);
         Assert.NotNull(GameHost.Page<UILevel>(UIPage.UILevel));
     }

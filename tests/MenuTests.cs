@@ -61,7 +61,7 @@ public class MenuTests
         Assert.Same(first, Mgr.GetUI(UIPage.UIExit));
         int closed = 0;
         first.SetOnCloseCallBack(() => closed++);
-        ((UIExit)first).OnNoPressed();
+        GameHost.Press(first, "No");
         Assert.Equal(1, closed);
         Assert.False(first);
         Assert.Null(Mgr.GetUI(UIPage.UIExit));
@@ -133,7 +133,7 @@ public class MenuTests
         Assert.Equal(cash + 500, State.Cash);
         Assert.NotNull(Mgr.GetUI(UIPage.UIGetReward));
         Assert.True(sign.btnclose.activeSelf);
-        sign.OnBackPressed();
+        GameHost.Press(sign, "btnclose");
 
         sign = Show<UISign>(UIPage.UISign);
         Assert.Equal("RECEIVED", sign.GetComponentsInChildren<DayReward>()[0].DayNum.text);
@@ -170,17 +170,17 @@ public class MenuTests
         UILevel level = Show<UILevel>(UIPage.UILevel);
         Assert.True(level.achievementRedPoint.activeSelf);
 
-        level.OnAchivementPressed();
+        GameHost.Press(level, "Achievement");
         UIAchievementPanel panel = GameHost.Page<UIAchievementPanel>(UIPage.UIAchievementPanel);
         Assert.Equal("10/10", panel.achieveProgress[4].text);
         Assert.True(panel.btnGet[4].interactable);
         Assert.False(panel.btnGet[0].interactable);
         int dia = State.Diamond;
-        panel.OnGetPressed(4);
-        panel.OnGetPressed(4);
+        GameHost.Press(panel, "btnGet4");
+        GameHost.Press(panel, "btnGet4");
         Assert.Equal(dia + 10, State.Diamond);
         Assert.True(panel.gotMark[4].activeSelf);
-        panel.OnClosePressed();
+        GameHost.Press(panel, "Close");
         Assert.False(level.achievementRedPoint.activeSelf);
 
         GameHost.Restart();
@@ -193,18 +193,18 @@ public class MenuTests
         GameHost.Boot();
         UICover cover = GameHost.Page<UICover>(UIPage.UICover);
         int dia = State.Diamond;
-        cover.OnSharePressed();
+        GameHost.Press(cover, "btnShare");
         Assert.Equal(dia + 5, State.Diamond);
         Assert.False(cover.btnShare.activeSelf);
         cover.RefreshPage();
         Assert.False(cover.btnShare.activeSelf);
 
-        cover.OnclickSetting();
-        cover.OnAchieveClick();
+        GameHost.Press(cover, "Setting");
+        GameHost.Press(cover, "Achievement");
         Assert.NotNull(Mgr.GetUI(UIPage.UISetting));
         Assert.NotNull(Mgr.GetUI(UIPage.UIAchievementPanel));
 
-        cover.OnStartPressed();
+        GameHost.Press(cover, "Start");
         GameHost.Seconds(1.5f);
         Assert.NotNull(Mgr.GetUI(UIPage.UICover));
         GameHost.Seconds(1.5f);
@@ -229,16 +229,16 @@ public class MenuTests
         Assert.False(level.modeSelect[3].imageNew.activeSelf);
         Assert.Equal("7/30", level.levelNum.text);
 
-        level.OnLevelSelected(-1);
+        GameHost.Press(level, "Prev");
         Assert.Equal(6, DynamicData.Instance.SelectLevel);
-        level.OnLevelSelected(1);
-        level.OnLevelSelected(1);
+        GameHost.Press(level, "Next");
+        GameHost.Press(level, "Next");
         Assert.Equal(7, DynamicData.Instance.SelectLevel);
 
         // Level 7 needs more fire power than the starting guns have.
-        level.OnStartPressed();
+        GameHost.Press(level, "Start");
         UIForceTip forceTip = GameHost.Page<UIForceTip>(UIPage.UIForceTip);
-        forceTip.OnNo();
+        GameHost.Press(forceTip, "No");
         GameHost.Seconds(FadeAnimationScript.DefaultFadeTime + 0.1f);
         Assert.Equal("loading", Application.loadedLevelName);
         GameHost.Seconds(1.1f);
@@ -297,16 +297,16 @@ public class MenuTests
         UILevel level = Show<UILevel>(UIPage.UILevel);
         GameHost.Seconds(1.1f);
         Assert.True(level.GetIsRewardModeReady());
-        level.OnModeSelect(2);
-        level.OnStartPressed();
+        GameHost.Press(level, "Modes/DEFEND");
+        GameHost.Press(level, "Start");
         GameHost.Seconds(FadeAnimationScript.DefaultFadeTime + 0.1f);
         Assert.StartsWith("Zombie3D_1_300", DynamicData.Instance.targetScene);
 
         GameHost.Restart();
         Mgr.HideUI(UIPage.UICover);
         level = Show<UILevel>(UIPage.UILevel);
-        level.OnModeSelect(1);
-        level.OnStartPressed();
+        GameHost.Press(level, "Modes/REWARD");
+        GameHost.Press(level, "Start");
         GameHost.Seconds(FadeAnimationScript.DefaultFadeTime + 0.1f);
         Assert.StartsWith("Zombie3D_1_100", DynamicData.Instance.targetScene);
 
@@ -317,19 +317,20 @@ public class MenuTests
         GameHost.Seconds(1.1f);
         Assert.False(level.GetIsRewardModeReady());
         Assert.True(level.rewardTime.gameObject.activeSelf);
-        level.OnRewardModePressed();
+        GameHost.Press(level, "Modes/REWARD");
+        GameHost.Press(level, "Start");
         Assert.True(level.tip.activeSelf);
 
-        level.ShowUIArena();
-        level.OnDailyTaskPressed();
-        level.OnBtnLotteryPressed();
-        level.OnBtnBuyVipPressed();
+        GameHost.Press(level, "btnArena");
+        GameHost.Press(level, "btnDaily");
+        GameHost.Press(level, "btnLottery");
+        GameHost.Press(level, "Vip");
         foreach (UIPage page in new[] { UIPage.UIArena, UIPage.UIDaily, UIPage.UILottery, UIPage.UIBuyVip })
         {
             Assert.NotNull(Mgr.GetUI(page));
             Mgr.HideUI(page);
         }
-        level.OnRecommendPressed();
+        GameHost.Press(level, "btnRecommend");
         GameHost.Seconds(0.4f);
         Assert.Null(Mgr.GetUI(UIPage.UILevel));
         Assert.NotNull(Mgr.GetUI(UIPage.UISelectGun));
@@ -343,41 +344,41 @@ public class MenuTests
         UIShangCheng shop = Show<UIShangCheng>(UIPage.UIShop);
         Assert.Equal("$6", shop.priceLabel[0].text);
         int dia = State.Diamond;
-        shop.OnBuyPressed(0);
-        shop.OnBuyPressed(1);
+        GameHost.Press(shop, "Buy0");
+        GameHost.Press(shop, "Buy1");
         Assert.Equal(dia + 122, State.Diamond);
         Assert.Equal(State.Diamond.ToString(), shop.GetComponentInChildren<UIMoneyPanel>().DiaNum.text);
-        GameHost.Page<UIGetReward>(UIPage.UIGetReward).OnGetBtnPressed();
-        shop.OnBackPressed();
+        GameHost.Press(GameHost.Page<UIGetReward>(UIPage.UIGetReward), "Get");
+        GameHost.Press(shop, "Back");
         Assert.Null(Mgr.GetUI(UIPage.UIShop));
 
         State.needGot = 100000;
         UINeedBuy needBuy = Show<UINeedBuy>(UIPage.UINeedBuy, (int)TipType.CASH);
         Assert.Equal("120000", needBuy.btnText2.text);
         int cash = State.Cash;
-        needBuy.OnShopPressed();
+        GameHost.Press(needBuy, "Shop");
         Assert.Equal(cash + 120000, State.Cash);
         Mgr.HideUI(UIPage.UIGetReward);
 
         dia = State.Diamond;
-        Show<UINotEnough>(UIPage.UINotEnough, (int)TipType.DIAMOND).OnAdPressed();
+        GameHost.Press(Show<UINotEnough>(UIPage.UINotEnough, (int)TipType.DIAMOND), "Ad");
         Assert.Equal(dia + 3, State.Diamond);
         Assert.NotNull(UnityEngine.Object.FindObjectOfType<UIShowTip>());
         GameHost.Seconds(2.5f);
         Assert.Null(UnityEngine.Object.FindObjectOfType<UIShowTip>());
-        Show<UINotEnough>(UIPage.UINotEnough, (int)TipType.CASH).OnShopPressed();
+        GameHost.Press(Show<UINotEnough>(UIPage.UINotEnough, (int)TipType.CASH), "Shop");
         Assert.Null(Mgr.GetUI(UIPage.UINotEnough));
         Assert.NotNull(Mgr.GetUI(UIPage.UIShop));
 
         dia = State.Diamond;
-        Show<UIBuyVip>(UIPage.UIBuyVip).OnBuyPressed();
+        GameHost.Press(Show<UIBuyVip>(UIPage.UIBuyVip), "Buy");
         Assert.Equal(dia + 40, State.Diamond);
         Assert.True(GMGSDK.GMGSDK.IsVIP);
 
         UIGift gift = Show<UIGift>(UIPage.UIGift, 1);
         Assert.True(gift.panelAD.activeSelf);
         Assert.False(gift.panelGun.activeSelf);
-        gift.OnClosePressed();
+        GameHost.Press(gift, "Close");
         Assert.Null(Mgr.GetUI(UIPage.UIGift));
     }
 
@@ -386,12 +387,13 @@ public class MenuTests
     {
         GameHost.Boot();
         UISetting setting = Show<UISetting>(UIPage.UISetting);
+        Assert.NotEqual("100%", setting.text1.text);
         setting.slider1.value = 1f;
+        setting.slider2.value = 0.5f;
+        Assert.Equal(new[] { "100%", "50%" }, new[] { setting.text1.text, setting.text2.text });
         setting.music.isOn = false;
-        setting.OnMusicChanged();
         setting.effect.isOn = false;
-        setting.OnEffectChanged();
-        setting.OnResumePressed();
+        GameHost.Press(setting, "Resume");
         Assert.Equal(10f, State.cameraSwingSpeed);
         Assert.True(Camera.main.GetComponent<AudioSource>().mute);
         Assert.Null(SoundManager.Instance.PlayEffect(ResourceConfigScript.Instance.btnAudio));
@@ -403,8 +405,7 @@ public class MenuTests
         Assert.False(setting.music.isOn);
         Assert.False(setting.effect.isOn);
         setting.music.isOn = true;
-        setting.OnMusicChanged();
-        setting.OnQuitChanged();
+        GameHost.Press(setting, "Quit");
         Assert.False(SoundManager.Instance.MusicOn);
     }
 }

@@ -10,23 +10,23 @@ public class WeaponTests
     private static UISelectGun OpenGunPage()
     {
         GameHost.Boot();
-        GameHost.Page<UICover>(UIPage.UICover).OnStartPressed();
+        GameHost.Press(GameHost.Page<UICover>(UIPage.UICover), "Start");
         GameHost.Seconds(3);
         return GameHost.Page<UISelectGun>(UIPage.UISelectGun);
     }
 
     private static void ShowGun(UISelectGun ui, int type, string name)
     {
-        ui.OnGunSelectPressed(type);
+        GameHost.Press(ui, "Types/" + new[] { "rifle", "pistol", "shotgun" }[type]);
         while (ui.gunName.text != name)
         {
-            ui.OnSwitchGun(1);
+            GameHost.Press(ui, "Next");
         }
     }
 
     private static void CloseNeedBuy()
     {
-        GameHost.Page<UINeedBuy>(UIPage.UINeedBuy).OnClosePressed();
+        GameHost.Press(GameHost.Page<UINeedBuy>(UIPage.UINeedBuy), "Close");
     }
 
     [Fact]
@@ -77,19 +77,21 @@ public class WeaponTests
         UISelectGun ui = OpenGunPage();
         Assert.Equal("M4", ui.gunName.text);
         Assert.Equal(5, Array.FindAll(ui.points, p => p.gameObject.activeSelf).Length);
-        ui.OnGunSelectPressed(1);
+        GameHost.Press(ui, "Types/pistol");
         Assert.Equal("P92", ui.gunName.text);
+        Assert.False(ui.gunTypeBtns[1].interactable);
         Assert.True(ui.hasEquiped.gameObject.activeSelf);
-        ui.OnSwitchGun(1);
+        GameHost.Press(ui, "Next");
         Assert.Equal("DEAGLE", ui.gunName.text);
         Assert.True(ui.btnBuy.gameObject.activeSelf);
         Assert.Equal("120", ui.buyPrice.text);
-        ui.OnSwitchGun(-1);
-        ui.OnSwitchGun(-1);
+        GameHost.Press(ui, "Prev");
+        GameHost.Press(ui, "Prev");
         Assert.Equal("CAKRA", ui.gunName.text);
         Assert.True(ui.btnCharge.gameObject.activeSelf);
-        ui.OnGunSelectPressed(2);
+        GameHost.Press(ui, "Types/shotgun");
         Assert.Equal("M1014", ui.gunName.text);
+        Assert.Equal(new[] { true, false }, new[] { ui.gunTypeBtns[1].interactable, ui.gunTypeBtns[2].interactable });
         Assert.Equal(State.GetWeaponByName("M1014").FirePower.ToString(), ui.firePower.text);
     }
 
@@ -98,32 +100,32 @@ public class WeaponTests
     {
         UISelectGun ui = OpenGunPage();
         ShowGun(ui, 0, "AK47");
-        ui.OnBuyGunPressed();
+        GameHost.Press(ui, "Buy");
         Assert.Equal(9000 - 3000, State.needGot);
         Assert.Equal(WeaponExistState.NotOwned, State.GetWeaponByName("AK47").Exist);
         CloseNeedBuy();
-        ui.OnFreeDiamondPressed();
-        GameHost.Page<UIShangCheng>(UIPage.UIShop).OnBuyPressed(4);
+        GameHost.Press(ui, "Shop");
+        GameHost.Press(GameHost.Page<UIShangCheng>(UIPage.UIShop), "Buy4");
         Assert.Equal("123000", ui.GetComponentInChildren<UIMoneyPanel>().CoinNum.text);
-        ui.OnBuyGunPressed();
+        GameHost.Press(ui, "Buy");
         Assert.Equal(WeaponExistState.Owned, State.GetWeaponByName("AK47").Exist);
         Assert.Equal(123000 - 9000, State.Cash);
         Assert.Equal("AK47", ui.equipGunName[0].text);
         Assert.Equal(State.GetWeapons().IndexOf(State.GetWeaponByName("AK47")), State.GetRectToWeaponMap()[0]);
 
         ShowGun(ui, 1, "DEAGLE");
-        ui.OnBuyGunPressed();
+        GameHost.Press(ui, "Buy");
         Assert.Equal(120 - 50, State.needGot);
         CloseNeedBuy();
         State.Alert_diamond(100);
-        ui.OnBuyGunPressed();
+        GameHost.Press(ui, "Buy");
         Assert.Equal(WeaponExistState.Owned, State.GetWeaponByName("DEAGLE").Exist);
         Assert.Equal(30, State.Diamond);
 
-        ui.ShowEquipGun(1);
+        GameHost.Press(ui, "Slot1");
         ShowGun(ui, 0, "M4");
         Assert.True(ui.btnEquip.gameObject.activeSelf);
-        ui.OnEquipGunPressed();
+        GameHost.Press(ui, "Equip");
         Assert.Equal("M4", ui.equipGunName[1].text);
         Assert.Equal(State.GetWeapons().IndexOf(State.GetWeaponByName("M4")), State.GetRectToWeaponMap()[1]);
     }
@@ -133,13 +135,13 @@ public class WeaponTests
     {
         UISelectGun ui = OpenGunPage();
         ShowGun(ui, 0, "DBF");
-        ui.OnChargePressed();
+        GameHost.Press(ui, "Charge");
         Assert.Equal(WeaponExistState.NotOwned, State.GetWeaponByName("DBF").Exist);
         Assert.Contains(UnityEngine.Object.FindObjectsOfType<UIShowTip>(), t => t.buyFail.gameObject.activeSelf);
         try
         {
             GMGSDK.GMGSDK.SetChargeResultForTest(true);
-            ui.OnChargePressed();
+            GameHost.Press(ui, "Charge");
         }
         finally
         {
@@ -157,7 +159,7 @@ public class WeaponTests
         foreach (GunUpgradeItem row in ui.upgradeItems)
         {
             State.Alert_cash(-State.Cash);
-            row.OnUpgradePressed();
+            row.btn.onClick.Invoke();
             CloseNeedBuy();
             Assert.Equal(int.Parse(row.upgradePrice.text), State.needGot);
             Assert.Equal(0f, row.curSlider.value);
@@ -168,7 +170,7 @@ public class WeaponTests
             while (row.btnUpgrade.activeSelf)
             {
                 paid += int.Parse(row.upgradePrice.text);
-                row.OnUpgradePressed();
+                row.btn.onClick.Invoke();
             }
             Assert.Equal(100000 - paid, State.Cash);
             Assert.Equal(1f, row.curSlider.value, 3);
@@ -180,17 +182,17 @@ public class WeaponTests
     [Fact]
     public void StartToTheLevelPageAndBack()
     {
-        OpenGunPage().OnStartPressed();
+        GameHost.Press(OpenGunPage(), "Start");
         GameHost.Seconds(1);
-        GameHost.Page<UILevel>(UIPage.UILevel).OnUpgradePressed(1);
+        GameHost.Press(GameHost.Page<UILevel>(UIPage.UILevel), "Upgrade1");
         GameHost.Seconds(1);
         UISelectGun ui = GameHost.Page<UISelectGun>(UIPage.UISelectGun);
         Assert.Equal("P92", ui.gunName.text);
-        ui.OnBackPressed();
+        GameHost.Press(ui, "Back");
         GameHost.Seconds(1);
-        GameHost.Page<UILevel>(UIPage.UILevel).OnBackPressed();
+        GameHost.Press(GameHost.Page<UILevel>(UIPage.UILevel), "Back");
         GameHost.Seconds(1);
-        GameHost.Page<UISelectGun>(UIPage.UISelectGun).OnBackPressed();
+        GameHost.Press(GameHost.Page<UISelectGun>(UIPage.UISelectGun), "Back");
         GameHost.Seconds(1);
         Assert.NotNull(GameHost.Page<UICover>(UIPage.UICover));
         Assert.Null(GameHost.Page<UILevel>(UIPage.UILevel));

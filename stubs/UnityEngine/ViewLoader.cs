@@ -98,13 +98,23 @@ internal sealed class ViewLoader
         return Serial.Collection(t, list);
     }
 
+    /// <summary>"Path#Method", "Path#Method(3)" (an int) or "Path#Method(Other/Path)" (that object, as the parameter's type).</summary>
     void Persistent(UnityEventBase ev, string call)
     {
-        int k = call.IndexOf('#');
+        int k = call.IndexOf('#'), p = call.IndexOf('(');
         if (k < 0) throw new InvalidOperationException("event call without #Method: " + call);
-        string method = call.Substring(k + 1);
-        var target = Array.Find(Node(call.Substring(0, k), root.transform).GetComponents<Component>(), c => Engine.Method(c.GetType(), method) != null);
-        ev.calls.Add((target ?? throw new InvalidOperationException("no component with " + method + "() at " + call), method));
+        string method = p < 0 ? call.Substring(k + 1) : call.Substring(k + 1, p - k - 1);
+        string arg = p < 0 ? null : call.Substring(p + 1, call.Length - p - 2);
+        object value = arg != null && int.TryParse(arg, out int n) ? n : null;
+        foreach (var c in Node(call.Substring(0, k), root.transform).GetComponents<Component>())
+        {
+            var m = arg == null || value != null ? Engine.Method(c.GetType(), method, value?.GetType())
+                : Array.Find(c.GetType().GetMethods(), x => x.Name == method && x.GetParameters().Length == 1 && typeof(Object).IsAssignableFrom(x.GetParameters()[0].ParameterType));
+            if (m == null) continue;
+            ev.calls.Add((c, method, value ?? (arg == null ? null : Ref(arg, m.GetParameters()[0].ParameterType, root.transform))));
+            return;
+        }
+        throw new InvalidOperationException("no component with " + method + "() at " + call);
     }
 
     /// <summary>The object at path from a node (made blank if missing), its component of type t (added if missing), or a blank asset named path.</summary>
