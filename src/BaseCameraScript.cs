@@ -3,8 +3,8 @@ using UnityEngine;
 namespace Zombie3D
 {
     /// <summary>
-    /// The level's camera. It takes the swing speed the player set and plays the level music on
-    /// its AudioSource.
+    /// The level's camera. It takes the swing speed the player set, by which the player's drag turns
+    /// the view, follows the player's position and facing, and plays the level music on its AudioSource.
     /// </summary>
     public class BaseCameraScript : MonoBehaviour
     {
@@ -16,6 +16,13 @@ namespace Zombie3D
             cameraSwingSpeed = GameApp.GetInstance().GetGameState().cameraSwingSpeed;
             audioSource = GetComponent<AudioSource>();
             SetMusic(Singleton<SoundManager>.Instance.MusicOn);
+        }
+
+        public void LateUpdate()
+        {
+            Transform player = GameApp.GetInstance().GetGameScene().GetPlayer().transform;
+            transform.position = player.position;
+            transform.rotation = player.rotation;
         }
 
         public void SetMusic(bool on)

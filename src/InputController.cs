@@ -4,13 +4,20 @@ namespace Zombie3D
 {
     /// <summary>
     /// Reads the touches for the player. A press at x >= 640 (the right half of the 1280-wide
-    /// screen, the tutorial's rule) shoots while held; a press to the left is the move stick, whose
-    /// thumb follows the finger's offset from where it went down.
+    /// screen, the tutorial's rule) shoots while held, and its horizontal drag swings the view; a
+    /// press to the left is the move stick, whose thumb follows the finger's offset from where it
+    /// went down.
     /// </summary>
     public class InputController
     {
         public Vector2 moveTouchStartPosition;
         public Vector2 moveThumbPos;
+        /// <summary>
+        /// The shooting finger's horizontal drag in this frame, in pixels.
+        /// </summary>
+        public float swingX;
+
+        protected Vector2 shootTouchPosition;
 
         protected int shootFingerId = -1;
         protected int moveFingerId = -1;
@@ -25,6 +32,7 @@ namespace Zombie3D
 
         public void ProcessInput()
         {
+            swingX = 0f;
             for (int i = 0; i < Input.touchCount; i++)
             {
                 Touch touch = Input.GetTouch(i);
@@ -34,6 +42,7 @@ namespace Zombie3D
                     if (touch.position.x >= 640)
                     {
                         shootFingerId = touch.fingerId;
+                        shootTouchPosition = touch.position;
                     }
                     else if (EnableMoveInput)
                     {
@@ -45,6 +54,11 @@ namespace Zombie3D
                 else if (touch.fingerId == shootFingerId && isEnded)
                 {
                     shootFingerId = -1;
+                }
+                else if (touch.fingerId == shootFingerId)
+                {
+                    swingX += touch.position.x - shootTouchPosition.x;
+                    shootTouchPosition = touch.position;
                 }
                 else if (touch.fingerId == moveFingerId)
                 {

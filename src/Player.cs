@@ -7,10 +7,12 @@ namespace Zombie3D
     /// <summary>
     /// The player: its HP and the two equipped gun slots (GameState's weapon map into its weapon
     /// list). While the shooting touch is held it fires the current gun at the nearest live enemy.
+    /// The move stick walks it over the ground and the shooting finger's drag turns it.
     /// </summary>
     public class Player : MonoBehaviour
     {
         public float maxHp = 100f;
+        public float moveSpeed = 5f;
         public LevelCtrl levelCtrl;
         public NoneParamDelegate OnShootCallBack;
         public NoneParamDelegate OnHitCallBack;
@@ -24,6 +26,11 @@ namespace Zombie3D
         protected int[] equipWeaponsID;
         protected Weapon curWeapon;
         protected float lastShootTime;
+
+        /// <summary>
+        /// Degrees turned per pixel of drag at a cameraSwingSpeed of 1.
+        /// </summary>
+        protected const float SwingDegreesPerPixel = 0.05f;
 
         public InputController InputController
         {
@@ -57,6 +64,18 @@ namespace Zombie3D
         public void Update()
         {
             inputController.ProcessInput();
+            // The stick's direction is taken relative to the way the player faces. Scaled time, so a
+            // pause holds it.
+            if (inputController.EnableMoveInput && inputController.moveThumbPos != Vector2.zero)
+            {
+                Vector3 direction = new Vector3(inputController.moveThumbPos.x, 0f, inputController.moveThumbPos.y).normalized;
+                transform.position += transform.rotation * direction * moveSpeed * Time.deltaTime;
+            }
+            if (inputController.EnableShootingInput)
+            {
+                float swingSpeed = GameApp.GetInstance().GetGameScene().GetCamera().cameraSwingSpeed;
+                transform.Rotate(Vector3.up, inputController.swingX * swingSpeed * SwingDegreesPerPixel);
+            }
             // AttackFrequency is the time between shots.
             if (inputController.EnableShootingInput && inputController.IsShooting && !curWeapon.IsReload && curWeapon.BulletCount > 0
                 && Time.time - lastShootTime >= curWeapon.AttackFrequency)

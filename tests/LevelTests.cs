@@ -337,6 +337,43 @@ public class LevelTests
     }
 
     [Fact]
+    public void StickWalksThePlayerToAnNpcAndADragTurnsTheViewBySwingSpeed()
+    {
+        StartLevel(3, LevelTarget.KILL_ENEMY, 10);
+        Transform player = Scene.GetPlayer().transform;
+        NPCBase npc = new GameObject("NPC").AddComponent<NPCBase>();
+        npc.npcId = 1;
+        npc.transform.position = new Vector3(6, 0, 0);
+        npc.missionDialogs = new List<Dialog> { new Dialog { relatedMission = 1, infos = new List<DialogInfo> { new DialogInfo { content = "Over here!" } } } };
+        FrameDriver.Touch(1, new Vector2(300, 200), TouchPhase.Began);
+        GameHost.Frames(1);
+        FrameDriver.Touch(1, new Vector2(400, 200), TouchPhase.Moved);
+        GameHost.Seconds(1);
+        Assert.InRange(player.position.x, 4.5f, 5.5f);
+        Assert.Equal(0f, player.position.z);
+        Assert.Equal("Over here!", GameObject.Find("Canvas").GetComponentInChildren<DialogPanel>().content.text);
+
+        // The same drag at the pause page's lowest and highest sensitivity.
+        float[] turns = new float[2];
+        for (int i = 0; i < 2; i++)
+        {
+            GameHost.Press(Hud, "BtnPause");
+            GameHost.Page<UIPause>(UIPage.UIPause).slider1.value = i;
+            GameHost.Press(GameHost.Page<UIPause>(UIPage.UIPause), "BtnResume");
+            Vector3 before = player.forward;
+            FrameDriver.Touch(0, new Vector2(1000, 300), TouchPhase.Began);
+            GameHost.Frames(1);
+            FrameDriver.Touch(0, new Vector2(1100, 300), TouchPhase.Moved);
+            GameHost.Frames(1);
+            FrameDriver.Touch(0, new Vector2(1100, 300), TouchPhase.Ended);
+            GameHost.Frames(1);
+            turns[i] = Vector3.Distance(before, player.forward);
+            Assert.Equal(player.forward, Camera.main.transform.forward);
+        }
+        Assert.True(turns[1] > turns[0] * 5);
+    }
+
+    [Fact]
     public void EnemyTriggerStartsItsSpawnerWhenThePlayerEnters()
     {
         StartLevel(3, LevelTarget.KILL_ENEMY, 10);
