@@ -155,9 +155,10 @@ public class DailyItemInfo : MonoBehaviour
 			case DailyTask.SHARE_GAME:
 				{
 					// Progress, 5 diamonds, the save and the share-day record all happen inside
-					// the share callback.
+					// the share callback, once the share has succeeded.
 					GMGSDK.GMGSDK.ShareFacebook(delegate (bool result)
 					{
+						if (!result) return;
 						DailyTaskMgr.Instance.AddDailyTaskNum(DailyTask.SHARE_GAME, 1, true);
 						GameApp.GetInstance().GetGameState().Alert_diamond(5);
 						UIMgr.Instance.ShowUIGetReward(0, 5, string.Empty);

@@ -43,10 +43,9 @@ public class GunUpgradeItem : MonoBehaviour
     protected UISelectGun mainPage;
 
     /// <summary>
-    /// Registers in Awake but unregisters in OnDisable, so a row that is disabled and re-enabled
-    /// stops getting cash updates.
+    /// Registers in OnEnable and unregisters in OnDisable, so only an enabled row gets cash updates.
     /// </summary>
-    void Awake()
+    void OnEnable()
     {
         GameApp.GetInstance().GetGameState().RegisterCashNum(OnCashChanged);
     }

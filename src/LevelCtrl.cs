@@ -89,7 +89,7 @@ public class LevelCtrl : MonoBehaviour
         }
         else if (target == LevelTarget.DEFEND)
         {
-            cb("Protect People 100 sec.");
+            cb("Protect People " + targetNum + " sec.");
         }
     }
 

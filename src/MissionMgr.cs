@@ -11,7 +11,7 @@ public class MissionMgr : Singleton<MissionMgr>
 {
     private bool hasInit;
     /// <summary>
-    /// Init starts from this id, so the mission data must contain id 1.
+    /// Init starts from the saved id, else from this one, so the mission data must contain id 1.
     /// </summary>
     private int curMissionId = 1;
     public MissionInfo curMission;
@@ -29,6 +29,7 @@ public class MissionMgr : Singleton<MissionMgr>
         if (hasInit) return;
 
         allMissions = Resources.Load<GameObject>("MissionInfos").GetComponent<MissionInfos>().GetAllMissions();
+        curMissionId = PlayerPrefs.GetInt(recorderKey, curMissionId);
         curMission = allMissions[curMissionId];
         hasInit = true;
     }

@@ -58,9 +58,10 @@ public class UICover : BaseUI
 
 	public void OnSharePressed()
 	{
-		// All rewards are granted inside the share callback; the result value is not checked.
+		// All rewards are granted inside the share callback, once the share has succeeded.
 		GMGSDK.GMGSDK.ShareFacebook((result) =>
 		{
+			if (!result) return;
 			Singleton<DailyTaskMgr>.Instance.AddDailyTaskNum(DailyTask.SHARE_GAME, addNum: 1);
 			Singleton<DailyTaskMgr>.Instance.SaveDailyTaskRecorder();
 			Zombie3D.GameApp.GetInstance().GetGameState().Alert_diamond(5);

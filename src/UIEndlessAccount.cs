@@ -172,7 +172,7 @@ public class UIEndlessAccount : BaseUI
 			}
 		}
 
-		this.textMissionDia.gameObject.SetActive(this.missionDia == 0);
+		this.textMissionDia.gameObject.SetActive(this.missionDia != 0);
 		this.textMissionCash.text = this.missionCash.ToString();
 		this.textMissionDia.text = this.missionDia.ToString();
 		this.killCash.text = this.killNum.ToString();

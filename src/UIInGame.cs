@@ -604,6 +604,8 @@ public class UIInGame : BaseUI, IPointerDownHandler
         curWeapon.Exist = WeaponExistState.Owned;
         // The slot follows wherever the trial gun was placed.
         curWeaponID = equipWeaponsID[0] == tryID ? 0 : 1;
+        gunSprite.sprite = curWeapon.GunSprite;
+        RefreshDisplayData();
         GameApp.GetInstance().Save();
     }
 

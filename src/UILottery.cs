@@ -73,7 +73,8 @@ public class UILottery : BaseUI
 
     public override void RefreshPage(params int[] param)
     {
-        // Each refresh starts another light coroutine, and earlier ones are not stopped.
+        // Each refresh restarts the light coroutine, stopping the earlier one.
+        StopAllCoroutines();
         StartCoroutine(DoLights());
 
         for (int i = 0; i < lotteryState.Length; i++)

@@ -145,8 +145,8 @@ public class UIMgr : Singleton<UIMgr>
 
     public void DoChangeScene()
     {
-        // Only the dictionary is cleared; allPage keeps its entries.
         allUI.Clear();
+        allPage.Clear();
     }
 
     /// <summary>

@@ -83,6 +83,7 @@ public class EndlessTests
         Assert.Equal("+80", account.addScoreLabel.text);
         Assert.Equal(cash + 8 + 150, State.Cash);
         Assert.Equal(dia + int.Parse(account.textMissionDia.text), State.Diamond);
+        Assert.Equal(account.textMissionDia.text != "0", account.textMissionDia.gameObject.activeSelf);
         GameHost.Seconds(1.5f);
         Assert.InRange(int.Parse(account.scoreLabel.text), 1, 79);
         GameHost.Seconds(2f);

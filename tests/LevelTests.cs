@@ -160,6 +160,8 @@ public class LevelTests
         int slot = DynamicData.Instance.playerEquiGunIndex;
         Assert.Equal("UMP45", Gun(slot).Name);
         Assert.Equal(WeaponExistState.Owned, Gun(slot).Exist);
+        Assert.Equal("UMP45", Hud.gunSprite.sprite.name);
+        Assert.Equal(Gun(slot).Charger.ToString(), Hud.maxBullet.text);
     }
 
     [Theory]

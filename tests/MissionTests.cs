@@ -81,6 +81,9 @@ public class MissionTests
         Assert.Equal(3, mgr.curMission.id);
         Assert.Equal(3, PlayerPrefs.GetInt("missionRecorderKey"));
         Assert.True(TipShown("ID=1,数量=200ID=2,数量=5"));
+        GameHost.Restart();
+        Singleton<MissionMgr>.Instance.Init();
+        Assert.Equal(3, Singleton<MissionMgr>.Instance.curMission.id);
     }
 
     [Fact]
