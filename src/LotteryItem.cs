@@ -137,13 +137,13 @@ public class LotteryItem : MonoBehaviour
         switch(type)
         {
             case LotteryType.CASH:
-                GameApp.GetInstance().GetGameState().Alert_cash((int)info.num);
-                Singleton<UIMgr>.Instance.ShowUI(UIPage.UIShowTip, new int[] {(int)info.num, 0});
+                GameApp.GetInstance().GetGameState().Alert_cash(info.num);
+                Singleton<UIMgr>.Instance.ShowUI(UIPage.UIShowTip, new int[] {info.num, 0});
                 GameApp.GetInstance().Save();
                 break;
             case LotteryType.DIAMOND:
-                GameApp.GetInstance().GetGameState().Alert_diamond((int)info.num);
-                Singleton<UIMgr>.Instance.ShowUI(UIPage.UIShowTip, new int[] { (int)info.num, 1 });
+                GameApp.GetInstance().GetGameState().Alert_diamond(info.num);
+                Singleton<UIMgr>.Instance.ShowUI(UIPage.UIShowTip, new int[] { info.num, 1 });
                 GameApp.GetInstance().Save();
                 break;
             case LotteryType.GUN:

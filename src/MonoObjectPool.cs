@@ -21,7 +21,7 @@ public class MonoObjectPool<T> where T : MonoBehaviour
     private T create()
     {
         //创建
-        T t = GameObject.Instantiate(templete) as T;
+        T t = GameObject.Instantiate(templete);
         // Clones share the template's parent and sit at the local origin with unit scale.
         t.transform.parent = templete.transform.parent;
         t.transform.localScale = Vector3.one;

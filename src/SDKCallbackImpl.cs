@@ -6,10 +6,6 @@ using Zombie3D;
 /// </summary>
 public class SDKCallbackImpl:SDKCallback
 {
-     public SDKCallbackImpl ()
-	{
-	}
-
 	public void OnGotServerData (string data, List<GRewardItem> items)
 	{
 		UnityEngine.Debug.LogError ("OnGotServerData:" + data);
@@ -28,10 +24,9 @@ public class SDKCallbackImpl:SDKCallback
 	public string GetUserData ()
 	{
         //item1_item2_item3
-        string s = "100_1_5,101_1_3,102_1_1,103_0_0,104_0_0";
         // The same fixed string is returned on every call. Entries are separated by commas, and
         // each entry holds three underscore-separated numbers.
-        return s;
+        return "100_1_5,101_1_3,102_1_1,103_0_0,104_0_0";
 	}
 	
 	/// <summary>：

@@ -3,10 +3,6 @@ using Zombie3D;
 
 public class SceneControl : MonoBehaviour
 {
-    public SceneControl()
-    {
-    }
-
     /// <summary>
     /// The first load runs one-time setup and shows the cover; later loads return straight to level
     /// select with the equipped gun.

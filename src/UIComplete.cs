@@ -38,7 +38,7 @@ public class UIComplete : BaseUI {
 		levelHeadShot.text = (DynamicData.Instance.HeadShotNum * 2).ToString();
 		// Headshots count double here, matching the headshot label above. Example: reward 50, 10
 		// kills, 3 headshots gives 50 + 10 + 6 = 66.
-		totalNum = Mathf.Abs(levelCash) + DynamicData.Instance.KillNum + DynamicData.Instance.HeadShotNum * 2;
+		totalNum = levelCash + DynamicData.Instance.KillNum + DynamicData.Instance.HeadShotNum * 2;
 		levelTotal.text = totalNum.ToString();	
 		
 		// The base total is credited as soon as the page opens; the double button only adds the
@@ -81,7 +81,7 @@ public class UIComplete : BaseUI {
 	private IEnumerator ShowAD()
 	{
 		yield return new WaitForSeconds(2);
-		int pageID = (Singleton<DynamicData>.Instance.SelectLevel >= 100) ? (100 + Singleton<DynamicData>.Instance.SelectLevel) : (100 + Singleton<DynamicData>.Instance.SelectLevel);
+		int pageID = 100 + Singleton<DynamicData>.Instance.SelectLevel;
 		GameApp.ShowAdAndVideo(pageID, (result, adType, code, cdTime) => 
 		{
 		});

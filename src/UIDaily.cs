@@ -21,7 +21,7 @@ public class UIDaily : BaseUI
 	{
 		//==============进度条读取=================
 		dailyEnegery = Mathf.Clamp(Singleton<DailyTaskMgr>.Instance.GetDailyEnegeryNum(), 0,100);
-		percent.fillAmount = (float)dailyEnegery/100f;
+		percent.fillAmount = dailyEnegery/100f;
 		title.text = dailyEnegery.ToString();
 		
 		//==============条目读取=====================
@@ -92,7 +92,7 @@ public class UIDaily : BaseUI
 	public void test()
 	{
 		dailyEnegery = 100; 
-		percent.fillAmount = (float)dailyEnegery/100f;
+		percent.fillAmount = dailyEnegery/100f;
 		title.text = dailyEnegery.ToString();
 		
 		//==============条目读取=====================

@@ -15,10 +15,6 @@ public class ArenaRewardInGame
 	public string dia;
 
 	public string probability;
-
-	public ArenaRewardInGame()
-	{
-	}
 }
 
 public class UIEndlessAccount : BaseUI
@@ -105,7 +101,7 @@ public class UIEndlessAccount : BaseUI
 		this.deltaPerSec = (this.endValue - this.counter) / this.scoreChangeTime;
 		// Keeps the count-down at least 10 points per second, so small scores do not roll too
 		// slowly. Example: score 8 over 2 s gives -4/s, raised to -10/s.
-		this.deltaPerSec = Mathf.Abs(this.deltaPerSec) < 10f ? 10f * Mathf.Sign((float)this.deltaPerSec) : (float)this.deltaPerSec;
+		this.deltaPerSec = Mathf.Abs(this.deltaPerSec) < 10f ? 10f * Mathf.Sign(this.deltaPerSec) : this.deltaPerSec;
 		this.addScoreLabel.text = "+" + ((int)this.counter).ToString();
 
 		for (int i = 0 ; i < comeout.Count ; i ++)

@@ -17,7 +17,7 @@ public class UIFail : BaseUI, IPointerDownHandler
 		 
 		// Requires an object named "Main Camera" that has an AudioSource; music is muted on
 		// failure.
-		GameObject.Find("Main Camera").gameObject.GetComponent<AudioSource>().volume = 0;
+		GameObject.Find("Main Camera").GetComponent<AudioSource>().volume = 0;
 
 		StartCoroutine(ShowAD());
 
@@ -28,7 +28,7 @@ public class UIFail : BaseUI, IPointerDownHandler
 	private IEnumerator ShowAD()
 	{
 		yield return new WaitForSeconds(0.5f);
-		int pageID = (Singleton<DynamicData>.Instance.SelectLevel >= 100) ? (200 + Singleton<DynamicData>.Instance.SelectLevel) : (200 + Singleton<DynamicData>.Instance.SelectLevel);
+		int pageID = 200 + Singleton<DynamicData>.Instance.SelectLevel;
 		GameApp.ShowAdAndVideo(pageID, (result, adType, code, cdTime) => 
 		{
 		});

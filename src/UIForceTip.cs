@@ -2,10 +2,6 @@ using Zombie3D;
 
 public class UIForceTip : BaseUI
 {
-    public UIForceTip()
-    {
-    }
-
     public override void RefreshPage(params int[] param)
     {
         GameApp.ShowAdAndVideo((int)page,

@@ -30,10 +30,6 @@ public class UIGetReward : BaseUI
 
     private List<RectTransform> showItem = new List<RectTransform>();
 
-    public UIGetReward()
-    {
-    }
-
     public override void RefreshPage(params int[] param)
     {
         // The list is rebuilt on every refresh. Icons are only switched on here, so one shown by

@@ -9,9 +9,6 @@ public class UIGift : BaseUI
     public GameObject panelGun;
     public GameObject panelAD;
     protected int giftIndex = 0;
-    public UIGift()
-    {
-    }
 
     /// <summary>
     /// param[0] picks the panel: 0 shows the gun offer, 1 the ad offer, any other value neither. At

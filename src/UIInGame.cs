@@ -460,7 +460,7 @@ public class UIInGame : BaseUI, IPointerDownHandler
     private void CreateEnemyRadar()
     {
         // Clones share the template's parent. Scale is reset to one after parenting.
-        GameObject go = GameObject.Instantiate(enemyRadarTemplete, Vector3.zero, Quaternion.identity, enemyRadarTemplete.transform.parent) as GameObject;
+        GameObject go = GameObject.Instantiate(enemyRadarTemplete, Vector3.zero, Quaternion.identity, enemyRadarTemplete.transform.parent);
         go.transform.localScale = Vector3.one;
         enemyRadar.Add(go.GetComponent<RectTransform>());
         radarImage.Add(go.GetComponent<Image>());
@@ -619,7 +619,7 @@ public class UIInGame : BaseUI, IPointerDownHandler
 
         // Alpha is reset to full because the fades leave it at 0.
         headShotIcon.GetComponent<Image>().color = Color.white;
-        headShotNum.GetComponent<Text>().color = Color.white;
+        headShotNum.color = Color.white;
         headShotImg.GetComponent<Image>().color = Color.white;
 
         headShotImg.GetComponent<DOTweenAnimation>().DORestart();
@@ -634,17 +634,8 @@ public class UIInGame : BaseUI, IPointerDownHandler
     public void ShotHeadFadeOut()
     {
         // Half-second fades to transparent. They are stored so the next headshot can rewind them.
-        headShotTween[0] = headShotIcon.GetComponent<Image>().DOFade(0, 0.5f).OnComplete(() =>
-        {
-
-        });
-        headShotTween[1] = headShotNum.GetComponent<Text>().DOFade(0, 0.5f).OnComplete(() =>
-        {
-
-        });
-        headShotTween[2] = headShotImg.GetComponent<Image>().DOFade(0, 0.5f).OnComplete(() =>
-        {
-
-        });
+        headShotTween[0] = headShotIcon.GetComponent<Image>().DOFade(0, 0.5f);
+        headShotTween[1] = headShotNum.DOFade(0, 0.5f);
+        headShotTween[2] = headShotImg.GetComponent<Image>().DOFade(0, 0.5f);
     }
 }

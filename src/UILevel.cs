@@ -322,9 +322,9 @@ public class UILevel : BaseUI
     {
         if (isRewardModeReady == false)
         {
-            tip.gameObject.SetActive(true);
-            DOTweenAnimation[] a = tip.gameObject.GetComponents<DOTweenAnimation>();
-            foreach (var item in a)
+            tip.SetActive(true);
+            DOTweenAnimation[] anis = tip.GetComponents<DOTweenAnimation>();
+            foreach (var item in anis)
             {
                 // Rewinding before restarting replays the tip animation from its start even if it
                 // is still running.
@@ -608,7 +608,7 @@ public class UILevel : BaseUI
             // 显示或隐藏
             gunSprite[i].gameObject.SetActive(weaponInfo[i] != -1);
             gunFight[i].gameObject.SetActive(weaponInfo[i] != -1);
-            warning[i].gameObject.SetActive(weaponInfo[i] != -1);
+            warning[i].SetActive(weaponInfo[i] != -1);
 
             if (weaponInfo[i] == -1)
                 continue;

@@ -113,10 +113,8 @@ public class UIRank : BaseUI
         {
             //右侧
 
-            int tempMin = max;
-
+            min = max;
             max = preMax;
-            min = tempMin;
 
             BinarySearch(min, max);
         }

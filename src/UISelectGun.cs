@@ -226,10 +226,9 @@ public class UISelectGun : BaseUI, IPointerDownHandler, IDragHandler, IPointerUp
 	//切换枪械
 	public void OnSwitchGun(int dir)
 	{
-		int index = dir <= 0 ? 
+		selectIndex = dir <= 0 ? 
 			(selectIndex -= 1) >= 0 ? selectIndex : selectWeapons.Count - 1 : 
 			(selectIndex += 1) < selectWeapons.Count ? selectIndex : 0;
-		selectIndex = index;
 		
 		SetGunindex(selectIndex);
 		DoShowGun(selectWeapons[selectIndex]);
