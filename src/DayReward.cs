@@ -25,7 +25,7 @@ public class DayReward : MonoBehaviour
 
 	public Sprite[] btnArray;
 
-	int a;
+	int loginDayNum;
 	int current;
 	GameObject button;
 
@@ -34,7 +34,7 @@ public class DayReward : MonoBehaviour
 	private void Awake()
 	{
 		button = transform.Find("Button").gameObject;
-		a = SignManager.Instance.nAlreadyLoginDayNum;
+		loginDayNum = SignManager.Instance.nAlreadyLoginDayNum;
 		// Object names must be three characters plus a 1-based day number, e.g. "Day3" gives index
 		// 2.
 		current = Int32.Parse(gameObject.name.Substring(3)) - 1;
@@ -48,9 +48,9 @@ public class DayReward : MonoBehaviour
 			
 		if (type == TipType.BUYGUN)
 		{
-			List<Weapon> lis = GameApp.GetInstance().GetGameState().GetWeapons();
+			List<Weapon> weapons = GameApp.GetInstance().GetGameState().GetWeapons();
 
-				foreach (Weapon item in lis)
+				foreach (Weapon item in weapons)
 				{
 				if (item.Name == rewardContent)
 				{
@@ -73,14 +73,14 @@ public class DayReward : MonoBehaviour
 
 	private void OnEnable()
 	{
-        // a is captured in Awake. Slots before day a are already received, and the slot at index
-        // a-1 is today's.
-        if (a > current + 1)
+        // loginDayNum is captured in Awake. Slots before that day are already received, and the
+        // slot at index loginDayNum-1 is today's.
+        if (loginDayNum > current + 1)
         {
             DayNum.text = "RECEIVED";
             Imgbtn.gameObject.SetActive(false);
         }
-        if (a != current + 1)
+        if (loginDayNum != current + 1)
 		{
 			button.GetComponent<Button>().interactable = false;
 			imgToday.gameObject.SetActive(false);

@@ -20,9 +20,9 @@ public class LotteryBtn : MonoBehaviour
     }
     void SetLotteryTimeOnTick()
     {
-        float other = Singleton<TimeMgr>.Instance.LotteryColdDown;
+        float coolDown = Singleton<TimeMgr>.Instance.LotteryColdDown;
         // Shows the cooldown wrapped to a 180 s cycle; for example 200 shows as 00:20.
-        other %= 180;
+        coolDown %= 180;
         redPoint.SetActive(Singleton<TimeMgr>.Instance.LotteryTimes > 0);
         if (Singleton<TimeMgr>.Instance.LotteryTimes > 0)
         {
@@ -32,8 +32,8 @@ public class LotteryBtn : MonoBehaviour
         {
             time.gameObject.SetActive(true);
             string timeS = string.Empty;
-            int m = (int)other / (60);
-            int s = (int)other % 60;
+            int m = (int)coolDown / (60);
+            int s = (int)coolDown % 60;
             timeS += string.Format("{0:D2}", m);
             timeS += ":" + string.Format("{0:D2}", s);
             time.text = timeS;

@@ -52,10 +52,10 @@ public class LotteryItem : MonoBehaviour
             allRewards[i].anchoredPosition = new Vector2(0, pos.y + moveSpeed * Time.deltaTime);
         }
 
-        Vector2 temp = allRewards[0].anchoredPosition;
+        Vector2 topPos = allRewards[0].anchoredPosition;
         // Once the top item passes y 254 it is moved below the last one and rotated to the list
         // end, making the reel endless.
-        if (temp.y > 254)
+        if (topPos.y > 254)
         {
             allRewards[0].anchoredPosition = new Vector2(0, allRewards[allRewards.Count - 1].anchoredPosition.y - allRewards[0].sizeDelta.y);
             allRewards.Add(allRewards[0]);
@@ -148,12 +148,12 @@ public class LotteryItem : MonoBehaviour
                 break;
             case LotteryType.GUN:
                 List<Weapon> list = GameApp.GetInstance().GetGameState().GetWeapons();
-                foreach (Weapon temp in list)
+                foreach (Weapon weapon in list)
                 {
                     // Matches by name; an unknown name grants nothing.
-                    if (temp.Name == info.gunName)
+                    if (weapon.Name == info.gunName)
                     {
-                        temp.Exist = WeaponExistState.Owned;
+                        weapon.Exist = WeaponExistState.Owned;
                         GameApp.GetInstance().Save();
                         break;
                     }

@@ -118,19 +118,19 @@ public class SignManager : MonoBehaviour
         }
         else
         {
-            DateTime date = DateTime.Parse(sLastRecordDate);
-            DateTime date2 = DateTime.Now;
-            int nDateCompareCode = DateTime.Compare(date2, date);
+            DateTime lastDate = DateTime.Parse(sLastRecordDate);
+            DateTime now = DateTime.Now;
+            int nDateCompareCode = DateTime.Compare(now, lastDate);
             if (nDateCompareCode > 0)   //本次时间晚于上次记录时间
             {
                 //以下判断条件为跨月份的时候,否则2012/09/31会计算违规
-                if (date.Year == date2.Year && date.Month == date2.Month && date.Day == date2.Day)
+                if (lastDate.Year == now.Year && lastDate.Month == now.Month && lastDate.Day == now.Day)
                 {
                     return;
                 }
                 else
                 {
-                    PlayerPrefs.SetString("seven_day_login_record_date", date2.ToString());
+                    PlayerPrefs.SetString("seven_day_login_record_date", now.ToString());
                     PlayerPrefs.Save();
                     LoginDayNum++;
                     isFirstEnterGameToday = true;

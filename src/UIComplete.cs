@@ -4,7 +4,7 @@ using UnityEngine.UI;
 using Zombie3D;
 
 ///	<summary>
-///	Comple UI	.
+///	Complete UI	.
 ///	</summary>
 public class UIComplete : BaseUI {
 	

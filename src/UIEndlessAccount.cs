@@ -156,14 +156,14 @@ public class UIEndlessAccount : BaseUI
 		// dia and probability are ';'-separated lists of the same length. The first probability
 		// threshold at or above a roll in 0..99 picks the matching diamond amount; if none
 		// matches, missionDia keeps its previous value.
-		string[] split2 = reward.dia.Split(';');
-		string[] split3 = reward.probability.Split(';');
+		string[] dias = reward.dia.Split(';');
+		string[] probabilities = reward.probability.Split(';');
 		int random = UnityEngine.Random.Range(0, 100);
-		for (int i = 0; i < split3.Length; i++)
+		for (int i = 0; i < probabilities.Length; i++)
 		{
-			if (random <= int.Parse(split3[i]))
+			if (random <= int.Parse(probabilities[i]))
 			{
-				this.missionDia = int.Parse(split2[i]);
+				this.missionDia = int.Parse(dias[i]);
 				break;
 			}
 		}

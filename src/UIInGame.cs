@@ -360,27 +360,27 @@ public class UIInGame : BaseUI, IPointerDownHandler
             radarImage[i].color = new Color(1f, 1f, 1f, (8f - enemyDeg[i].magnitude) / 8f);
             // The angle is measured from +y toward +x. For example, (1,1) gives atan(1) = 45.
             // (1,-1) gives -45, shifted by +180 to 135.
-            float so = 0;
+            float angle = 0;
             if (dir.y == 0)
             {
-                so = dir.x > 0 ? 90 : -90;
+                angle = dir.x > 0 ? 90 : -90;
             }
             else
             {
 
-                so = Mathf.Atan(dir.x / dir.y) / Mathf.PI * 180f;
+                angle = Mathf.Atan(dir.x / dir.y) / Mathf.PI * 180f;
             }
             if (dir.x < 0 && dir.y < 0)
             {
-                so -= 180;
+                angle -= 180;
             }
             else if (dir.x > 0 && dir.y < 0)
             {
-                so += 180;
+                angle += 180;
             }
             // Negated because a positive z rotation in Unity turns counterclockwise, while the
             // angle above runs clockwise.
-            enemyRadar[i].transform.localRotation = Quaternion.Euler(0f, 0f, -so);
+            enemyRadar[i].transform.localRotation = Quaternion.Euler(0f, 0f, -angle);
         }
         // Surplus indicators are hidden rather than destroyed, so later frames can reuse them.
         if (enemyRadar.Count > enemyDeg.Count)
@@ -404,24 +404,24 @@ public class UIInGame : BaseUI, IPointerDownHandler
         npcRadar.gameObject.SetActive(true);
         npcRadar.anchoredPosition = dir * radarRadius;
 
-        float so = 0;
+        float angle = 0;
         if (dir.y == 0)
         {
-            so = dir.x > 0 ? 90 : -90;
+            angle = dir.x > 0 ? 90 : -90;
         }
         else
         {
-            so = Mathf.Atan(dir.x / dir.y) / Mathf.PI * 180f;
+            angle = Mathf.Atan(dir.x / dir.y) / Mathf.PI * 180f;
         }
         if (dir.x < 0 && dir.y < 0)
         {
-            so -= 180;
+            angle -= 180;
         }
         else if (dir.x > 0 && dir.y < 0)
         {
-            so += 180;
+            angle += 180;
         }
-        npcRadar.transform.localRotation = Quaternion.Euler(0f, 0f, -so);
+        npcRadar.transform.localRotation = Quaternion.Euler(0f, 0f, -angle);
     }
 
     public void SetBoxInRadar(List<Vector2> list)
@@ -436,25 +436,25 @@ public class UIInGame : BaseUI, IPointerDownHandler
         boxRadarTemplete.SetActive(true);
         boxRadar.anchoredPosition = dir * radarRadius;
 
-        float so = 0;
+        float angle = 0;
         if (dir.y == 0)
         {
-            so = dir.x > 0 ? 90 : -90;
+            angle = dir.x > 0 ? 90 : -90;
         }
         else
         {
 
-            so = Mathf.Atan(dir.x / dir.y) / Mathf.PI * 180f;
+            angle = Mathf.Atan(dir.x / dir.y) / Mathf.PI * 180f;
         }
         if (dir.x < 0 && dir.y < 0)
         {
-            so -= 180;
+            angle -= 180;
         }
         else if (dir.x > 0 && dir.y < 0)
         {
-            so += 180;
+            angle += 180;
         }
-        boxRadar.transform.localRotation = Quaternion.Euler(0f, 0f, -so);
+        boxRadar.transform.localRotation = Quaternion.Euler(0f, 0f, -angle);
     }
 
     private void CreateEnemyRadar()

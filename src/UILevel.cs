@@ -296,19 +296,19 @@ public class UILevel : BaseUI
 
         Weapon g0 = GameApp.GetInstance().GetGameState().GetWeapons()[weaponInfo[0]];
 
-        int a = g0.FirePower;
+        int firstPower = g0.FirePower;
 
-        int b = 0;
+        int secondPower = 0;
 
         if (weaponInfo[1] != -1)
-            b = gameState.GetWeapons()[weaponInfo[1]].FirePower;
+            secondPower = gameState.GetWeapons()[weaponInfo[1]].FirePower;
 
 
         LevelCfg cfg = gameState.GetLevelData(Singleton<DynamicData>.Instance.SelectLevel);
 
         // Blocks the start only when both guns fall short of the level's needFight. One strong
         // enough gun is enough.
-        if (a < cfg.needFight && b < cfg.needFight)
+        if (firstPower < cfg.needFight && secondPower < cfg.needFight)
         {
             Singleton<UIMgr>.Instance.ShowUI(UIPage.UIForceTip);
             return;

@@ -16,7 +16,7 @@ public class UIMgr : Singleton<UIMgr>
 
     protected float lastPressBackTime = 0;
 
-    protected EventSystem evnt;
+    protected EventSystem eventSystem;
 
     public List<GameObject> uiPrefab = new List<GameObject>();
 
@@ -170,12 +170,12 @@ public class UIMgr : Singleton<UIMgr>
 
     public void SetUIEnable(bool _enable)
     {
-        if (evnt == null)
+        if (eventSystem == null)
         {
             // Found lazily because the EventSystem lives in the scene, not on this singleton.
-            evnt = GameObject.Find("EventSystem").GetComponent<EventSystem>();
+            eventSystem = GameObject.Find("EventSystem").GetComponent<EventSystem>();
         }
-        evnt.enabled = _enable;
+        eventSystem.enabled = _enable;
 
         this.isUIEnable = _enable;
     }

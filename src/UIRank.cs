@@ -144,18 +144,18 @@ public class UIRank : BaseUI
         //中间排名
         for (int count = 1; count <= 3; count++)
         {
-            int index = Mathf.Clamp(myRank - count + 1, 0, allRankInfo.Count - 1);
+            int lowerIndex = Mathf.Clamp(myRank - count + 1, 0, allRankInfo.Count - 1);
 
-            int index1 = Mathf.Clamp(myRank + count, 0, allRankInfo.Count - 1);
+            int upperIndex = Mathf.Clamp(myRank + count, 0, allRankInfo.Count - 1);
 
-            if (!selectedRank.Contains(allRankInfo[index]))
+            if (!selectedRank.Contains(allRankInfo[lowerIndex]))
             {
-                selectedRank.Insert(0, allRankInfo[index]);
+                selectedRank.Insert(0, allRankInfo[lowerIndex]);
             }
 
-            if (!selectedRank.Contains(allRankInfo[index1]))
+            if (!selectedRank.Contains(allRankInfo[upperIndex]))
             {
-                selectedRank.Insert(selectedRank.Count, allRankInfo[index1]);
+                selectedRank.Insert(selectedRank.Count, allRankInfo[upperIndex]);
             }
 
         }

@@ -146,11 +146,11 @@ public class UISelectGun : BaseUI, IPointerDownHandler, IDragHandler, IPointerUp
 	protected GameShowData mDisplayPushData;
 	IEnumerator DownLoadSprite(GameShowData mDisplayPushData)
 	{
-		WWW URL = new WWW(mDisplayPushData.icon);
-		yield return URL;
-		if (URL.isDone&&URL.error==null)
+		WWW www = new WWW(mDisplayPushData.icon);
+		yield return www;
+		if (www.isDone&&www.error==null)
 		{
-			Texture2D myTexture =URL.texture;
+			Texture2D myTexture =www.texture;
 			Sprite sp = Sprite.Create(myTexture, new Rect(0, 0, myTexture.width, myTexture.height), new Vector2(0.5f, 0.5f));
 			Debug.Log("下载完成！");
 			gmgIcon.SetActive(true);
