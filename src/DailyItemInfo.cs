@@ -135,7 +135,7 @@ public class DailyItemInfo : MonoBehaviour
 				}
 				DynamicData.Instance.gameMode = GameMode.REWARD;
 				// Written before launch, under the key "rewardtimespan".
-				TimeMgr.Instance.SaveTimeRecorder("rewardtimespan");
+				TimeMgr.Instance.SaveTimeRecorder(TimeMgr.RewardTimeKey);
 				// Picks one of levels 1001 to 1007.
 				DynamicData.Instance.SelectLevel = UnityEngine.Random.Range(1001, 1008);
 				UIMgr.Instance.SetUIEnable(false);
@@ -166,7 +166,7 @@ public class DailyItemInfo : MonoBehaviour
 						System.DateTime now = DateTime.Now;
 						// The date is packed as Year*10000 + Month*100 + Day, so month 3, day 7
 						// gives a value ending in 0307.
-						PlayerPrefs.SetInt("ShareRecorderKey", now.Year * 10000 + now.Month * 100 + now.Day);
+						PlayerPrefs.SetInt(UICover.ShareRecorderKey, now.Year * 10000 + now.Month * 100 + now.Day);
 						PlayerPrefs.Save();
 						GameApp.SendPageLog(false, UIPage.UIDaily.ToString(), UIPage.UIDaily.ToString() + "_btnShare", string.Empty);
 						ui.RefreshPage();

@@ -59,8 +59,8 @@ public class GunUpgradeItem : MonoBehaviour
     {
         if(wp.Exist != WeaponExistState.Owned)
         {
-              // Argument 2 opens the buy-confirm variant of the UINeedBuy page.
-              UINeedBuy ui=Singleton<UIMgr>.Instance.ShowUI(UIPage.UINeedBuy, new int[] { 2 }) as UINeedBuy;
+              // BUYGUN opens the buy-confirm variant of the UINeedBuy page.
+              UINeedBuy ui=Singleton<UIMgr>.Instance.ShowUI(UIPage.UINeedBuy, new int[] { (int)TipType.BUYGUN }) as UINeedBuy;
               ui.SetConfirmCallBack(() =>
               {
                   int price = wp.WConf.price;
@@ -85,8 +85,8 @@ public class GunUpgradeItem : MonoBehaviour
                           // For a diamond price of -50 with 20 diamonds this gives |20 - 50| = 30.
                           GameApp.GetInstance().GetGameState().needGot = Mathf.Abs(GameApp.GetInstance().GetGameState().Diamond + price);
                       }
-                      // Reopens the page as the cash (0) or diamond (1) shortfall variant.
-                      Singleton<UIMgr>.Instance.ShowUI(UIPage.UINeedBuy, new int[] { price > 0 ? 0 : 1 });
+                      // Reopens the page as the cash or diamond shortfall variant.
+                      Singleton<UIMgr>.Instance.ShowUI(UIPage.UINeedBuy, new int[] { (int)(price > 0 ? TipType.CASH : TipType.DIAMOND) });
                   }
               });
 
@@ -129,7 +129,7 @@ public class GunUpgradeItem : MonoBehaviour
             {
                 GameApp.GetInstance().GetGameState().needGot = Mathf.Abs(GameApp.GetInstance().GetGameState().Diamond + price);
             }
-            Singleton<UIMgr>.Instance.ShowUI(UIPage.UINeedBuy, new int[] { 0 });
+            Singleton<UIMgr>.Instance.ShowUI(UIPage.UINeedBuy, new int[] { (int)TipType.CASH });
             
             return;
         }

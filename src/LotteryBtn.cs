@@ -22,7 +22,7 @@ public class LotteryBtn : MonoBehaviour
     {
         float coolDown = Singleton<TimeMgr>.Instance.LotteryColdDown;
         // Shows the cooldown wrapped to a 180 s cycle; for example 200 shows as 00:20.
-        coolDown %= 180;
+        coolDown %= TimeMgr.LotterySpan;
         redPoint.SetActive(Singleton<TimeMgr>.Instance.LotteryTimes > 0);
         if (Singleton<TimeMgr>.Instance.LotteryTimes > 0)
         {

@@ -138,12 +138,12 @@ public class LotteryItem : MonoBehaviour
         {
             case LotteryType.CASH:
                 GameApp.GetInstance().GetGameState().Alert_cash(info.num);
-                Singleton<UIMgr>.Instance.ShowUI(UIPage.UIShowTip, new int[] {info.num, 0});
+                Singleton<UIMgr>.Instance.ShowUI(UIPage.UIShowTip, new int[] {info.num, (int)TipType.CASH});
                 GameApp.GetInstance().Save();
                 break;
             case LotteryType.DIAMOND:
                 GameApp.GetInstance().GetGameState().Alert_diamond(info.num);
-                Singleton<UIMgr>.Instance.ShowUI(UIPage.UIShowTip, new int[] { info.num, 1 });
+                Singleton<UIMgr>.Instance.ShowUI(UIPage.UIShowTip, new int[] { info.num, (int)TipType.DIAMOND });
                 GameApp.GetInstance().Save();
                 break;
             case LotteryType.GUN:

@@ -337,7 +337,7 @@ public class UILevel : BaseUI
         Singleton<DynamicData>.Instance.gameMode = GameMode.REWARD;
 
         // The timestamp is saved before the scene change, so the reward cooldown starts on entry.
-        Singleton<TimeMgr>.Instance.SaveTimeRecorder("rewardtimespan");
+        Singleton<TimeMgr>.Instance.SaveTimeRecorder(TimeMgr.RewardTimeKey);
 
 
         // Random.Range with ints excludes the maximum, so this picks 1001 to 1007. The endless and

@@ -71,13 +71,13 @@ public class UINotEnough : BaseUI
                     addCashNum = (int)(cfg.reward * 1.8f);
                 }
                 GameApp.GetInstance().GetGameState().Alert_cash(addCashNum);
-                Singleton<UIMgr>.Instance.ShowUI(UIPage.UIShowTip, addCashNum,0);
+                Singleton<UIMgr>.Instance.ShowUI(UIPage.UIShowTip, addCashNum, (int)TipType.CASH);
                 GameApp.GetInstance().Save();
             }
             else if (tipType == TipType.DIAMOND)
             {
                 GameApp.GetInstance().GetGameState().Alert_diamond(addDiaNum);
-                Singleton<UIMgr>.Instance.ShowUI(UIPage.UIShowTip, addDiaNum, 1);
+                Singleton<UIMgr>.Instance.ShowUI(UIPage.UIShowTip, addDiaNum, (int)TipType.DIAMOND);
                 GameApp.GetInstance().Save();
             }
             else if (tipType == TipType.BUYGUN)

@@ -53,7 +53,7 @@ public class UIRevive : BaseUI
     {
         if (!GameApp.GetInstance().GetGameState().Alert_diamond(-3))
         {
-            Singleton<UIMgr>.Instance.ShowUI(UIPage.UIShowTip, 0, 3);
+            Singleton<UIMgr>.Instance.ShowUI(UIPage.UIShowTip, 0, (int)TipType.DiamondNotEnoughTip);
             return;
         }
 

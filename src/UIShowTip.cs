@@ -23,15 +23,15 @@ public class UIShowTip : BaseUI
 	
 	public override void RefreshPage(params int[] param)
     {
-        if(param[1] == 2)	//rmbGun
+        if(param[1] == (int)TipType.BUYGUN)	//rmbGun
         {
         	icon.sprite = Singleton<ResourceConfigScript>.Instance.gunSprite[10];
         }
-        else if(param[1] == 3)
+        else if(param[1] == (int)TipType.DiamondNotEnoughTip)
         {
         	tip.SetActive(true);
         }
-		else if(param[1] == 4)
+		else if(param[1] == (int)TipType.VideoCDTip)
 		{
 			videoCD.gameObject.SetActive(true);
 			videoCD.text = "Please wait, " + param[0] + " seconds to watch again!";
@@ -55,7 +55,7 @@ public class UIShowTip : BaseUI
 
             //辣椒没有金币用钻石买
             num.text = param[0].ToString();
-            icon.sprite = param[1] == 0 ? Singleton<ResourceConfigScript>.Instance.coinIcon : Singleton<ResourceConfigScript>.Instance.diamondIcon;
+            icon.sprite = param[1] == (int)TipType.CASH ? Singleton<ResourceConfigScript>.Instance.coinIcon : Singleton<ResourceConfigScript>.Instance.diamondIcon;
         }
 		GameApp.ShowAdAndVideo((int)page, delegate(bool result, PushType adType, AdPlayResultCode code, int cdTime) { });
 	}
